@@ -1,0 +1,36 @@
+namespace SpaceClaim.Api.V22.Examples
+{
+    using System.Drawing;
+    using System.Windows;
+    using SpaceClaim.Api.V22;
+    using SpaceClaim.Api.V22.Geometry;
+    using SpaceClaim.Api.V22.Display;
+    using SpaceClaim.Api.V22.Modeler;
+    using SpaceClaim.Api.V22.Extensibility;
+    using Point = System.Drawing.Point;
+    using Application = SpaceClaim.Api.V22.Application;
+
+    static class GrugeageEdgeGapTextBox
+    {
+        /// <summary>
+        /// Name under which the gap text box is created and looked up later.
+        /// </summary>
+        const string commandName = "SheetWorks_v25r1.GrugeageEdgeGapTextBox";
+        /// <summary>
+        /// Default gap value shown when the text box is created.
+        /// </summary>
+        const string commandText = "1";
+        public static void Initialize()
+        {
+            Command command = Command.Create(commandName);
+            command.Text = commandText;
+        }
+        public static Command Command
+        {
+            get
+            {
+                return Command.GetCommand(commandName);
+            }
+        }
+    }
+}
