@@ -45,7 +45,7 @@ namespace SpaceClaim.Api.V22.Examples
             try
             {
                 LexActivator.SetProductData("YOUR_PRODUCT_DATA");
-                LexActivator.SetProductId("YOUR_PRODUCT_ID", LexActivator.PermissionFlags.NetworkLock);
+                LexActivator.SetProductId("YOUR_PRODUCT_ID", LexActivator.PermissionFlags.LA_USER);
                 // Both statuses are always queried; a return value of zero from either one enables
                 // the command.
                 Int32 IsLicenseGenuine = LexActivator.IsLicenseGenuine();

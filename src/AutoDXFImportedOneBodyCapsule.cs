@@ -4,7 +4,6 @@ using SpaceClaim.Api.V22.Geometry;
 using SpaceClaim.Api.V22.Modeler;
 using System;
 using System.Windows.Forms;
-using static SpaceClaim.Api.V22.Examples.Utility;
 using System;
 using System.Data.SQLite;
 using System.Drawing;
@@ -58,7 +57,7 @@ namespace SpaceClaim.Api.V22.Examples
                 // Product data and ID are set on every update, before the licence and trial status
                 // are queried.
                 LexActivator.SetProductData("YOUR_PRODUCT_DATA");
-                LexActivator.SetProductId("YOUR_PRODUCT_ID", LexActivator.PermissionFlags.NetworkLock);
+                LexActivator.SetProductId("YOUR_PRODUCT_ID", LexActivator.PermissionFlags.LA_USER);
                 Int32 IsLicenseGenuine = LexActivator.IsLicenseGenuine();
                 Int32 IsTrialGenuine = LexActivator.IsTrialGenuine();
                 // Zero is the success code, so either a valid licence or a valid trial enables the

@@ -7,7 +7,6 @@ using System.Linq;
 using System.Windows.Forms;
 using SpaceClaim.Api.V22.Extensibility;
 using SpaceClaim.Api.V22.Examples.Properties;
-using SpaceClaim.Api.V22.Examples.Resources.Reader;
 using Cryptlex;
 
 #endregion

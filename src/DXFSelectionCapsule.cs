@@ -11,11 +11,10 @@ using Matrix = SpaceClaim.Api.V22.Geometry.Matrix;
 
 using Cryptlex;
 
-using DXF_SheetWorks_v25r1;
 
 namespace SpaceClaim.Api.V22.Examples
 {
-    class DXFSelectionCapsule : CommandCapsule
+    partial class DXFSelectionCapsule : CommandCapsule
     {
         public const string CommandName = "SheetWorks_v25r1.DXFSelection";
 

@@ -22,15 +22,15 @@ namespace SpaceClaim.Api.V22.Examples
 
 {
     /// <summary>
-    /// Command capsule that opens the bend-table settings form, enabled only while a licence or
+    /// Command capsule that opens the material settings form, enabled only while a licence or
     /// trial checks out.
     /// </summary>
-    class BendSettingsCapsule : CommandCapsule
+    class MaterialSettingsCapsule : CommandCapsule
 
     {
         public const string CommandName = "SheetWorks_v25r1.BendSettings";
 
-        public BendSettingsCapsule() : base(CommandName, Resources.BendSettingsText, Resources.validate, Resources.BendSettingsHint) { }
+        public MaterialSettingsCapsule() : base(CommandName, Resources.BendSettingsText, Resources.validate, Resources.BendSettingsHint) { }
 
         protected override void OnInitialize(Command command)
         {
@@ -83,7 +83,7 @@ namespace SpaceClaim.Api.V22.Examples
             else
             {
                 // Shown modeless, so this method returns at once while the form stays open.
-                Bend bend = new Bend();
+                FormMaterialSettings bend = new FormMaterialSettings();
                 bend.Show();
             }
         }

@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-namespace SpaceClaim.Api.V22.Examples
+namespace SpaceClaim.Api.V22.Examples.TestForms
 {
     using System.Windows.Forms;
     using System.Drawing;

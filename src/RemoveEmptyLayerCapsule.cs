@@ -11,7 +11,7 @@ namespace SpaceClaim.Api.V22.Examples
 	class RemoveEmptyLayerCapsule : CommandCapsule
 	{
 		#region Construction ///
-		public const string CommandName = "EvleNia.RemoveEmptyLayer";
+		public const string CommandName = "SheetWorks_v25r1.RemoveEmptyLayer";
 
 		/// <summary>
 		/// Initialize a new instance of this class.

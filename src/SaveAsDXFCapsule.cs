@@ -169,23 +169,23 @@ namespace SpaceClaim.Api.V22.Examples
     /// Contains data for exporting a file, such as the file name
     /// and the format.
     /// </summary>
-    public class ExportData2D : CommandData<ExportData>
+    public class ExportData : CommandData<ExportData>
     {
         /// <summary>
-        /// Creates a new instance of the <see cref="ExportData2D"/> class.
+        /// Creates a new instance of the <see cref="ExportData"/> class.
         /// </summary>
         /// <param name="format">The format to which to export the file.</param>
         /// <param name="fileName">The name of the file to export.</param>
-        public ExportData2D(WindowExportFormat format, string fileName)
+        public ExportData(WindowExportFormat format, string fileName)
         {
             this.Format = format;
             this.FileName = fileName;
         }
 
         /// <summary>
-        /// Creates a new instance of the <see cref="ExportData2D"/> class.
+        /// Creates a new instance of the <see cref="ExportData"/> class.
         /// </summary>
-        protected ExportData2D() { }
+        protected ExportData() { }
 
         /// <summary>
         /// Gets or sets the name of the file to export.

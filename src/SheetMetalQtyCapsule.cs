@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.Data.SQLite;
 using System.Drawing;
+using Point = SpaceClaim.Api.V22.Geometry.Point;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;

@@ -11,7 +11,6 @@ using SpaceClaim.Api.V22.Examples.Properties;
 using SpaceClaim.Api.V22.Extensibility;
 using SpaceClaim.Api.V22.Modeler;
 using SpaceClaim.Api.V22.Modeler.AutomaticRepair;
-using Face = SpaceClaim.Api.V22.Face;
 using Frame = SpaceClaim.Api.V22.Geometry.Frame;
 using SpaceClaim.Api.V22.Geometry;
 using Cryptlex;

@@ -2,7 +2,6 @@
 
 using System.Drawing;
 using System.Windows.Forms;
-using SpaceClaim.Api.V22.Examples.Resources.Reader;
 using SpaceClaim.Api.V22.Extensibility;
 using SpaceClaim.Api.V22.Examples.Properties;
 using Cryptlex;

@@ -14,7 +14,6 @@ using SpaceClaim.Api.V22.Modeler;
 using SpaceClaim.Api.V22;
 using line = SpaceClaim.Api.V22.Geometry.Line;
 using SpaceClaim.Api.V22.Examples.Properties;
-using SpaceProperty = SpaceClaim.Api.V22.Property;
 
 using Cryptlex;
 using System.Threading;

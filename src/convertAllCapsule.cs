@@ -2,7 +2,6 @@ namespace SpaceClaim.Api.V22.Examples
 {
     using System;
     using System.Collections.Generic;
-    using System.ComponentModel;
     using System.Drawing;
     using System.Windows.Forms;
     using SpaceClaim.Api.V22;

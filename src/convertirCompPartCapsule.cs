@@ -4,8 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Cryptlex;
 using SpaceClaim.Api.V22.Examples.Properties;
-using SpaceClaim.Api.V22.Examples.Resources.Reader;
-using SpaceClaim.Api.V22.Examples.Validation;
 using SpaceClaim.Api.V22.Extensibility;
 using SpaceClaim.Api.V22.Geometry;
 using SpaceClaim.Api.V22.Modeler;
