@@ -77,5 +77,57 @@ namespace Tests
         }
 
         protected static void Run(string commandId) => SpaceClaim.Api.V22.Command.Execute(commandId);
+
+        protected static void Select(params IDocObject[] objects) => Window.ActiveWindow.ActiveContext.Selection = objects;
+
+        /// <summary>Runs an action and answers the modal dialogs it opens, in turn: a message box
+        /// with the next DialogResult, a file dialog with the next file name (a string); when the
+        /// answers run out, OK. Returns the text each dialog showed (a message box's message, a
+        /// file dialog's title).</summary>
+        protected static List<string> Answering(Action action, params object[] answers)
+        {
+            var shown = new List<string>();
+            var queue = new Queue<object>(answers);
+            var flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public;
+            var timer = new Timer { Interval = 20 };
+            timer.Tick += (s, e) =>
+            {
+                Form form = System.Windows.Forms.Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
+                if (form == null)
+                    return;
+                object answer = queue.Count > 0 ? queue.Dequeue() : DialogResult.OK;
+                var owner = form.GetType().GetField("owner", flags)?.GetValue(form) as FileDialog;
+                if (owner != null)
+                {
+                    shown.Add(form.Text);
+                    if (answer is string file)
+                    {
+                        ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", flags).GetValue(owner)).Text = file;
+                        ((Button)form.AcceptButton).PerformClick();
+                        return;
+                    }
+                    form.DialogResult = DialogResult.Cancel;
+                    form.Close();
+                    return;
+                }
+                shown.Add(form.GetType().GetField("msgbox_text", flags)?.GetValue(form) as string ?? form.Text);
+                form.DialogResult = (DialogResult)answer;
+                form.Close();
+            };
+            timer.Start();
+            try
+            {
+                action();
+            }
+            finally
+            {
+                timer.Stop();
+                timer.Dispose();
+            }
+            return shown;
+        }
+
+        /// <summary>An open (modeless) form of the add-in.</summary>
+        protected static T OpenForm<T>() where T : Form => System.Windows.Forms.Application.OpenForms.OfType<T>().LastOrDefault();
     }
 }
