@@ -113,6 +113,7 @@ namespace SpaceClaim.Api.V22.Examples
                 {
                     foreach (var i in Enumerable.Range(0, WindowsCount))
                     {
+                        Window.ActiveWindow = ListWidow[i];
                         Command.Execute("Save");
                     }
                 }

@@ -94,6 +94,7 @@ namespace SpaceClaim.Api.V22.Examples
                     }
                     if (ds == DialogResult.No)
                     {
+                        Window.ActiveWindow = win;
                         Command.Execute("Save");
                        
 

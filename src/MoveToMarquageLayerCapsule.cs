@@ -14,7 +14,7 @@ namespace SpaceClaim.Api.V22.Examples
 {
     /// <summary>
     /// An implementation of <see cref="SpaceClaim.Api.V22.Extensibility.CommandCapsule"/> which moves
-    /// the selected design curves to the "Marquage" layer.
+    /// the selected design curves to the "marquage" layer.
     /// </summary>
     class MoveToMarquageLayerCapsule : CommandCapsule
     {
@@ -78,7 +78,7 @@ namespace SpaceClaim.Api.V22.Examples
             }
         }
         /// <summary>
-        /// Perform the action for the command. In this instance, move the selected curves to the "Marquage" layer.
+        /// Perform the action for the command. In this instance, move the selected curves to the "marquage" layer.
         /// </summary>
         /// <param name="command">The command that is being run.</param>
         /// <param name="context">The context for the command (for example, the appropriate point on which to
@@ -99,7 +99,7 @@ namespace SpaceClaim.Api.V22.Examples
             ICollection<IDocObject> DrawDocs = window.ActiveContext.Selection;
 
             //Reference to layer
-            Layer marquage = doc.GetLayer("Marquage");
+            Layer marquage = doc.GetLayer("marquage");
             //If marquage doesn't exist yet, create it
             if (marquage == null)
             {

@@ -6,7 +6,7 @@ using System.Drawing;
 namespace SpaceClaim.Api.V22.Examples
 {
   /// <summary>
-  /// Ribbon command that deletes the parent of every sheet-type part found under the top-level
+  /// Ribbon command that deletes the parent of every flat-pattern part found under the top-level
   /// components of the active document.
   /// </summary>
   internal class SuppressUnfoldCapsule : CommandCapsule
@@ -53,7 +53,7 @@ namespace SpaceClaim.Api.V22.Examples
             {
                 foreach (var d in c.GetDescendants<IPart>())
                 {
-                    if (d.Master.Type == PartType.Sheet)
+                    if (d.Master.Type == PartType.FlatPattern)
                     {
                         ((IDeletable) d.Parent).Delete();
                     }
