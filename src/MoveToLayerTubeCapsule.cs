@@ -75,32 +75,41 @@ namespace SpaceClaim.Api.V22.Examples
                 layerTube = Layer.Create(doc, "tube", color);
             }
 
+            MoveToLayer(IDocObject, layerTube, "tube");
+        }
+
+        /// <summary>
+        /// Moves the bodies of the selected objects to the layer and tags their part masters with
+        /// the classification. Also run by the sheet and divers layer commands.
+        /// </summary>
+        internal static void MoveToLayer(ICollection<IDocObject> IDocObject, Layer layer, string classification)
+        {
             IDesignBody body1 = null;
             DesignBody body2 = null;
 
-            // Each selected object tags its part master "classification" = "tube", updating the
-            // tag or creating it.
+            // Each selected object tags its part master "classification", updating the tag or
+            // creating it.
             foreach (IDocObject body in IDocObject)
             {
                 if (body.GetAncestor<IPart>().Master.CustomProperties.ContainsKey("classification"))
-                    body.GetAncestor<IPart>().Master.CustomProperties["classification"].Value = "tube";
+                    body.GetAncestor<IPart>().Master.CustomProperties["classification"].Value = classification;
                 else
-                    CustomPartProperty.Create(body.GetAncestor<IPart>().Master, "classification", "tube");
+                    CustomPartProperty.Create(body.GetAncestor<IPart>().Master, "classification", classification);
               
                 // Edges and faces resolve to their owning body. Dispatch is by runtime type name,
                 // so any other selected type is tagged but its body is not moved.
                 if (body.GetType().Name == "DesignEdge")
                 {
                     body1 = body.GetAncestor<IDesignBody>();
-                    body1.Master.Layer = layerTube;
-                    // Clearing the body colour lets the tube layer colour show.
+                    body1.Master.Layer = layer;
+                    // Clearing the body colour lets the layer colour show.
                     body1.Master.SetColor(null, null);
                 }
 
                 else if (body.GetType().Name == "DesignEdgeGeneral")
                 {
                     body1 = body.GetAncestor<IDesignBody>();
-                    body1.Master.Layer = layerTube;
+                    body1.Master.Layer = layer;
                     body1.Master.SetColor(null, null);
                 }
 
@@ -109,28 +118,28 @@ namespace SpaceClaim.Api.V22.Examples
                     // Selected master bodies are changed directly; occurrences go through Master
                     // below.
                     body2 = body as DesignBody;
-                    body2.Layer = layerTube;
+                    body2.Layer = layer;
                     body2.SetColor(null, null);
                 }
 
                 else if (body.GetType().Name == "DesignBodyGeneral")
                 {
                     body1 = body as IDesignBody;
-                    body1.Master.Layer = layerTube;
+                    body1.Master.Layer = layer;
                     body1.Master.SetColor(null, null);
                 }
 
                 else if (body.GetType().Name == "DesignFace")
                 {
                     body1 = body.GetAncestor<IDesignBody>();
-                    body1.Master.Layer = layerTube;
+                    body1.Master.Layer = layer;
                     body1.Master.SetColor(null, null);
                 }
 
                 else if (body.GetType().Name == "DesignFaceGeneral")
                 {
                     body1 = body.GetAncestor<IDesignBody>();
-                    body1.Master.Layer = layerTube;
+                    body1.Master.Layer = layer;
                     body1.Master.SetColor(null, null);
                 }
             }

@@ -54,6 +54,41 @@ namespace Tests
         }
 
         [Fact]
+        public void MoveToLayerSheetMetalMovesTheSelectedBodiesToTheSheetLayer()
+        {
+            Document doc = NewDocument();
+            Component a = AddPart(doc.MainPart, "a", Box(0.1, 0.05, 0.002));
+            Component b = AddPart(doc.MainPart, "b", Box(0.1, 0.05, 0.002));
+            CustomPartProperty.Create(a.Template, "classification", "tube");
+            a.Template.Bodies.First().SetColor(null, Color.Red);
+            Select(BodyOf(a).Edges.First());
+
+            Run("SheetWorks_v25r1.MoveToLayerSheetMetal");
+
+            DesignBody body = a.Template.Bodies.First();
+            Assert.Equal("sheet", body.Layer.Name);
+            Assert.Equal(Settings.Default.CB_color_sheetText, body.Layer.Color);
+            Assert.Null(body.GetColor(null));
+            Assert.Equal("sheet", a.Template.CustomProperties["classification"].Value);
+            Assert.Equal("Layer0", b.Template.Bodies.First().Layer.Name);
+        }
+
+        [Fact]
+        public void MoveToLayerDiversMovesTheSelectedBodiesToTheDiversLayer()
+        {
+            Document doc = NewDocument();
+            Component a = AddPart(doc.MainPart, "a", Box(0.01, 0.01, 0.01));
+            Select(BodyOf(a));
+
+            Run("SheetWorks_v25r1.MoveToLayerDivers");
+
+            DesignBody body = a.Template.Bodies.First();
+            Assert.Equal("divers", body.Layer.Name);
+            Assert.Equal(Color.FromArgb(255, 175, 143, 175), body.Layer.Color);
+            Assert.Equal("divers", a.Template.CustomProperties["classification"].Value);
+        }
+
+        [Fact]
         public void MoveToMarquageLayerPutsTheSelectedCurvesOnTheExistingMarkingLayer()
         {
             Document doc = NewDocument();
