@@ -116,7 +116,8 @@ namespace SpaceClaim.Api.V22.Modeler
         public ICollection<Loop> Loops => loopList.ToList();
         public ICollection<Edge> Edges => loopList.SelectMany(l => l.Edges).Distinct().ToList();
         public ICollection<Face> AdjacentFaces => Edges.SelectMany(e => e.faces).Where(f => f != this).Distinct().ToList();
-        public double Area => Facets.Sum(f => MeshMath.AreaVector(f).Magnitude);
+        /// <summary>A planar face's hole loops run against its outer loop, so their area is taken off.</summary>
+        public double Area => Geometry is Plane ? Facets.Aggregate(Vector.Zero, (s, f) => s + MeshMath.AreaVector(f)).Magnitude : Facets.Sum(f => MeshMath.AreaVector(f).Magnitude);
         public double Perimeter => loopList.Sum(l => l.Edges.Sum(e => e.Length));
         public T GetGeometry<T>() where T : class => Geometry as T;
 
