@@ -314,8 +314,11 @@ namespace SpaceClaim.Api.V22.Examples
                             }
                         }
 
-                        comp_test.Master.Name = "qty" + i;
-                        comp.Master.Name = "qty" + i;
+                        if (Settings.Default.CB_qty_nameText.Equals(true))
+                        {
+                            comp_test.Master.Name = "qty" + i;
+                            comp.Master.Name = "qty" + i;
+                        }
                     }
 
                     /*
@@ -337,14 +340,6 @@ namespace SpaceClaim.Api.V22.Examples
                             if (Settings.Default.CB_qty_nameText.Equals(true)) { compo.Master.Name = "qty" + i; }
                         }
                     }
-                    // The reference component always receives the current count, even when nothing
-                    // has matched yet, in which case it gets 1.
-                    if (comp.Content.Master.CustomProperties.ContainsKey("Qty"))
-                    { comp.Content.Master.CustomProperties["Qty"].Value = (i); }
-                    else
-                    {
-                        CustomPartProperty.Create(comp.Content.Master, "Qty", (i));
-                    }
 
                     //Création du compteur quantité si il n'y a pas eu de match comme le C
                     if (isSubset == false)
@@ -361,6 +356,14 @@ namespace SpaceClaim.Api.V22.Examples
                             if (Settings.Default.CB_qty_nameText.Equals(true)) { comp.Master.Name = "qty" + i; }
                         }
                     }
+                }
+                // The reference component always receives the current count, even when nothing
+                // has matched yet, in which case it gets 1.
+                if (comp.Content.Master.CustomProperties.ContainsKey("Qty"))
+                { comp.Content.Master.CustomProperties["Qty"].Value = (i); }
+                else
+                {
+                    CustomPartProperty.Create(comp.Content.Master, "Qty", (i));
                 }
 
             }//End foreach design_body

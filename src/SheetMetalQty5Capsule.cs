@@ -639,8 +639,8 @@ namespace SpaceClaim.Api.V22.Examples
 
                             // For a confirmed match, the candidate's component is marked done so
                             // later reference bodies skip it, and it is flagged with Occ = True.
-                            // Both it and the reference component are renamed "qty"+count. This
-                            // renaming happens whatever the qty-name option is set to.
+                            // With the qty-name option on, both it and the reference component
+                            // are renamed "qty"+count.
                             if (qty_name_flag == "ok")
                             {
                                 component_list.Add(component_with_size);
@@ -658,8 +658,11 @@ namespace SpaceClaim.Api.V22.Examples
                                     CustomPartProperty.Create(component_with_size.Content.Master, "Occ", "True");
                                 }
 
-                                component_with_size.Master.Name = "qty" + iOccID;
-                                component.Master.Name = "qty" + iOccID;
+                                if (Settings.Default.CB_qty_nameText.Equals(true))
+                                {
+                                    component_with_size.Master.Name = "qty" + iOccID;
+                                    component.Master.Name = "qty" + iOccID;
+                                }
 
                             }
                         }

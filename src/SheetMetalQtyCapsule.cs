@@ -274,15 +274,14 @@ namespace SpaceClaim.Api.V22.Examples
                                                 if (resultvol == true)
                                                 {
                                                     // goon records that at least one candidate matched
-                                                    // on volume. If the analysis option is off, a volume
-                                                    // match alone sets goon but never raises qty.
+                                                    // on volume. If the analysis option is off, the volume
+                                                    // match alone makes the candidate a duplicate.
                                                     goon = true;
-                                                    // The finer check compares the inertia moments and
+                                                    // With the analysis option on, a finer check compares the inertia moments and
                                                     // principal axis directions of both bodies, each
                                                     // measured in a frame built from the body's own
                                                     // geometry. This separates parts that have equal
                                                     // volume but different shapes.
-                                                    if (SpaceClaim.Api.V22.Examples.Properties.Settings.Default.CB_analyse_qtyText.Equals(true))
                                                     {
 
                                                         // The longest edge of the reference body will give
@@ -384,6 +383,8 @@ namespace SpaceClaim.Api.V22.Examples
                                                         Direction directionY3 = Direction.DirY;
                                                         {
                                                             {
+                                                                if (SpaceClaim.Api.V22.Examples.Properties.Settings.Default.CB_analyse_qtyText.Equals(true))
+                                                                {
                                                                 foreach (IDesignEdge iedge in edgescollection)
                                                                 {
                                                                     double Length = iedge.Shape.Length;
@@ -688,6 +689,7 @@ namespace SpaceClaim.Api.V22.Examples
                                                                         wholein.Add(Math.Abs(Math.Round(principZ2, 6)));
                                                                         wholein.Add(Math.Abs(Math.Round(principZ3, 6)));
                                                                     }
+                                                                }
                                                                 }
                                                                 // After sorting, values are no longer tied to which
                                                                 // moment or axis they came from, so two parts with
