@@ -365,6 +365,7 @@ namespace SpaceClaim.Api.V22.Examples
                 {
                     CustomPartProperty.Create(comp.Content.Master, "Qty", (i));
                 }
+                if (Settings.Default.CB_qty_nameText.Equals(true)) { comp.Master.Name = "qty" + i; }
 
             }//End foreach design_body
 

@@ -86,6 +86,17 @@ namespace Tests
         }
 
         [Fact]
+        public void CalculBodyQtySymDuplicateVertexTestCountsAndRenamesAsAsked()
+        {
+            List<Component> parts = Plates();
+            Settings.Default.CB_qty_nameText = true;
+
+            Run("SheetWorks_v25r1.CalculBodyQtySymDuplicateVertexTEST");
+
+            AssertQuantities(parts, "qty3", "qty3", "qty3", "qty1");
+        }
+
+        [Fact]
         public void ImportedMultiBodyCalculQtyGathersIdenticalBodiesIntoOnePart()
         {
             List<Component> parts = Plates();
