@@ -315,6 +315,11 @@ namespace SpaceClaim.Api.V22
         {
             Columns = Enumerable.Range(0, ColumnCount).Select(i => new TableColumn { Width = ColumnWidth }).ToList();
         }
+
+        internal override void OnDeleted()
+        {
+            ((IAnnotationParentMaster)ParentMaster).Annotations.Remove(this);
+        }
     }
 
     public class TableColumn

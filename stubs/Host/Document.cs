@@ -59,9 +59,18 @@ namespace SpaceClaim.Api.V22
             if (!File.Exists(path))
                 throw new FileNotFoundException(path);
             var doc = new Document(System.IO.Path.GetFileNameWithoutExtension(path)) { Path = path };
+            // the drawing sheets that SaveAs listed, with their size
+            foreach (string line in File.ReadAllLines(path).Where(l => l.StartsWith(SheetLine)))
+            {
+                int colon = line.LastIndexOf(": ");
+                double[] size = line.Substring(colon + 2).Split('x').Select(v => double.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+                DrawingSheet.Create(doc, size[0], size[1]).Name = line.Substring(SheetLine.Length, colon - SheetLine.Length);
+            }
             doc.IsModified = false;
             return doc;
         }
+
+        const string SheetLine = "drawing sheet ";
 
         public static ICollection<Document> AllDocuments => all.ToList();
         public string Path { get; internal set; } = "";
@@ -95,10 +104,12 @@ namespace SpaceClaim.Api.V22
         }
 
         /// <summary>Saves to the given path. The host's file format is not rebuilt: the stand-in
-        /// writes a plain list of the document's parts.</summary>
+        /// writes a plain list of the document's parts and drawing sheets (name and size, which
+        /// Load reads back).</summary>
         public void SaveAs(string path)
         {
-            File.WriteAllLines(path, parts.Select(p => p.Name + ": " + p.bodies.Count + " bodies, " + p.components.Count + " components"));
+            File.WriteAllLines(path, parts.Select(p => p.Name + ": " + p.bodies.Count + " bodies, " + p.components.Count + " components")
+                .Concat(DrawingSheets.Select(s => string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}{1}: {2} x {3}", SheetLine, s.Name, s.Width, s.Height))));
             Path = path;
             IsModified = false;
         }

@@ -2,7 +2,7 @@
 // calls only, and kept plain: a sheet-metal part has a thickness (measured between the body's
 // largest planar face and the parallel face facing it), bends (one per coaxial pair of
 // cylindrical faces) and a bend table name. Unfolding makes a flat-pattern part, placed in a
-// component under the folded part, whose body lies flat on its XY plane.
+// component under the folded part, whose body lies flat on its XY plane, dimensioned by two notes.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -141,7 +141,12 @@ namespace SpaceClaim.Api.V22
             flat.Material = part.Material;
             DesignBody flatBody = DesignBody.Create(flat, body.Name, flatShape);
             flatBody.Layer = body.Layer;
-            DatumPlane.Create(flat, "Flat Pattern", Plane.PlaneXY);
+            DatumPlane flatPlane = DatumPlane.Create(flat, "Flat Pattern", Plane.PlaneXY);
+            // the flat pattern's length and width, as notes on the layer "Dimension"
+            Box box = flatShape.GetBoundingBox(Matrix.Identity);
+            Layer dimension = part.Document.GetLayer("Dimension") ?? Layer.Create(part.Document, "Dimension", System.Drawing.Color.Black);
+            Note.Create(flatPlane, PointUV.Create(box.Center.X, box.MinCorner.Y), LocationPoint.Center, 0.003, new LengthUnit().Format(box.Size.X)).Layer = dimension;
+            Note.Create(flatPlane, PointUV.Create(box.MinCorner.X, box.Center.Y), LocationPoint.Center, 0.003, new LengthUnit().Format(box.Size.Y)).Layer = dimension;
             Component.Create(part, flat);
             int index = body.Shape.faceList.IndexOf(face.Shape);
             return flatBody.FaceMasters[Math.Min(index, flatBody.FaceMasters.Count - 1)];

@@ -36,8 +36,9 @@ namespace SpaceClaim.Api.V22
         readonly Window window;
         List<IDocObject> selection = new List<IDocObject>();
 
-        /// <summary>The part the window shows (its scene), as the root of its occurrences.</summary>
-        public IPart ActivePart => window.Scene as Part;
+        /// <summary>The part the window shows (its scene), as the root of its occurrences; for a
+        /// drawing sheet, its document's main part.</summary>
+        public IPart ActivePart => window.Scene as Part ?? window.Document.MainPart;
 
         public ICollection<IDocObject> Selection
         {
