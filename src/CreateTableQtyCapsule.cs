@@ -343,15 +343,15 @@ namespace SpaceClaim.Api.V22.Examples
             int line_ = 0;
             foreach (KeyValuePair<Part, int> kv in bom)
             {
-                if (!kv.Key.CustomProperties.ContainsKey("Occ") & kv.Key.CustomProperties.ContainsKey("Qty"))
+                if (kv.Key.Type == PartType.Sheet & !kv.Key.CustomProperties.ContainsKey("Occ") & kv.Key.CustomProperties.ContainsKey("Qty"))
                 {
                     line_ = line_ + 1;
                 }
             }
             int column_ = 8;
             string[,] table = new string[0, 0];
-            // One extra row holds the headers; the row count comes from the parts that have no
-            // "Occ" property and do have "Qty".
+            // One extra row holds the headers; the row count comes from the sheet parts that have
+            // no "Occ" property and do have "Qty", the parts listed above.
             table = new string[line_ + 1, column_];
             int index_list_l = 0;
             // The loop reads eight entries from list per row, so list must hold at least eight

@@ -371,6 +371,10 @@ namespace SpaceClaim.Api.V22.Examples
                 {
                     continue;
                 }
+                if (part.Key.Type != PartType.Sheet)
+                {
+                    continue;
+                }
 
                 list_index++;
                 list.Add(list_index.ToString());
@@ -415,7 +419,7 @@ namespace SpaceClaim.Api.V22.Examples
             {
                 if (matches.Key.CustomProperties.ContainsKey("Occ") == false)
                 {
-                    if (matches.Key.CustomProperties.ContainsKey("Qty"))
+                    if (matches.Key.Type == PartType.Sheet)
                     {
                         rows_to_Total++;
                     }
@@ -438,9 +442,7 @@ namespace SpaceClaim.Api.V22.Examples
 
 
 
-            // Rows are counted only for parts that have "Qty", but list gains a block for every
-            // part not marked "Occ", so the table takes the first rows_to_Total blocks in
-            // dictionary order.
+            // One row per sheet part not marked "Occ", as list gains one block for each.
             tableData = new string[rows_to_Total+1, columnCount];
             int listposition = 0;
             var rowcount = tableData.GetLength(0);

@@ -192,11 +192,9 @@ namespace SpaceClaim.Api.V22.Examples
                     IComponent parentComp = s.GetAncestor<IComponent>();
                     parentComp.Content.Master.Material = material;
                 }
-                // A Part with no component ancestor gets null here and the next line throws.
                 if (s.GetType() == typeof(Part))
                 {
-                    IComponent parentComp = s.GetAncestor<IComponent>();
-                    parentComp.Content.Master.Material = material;
+                    ((Part)s).Material = material;
                 }
                 //object s is Component
                 if (s.GetType().Name == "Component" | s.GetType().Name == "ComponentGeneral")
@@ -306,8 +304,7 @@ namespace SpaceClaim.Api.V22.Examples
                 }
                 if (s.GetType() == typeof(Part))
                 {
-                    IComponent parentComp = s.GetAncestor<IComponent>();
-                    parentComp.Content.Master.Material = material;
+                    ((Part)s).Material = material;
                 }
                 //object s is Component
                 if (s.GetType().Name == "Component" | s.GetType().Name == "ComponentGeneral")
@@ -412,8 +409,7 @@ namespace SpaceClaim.Api.V22.Examples
                 }
                 if (s.GetType() == typeof(Part))
                 {
-                    IComponent parentComp = s.GetAncestor<IComponent>();
-                    parentComp.Content.Master.Material = material;
+                    ((Part)s).Material = material;
                 }
                 //object s is Component
                 if (s.GetType().Name == "Component" | s.GetType().Name == "ComponentGeneral")

@@ -135,7 +135,7 @@ namespace SpaceClaim.Api.V22.Examples
                     DataTable dt = ds.Tables[0];
                     // Single quotes in the material name are doubled so the DataTable filter
                     // expression stays valid for names such as O'Brien.
-                    string query4 = "matiere = '" + material.Replace("'", "''") + "' and epaisseur = '" + ep + "'";
+                    string query4 = "matiereID = '" + material.Replace("'", "''") + "' and epaisseurID = '" + ep + "'";
                     DataRow[] dataRow = dt.Select(query4);
 
                     List<string> list2 = new List<string>();
@@ -181,9 +181,7 @@ namespace SpaceClaim.Api.V22.Examples
                     ad.Fill(ds);
 
                     DataTable dt = ds.Tables[0];
-                    // This filter uses the matiereID and epaisseurID columns, whereas the face
-                    // branch uses matiere and epaisseur, so the table must carry both column pairs
-                    // for both branches to work.
+                    // Both branches filter on the matiereID and epaisseurID columns (src/Schema.sql).
                     string query4 = "matiereID = '" + material.Replace("'", "''") + "' and epaisseurID = '" + ep + "'";
                     DataRow[] dataRow = dt.Select(query4);
 

@@ -561,9 +561,11 @@ namespace SpaceClaim.Api.V22.Examples
             // moved and subtracted individually.
             ICollection<Body> separatedBodies = extrudedBody1.SeparatePieces();
 
+            // The text is placed in world coordinates; it is taken into the body's master
+            // coordinates, where the copy below lies.
             foreach (Body body in separatedBodies)
             {
-                body.Transform(Matrix.CreateTranslation(directionValue2));
+                body.Transform(mydesbody.TransformToMaster * Matrix.CreateTranslation(directionValue2));
             }
 
             Body bodyCopy = mydesbody.Master.Shape.Copy();

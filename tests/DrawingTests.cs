@@ -1,0 +1,357 @@
+using System;
+using System.Data.SQLite;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using SpaceClaim.Api.V22;
+using SpaceClaim.Api.V22.Examples;
+using SpaceClaim.Api.V22.Examples.Properties;
+using SpaceClaim.Api.V22.Geometry;
+using SpaceClaim.Api.V22.Modeler;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>Drawings, notes, quantity tables, materials and bend tables.</summary>
+    public class DrawingTests : AddInTest
+    {
+        /// <summary>A sheet-metal part of one plate, placed as a component.</summary>
+        static Component Plate(Part parent, string name, double x, double y, double t, Matrix placement = default(Matrix))
+        {
+            Component c = AddPart(parent, name, Box(x, y, t), placement);
+            c.Template.ConvertToSheetMetal();
+            return c;
+        }
+
+        static void Set(Part part, params object[] nameValues)
+        {
+            for (int i = 0; i < nameValues.Length; i += 2)
+                CustomPartProperty.Create(part, (string)nameValues[i], nameValues[i + 1]);
+        }
+
+        /// <summary>Unfolds a sheet-metal part on its largest face: the flat-pattern part.</summary>
+        static Part Unfold(Part folded)
+        {
+            DesignBody body = folded.Bodies.Single();
+            folded.SheetMetal.Unfold(body.Faces.OrderByDescending(f => f.Area).First());
+            return folded.Components.Single().Template;
+        }
+
+        /// <summary>A drawing template saved on disk (one sheet named "Frame"), named in the options.</summary>
+        void Template()
+        {
+            Document template = Document.Create();
+            DrawingSheet.Create(template, 0.42, 0.297).Name = "Frame";
+            string path = Path.Combine(Folder, "template.scdoc");
+            template.SaveAs(path);
+            template.Close();
+            Settings.Default.txt_drawing_template = path;
+        }
+
+        static string[] Row(Table table, int row) => Enumerable.Range(0, table.ColumnCount).Select(c => table.Cells[row, c]).ToArray();
+
+        static T InCulture<T>(string name, Func<T> f)
+        {
+            CultureInfo old = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo(name);
+            try { return f(); }
+            finally { CultureInfo.CurrentCulture = old; }
+        }
+
+        [Fact]
+        public void CreateTableQtyListsEachSheetPartOnTheDrawing()
+        {
+            Document doc = NewDocument();
+            Component plate = Plate(doc.MainPart, "plate", 0.2, 0.1, 0.002);
+            Component.Create(doc.MainPart, plate.Template);
+            Set(plate.Template, "Qty", 2, "perimeter", 600.0, "decoupe", 1, "sheet", "200x100");
+            Set(AddPart(doc.MainPart, "bracket", Box(0.05, 0.05, 0.05)).Template, "Qty", 1);
+            DrawingSheet sheet = DrawingSheet.Create(doc, 0.42, 0.297);
+            Window.Create(sheet, true);
+
+            Run("SheetWorks_v25r1.CreateTableQty");
+            Run("SheetWorks_v25r1.CreateTableQty");
+
+            Table table = sheet.Tables.Single();
+            Assert.Equal(2, table.RowCount);
+            Assert.Equal(new[] { "Rep", "Name", "Qty", "Th", "Bend number", "Perimeter", "Cut", "Format" }, Row(table, 0));
+            Assert.Equal(new[] { "1", "plate", "2", "2", "0", "600", "1", "200x100" }, Row(table, 1));
+            Assert.Equal(0.0, plate.Template.CustomProperties["bend_qty"].Value);
+        }
+
+        [Fact]
+        public void CreateTableQtyAsksForTheSheetDataFirst()
+        {
+            Document doc = NewDocument();
+            Set(Plate(doc.MainPart, "plate", 0.2, 0.1, 0.002).Template, "Qty", 2, "perimeter", 600.0, "decoupe", 1);
+            DrawingSheet sheet = DrawingSheet.Create(doc, 0.42, 0.297);
+            Window.Create(sheet, true);
+
+            var shown = Answering(() => Run("SheetWorks_v25r1.CreateTableQty"));
+
+            Assert.Equal(new[] { "Add infos before" }, shown);
+            Assert.Empty(sheet.Tables);
+        }
+
+        [Fact]
+        public void CreateTableQtySimpleListsEachSheetPartOnAnAnnotationPlane()
+        {
+            Document doc = NewDocument();
+            DesignBody.Create(doc.MainPart, "loose", Box(0.05, 0.05, 0.05));
+            DatumPlane.Create(doc.MainPart, "old", Plane.PlaneXY);
+            Component a = Plate(doc.MainPart, "a", 0.2, 0.1, 0.002);
+            Set(a.Template, "Qty", 2);
+            Component b = Plate(doc.MainPart, "b", 0.3, 0.1, 0.003);
+
+            Run("SheetWorks_v25r1.CreateTableQtySimple");
+
+            DatumPlane plane = doc.MainPart.DatumPlanes.Single();
+            Assert.Equal("Annotation Plane", plane.Name);
+            Table table = plane.Annotations.OfType<Table>().Single();
+            Assert.Equal(new[] { "Rep", "Name", "Qty", "Ep", "NB Plis" }, Row(table, 0));
+            Assert.Equal(new[] { "1", "a", "2", "2", "0" }, Row(table, 1));
+            Assert.Equal(new[] { "2", "b", "?", "3", "0" }, Row(table, 2));
+            Assert.Equal(3, table.RowCount);
+            Assert.Equal(0.0, b.Template.CustomProperties["bend_qty"].Value);
+        }
+
+        [Fact]
+        public void CreateDrawingPartMakesAnA3SheetWithTheFlatPatternScaledToItsSize()
+        {
+            Document doc = NewDocument();
+            DesignBody.Create(doc.MainPart, "plate", Box(0.6, 0.2, 0.002));
+            doc.MainPart.ConvertToSheetMetal();
+            Template();
+
+            Run("SheetWorks_v25r1.CreateDrawingPart");
+
+            DrawingSheet sheet = doc.DrawingSheets.Single();
+            Assert.Equal((0.42, 0.297), (sheet.Width, sheet.Height));
+            Assert.Equal("Frame", sheet.Format.Name);
+            Part flat = doc.MainPart.Components.Single().Template;
+            Assert.Equal(PartType.FlatPattern, flat.Type);
+            DrawingView[] views = sheet.Views.ToArray();
+            Assert.Equal(new[] { doc.MainPart, flat }, views.Select(v => v.Part));
+            Assert.Equal(ViewProjection.Isometric, views[0].Projection);
+            Assert.Equal(new[] { 0.5, 0.5 }, views.Select(v => v.ViewScale.Value));
+            Assert.Equal(PointUV.Create(0.05, 0.1), sheet.Notes.Single().Location);
+            Assert.Contains(Window.AllWindows, w => w.Scene == sheet);
+        }
+
+        [Fact]
+        public void CreateDrawingComponentMakesASummarySheetAndOneSheetPerSheetPart()
+        {
+            Document doc = NewDocument();
+            Component plate = Plate(doc.MainPart, "plate", 0.6, 0.2, 0.002);
+            Component.Create(doc.MainPart, plate.Template);
+            Set(plate.Template, "Qty", 2);
+            Component bracket = AddPart(doc.MainPart, "bracket", Box(0.05, 0.05, 0.05));
+            Template();
+
+            Run("SheetWorks_v25r1.CreateDrawingComponent");
+
+            DrawingSheet[] sheets = doc.DrawingSheets.ToArray();
+            Assert.Equal(2, sheets.Length);
+            Assert.All(sheets, s => Assert.Equal("Frame", s.Format.Name));
+            DrawingView summary = sheets[0].Views.Single();
+            Assert.Equal((doc.MainPart, 0.1), (summary.Part, summary.ViewScale.Value));
+            DrawingView flat = sheets[1].Views.Single();
+            Assert.Equal(plate.Template.Components.Single().Template, flat.Part);
+            Assert.Equal(0.25, flat.ViewScale.Value);
+            Assert.Equal("yes", plate.Template.CustomProperties["drawing"].Value);
+            Assert.Equal("yes", bracket.Template.CustomProperties["drawing"].Value);
+        }
+
+        [Fact]
+        public void CreateDrawingComponentAsksForTheQuantityFirst()
+        {
+            Document doc = NewDocument();
+            Plate(doc.MainPart, "plate", 0.6, 0.2, 0.002);
+            Template();
+
+            var shown = Answering(() => Run("SheetWorks_v25r1.CreateDrawingComponent"));
+
+            Assert.Equal(new[] { "Add the quantity beforehand" }, shown);
+            Assert.Empty(doc.DrawingSheets);
+        }
+
+        /// <summary>A steel plate, its Qty on the part and its flat pattern (with the data the
+        /// perimeter commands write) shown in the active window.</summary>
+        Part FlatPatternShown()
+        {
+            Document doc = NewDocument();
+            Component plate = Plate(doc.MainPart, "plate", 0.4, 0.2, 0.002);
+            plate.Template.Material = DocumentMaterial.Create(doc, "Steel", 7850);
+            Set(plate.Template, "Qty", 2);
+            Part flat = Unfold(plate.Template);
+            Set(flat, "perimeter", 1200.0, "decoupe", 1, "sheet", "400x200");
+            Window.Create(flat, true);
+            return flat;
+        }
+
+        const string FlatNote = "Nom: plate\r\nEpaisseur: 2\r\nMatière: Steel\r\nQuantité: 2\r\nV: non renseignée\r\nNombre de plis: 0\r\nPérimètre: 1200\r\nDécoupe: 1\r\nFormat: 400x200";
+
+        [Fact]
+        public void CreateNotesWritesThePartDataOnTheFlatPattern()
+        {
+            Part flat = FlatPatternShown();
+
+            InCulture("fr-FR", () => { Run("SheetWorks_v25r1.CreateNotes"); return 0; });
+
+            Note note = flat.DatumPlanes.Last().Notes.Single(n => n.Layer.Name == "Notes");
+            Assert.Equal(FlatNote, note.Text);
+            Assert.Equal(PointUV.Origin, note.Location);
+        }
+
+        [Fact]
+        public void CreateNotesWritesThePartDataOnADrawingSheet()
+        {
+            Document doc = NewDocument();
+            DesignBody.Create(doc.MainPart, "plate", Box(0.4, 0.2, 0.003));
+            doc.MainPart.ConvertToSheetMetal();
+            Set(doc.MainPart, "Qty", 4, "perimeter", 1200.0, "decoupe", 2, "sheet", "400x200");
+            DrawingSheet sheet = DrawingSheet.Create(doc, 0.42, 0.297);
+            Window.Create(sheet, true);
+
+            InCulture("en-US", () => { Run("SheetWorks_v25r1.CreateNotes"); return 0; });
+
+            Note note = sheet.Notes.Single();
+            Assert.Equal("Name: " + doc.MainPart.Name + "\r\nThickness: 3\r\nMaterial: Matière non renseignée\r\nQuantity: 4\r\nPerimeter: 1200\r\nCut: 2\r\nFormat: 400x200", note.Text);
+            Assert.Equal(("Notes", PointUV.Create(0.05, 0.05)), (note.Layer.Name, note.Location));
+        }
+
+        [Fact(Skip = "needs Body.Subtract, which the stand-in's modelling operations (issue 8) bring")]
+        public void CreateGravureEngravesThePartNameIntoAPlacedComponent()
+        {
+            Document doc = NewDocument();
+            Component plate = Plate(doc.MainPart, "P1", 0.1, 0.05, 0.004, Matrix.CreateTranslation(Vector.Create(1, 0, 0)));
+            double volume = plate.Template.Bodies.Single().Shape.Volume;
+            IDesignFace top = plate.Content.Bodies.Single().Faces.OrderByDescending(f => f.Area).First(f => f.Shape.Geometry.Evaluate(PointUV.Origin).Normal.Z > 0);
+            Select(top);
+
+            Run("SheetWorks_v25r1.CreateGravure");
+
+            Assert.True(plate.Template.Bodies.Sum(b => b.Shape.Volume) < volume);
+            Assert.Empty(doc.MainPart.DatumPlanes);
+        }
+
+        [Fact]
+        public void CreateStructureDoesNothingWhenItsScriptIsNotInstalled()
+        {
+            Document doc = NewDocument();
+            DesignBody.Create(doc.MainPart, "b", Box(0.1, 0.1, 0.002));
+
+            Run("SheetWorks_v25r1.CreateStructure");
+
+            Assert.Single(doc.MainPart.Bodies);
+            Assert.Empty(doc.MainPart.Components);
+        }
+
+        [Fact]
+        public void MaterialAcierSetsSteelOnThePartOfTheSelectedBody()
+        {
+            Document doc = NewDocument();
+            Component a = Plate(doc.MainPart, "a", 0.2, 0.1, 0.002);
+            Component b = Plate(doc.MainPart, "b", 0.2, 0.1, 0.002);
+            Select(a.Content.Bodies.Single());
+
+            Run("SheetWorks_v25r1.Material_Acier");
+
+            Assert.Equal(("Steel", 7850.0), (a.Template.Material.Name, a.Template.Material.Density));
+            Assert.Null(b.Template.Material);
+        }
+
+        [Fact]
+        public void MaterialAluSetsAluOnEveryComponentPartWhenNothingIsSelected()
+        {
+            Document doc = NewDocument();
+            Component a = Plate(doc.MainPart, "a", 0.2, 0.1, 0.002);
+            Component b = AddPart(doc.MainPart, "b", Box(0.1, 0.1, 0.1));
+            Settings.Default.textBoxDensityMatAlu = "2650";
+
+            Run("SheetWorks_v25r1.Material_Alu");
+
+            Assert.Equal(("Alu", 2650.0), (a.Template.Material.Name, a.Template.Material.Density));
+            Assert.Same(a.Template.Material, b.Template.Material);
+        }
+
+        [Fact]
+        public void MaterialInoxSetsInoxOnASelectedPart()
+        {
+            Document doc = NewDocument();
+            DesignBody.Create(doc.MainPart, "plate", Box(0.2, 0.1, 0.002));
+            Select(doc.MainPart);
+
+            Run("SheetWorks_v25r1.Material_Inox");
+
+            Assert.Equal(("Inox", 7900.0), (doc.MainPart.Material.Name, doc.MainPart.Material.Density));
+        }
+
+        /// <summary>A database made from src/Schema.sql with the given bend-table rows, named in
+        /// the options.</summary>
+        void Database(params string[] bendTableRows)
+        {
+            string path = Path.Combine(Folder, "sheet.db");
+            using (var db = new SQLiteConnection("Data Source=" + path))
+            {
+                db.Open();
+                using (var schema = db.CreateCommand())
+                {
+                    schema.CommandText = File.ReadAllText(Path.Combine(Path.GetDirectoryName(new Uri(typeof(DrawingTests).Assembly.CodeBase).LocalPath), "Schema.sql"));
+                    schema.ExecuteNonQuery();
+                }
+                for (int i = 0; i < bendTableRows.Length; i += 3)
+                    using (var insert = db.CreateCommand())
+                    {
+                        insert.CommandText = "INSERT INTO BendTableDefaut (matiereID, epaisseurID, bendtable) VALUES (@m, @e, @t)";
+                        insert.Parameters.AddWithValue("@m", bendTableRows[i]);
+                        insert.Parameters.AddWithValue("@e", bendTableRows[i + 1]);
+                        insert.Parameters.AddWithValue("@t", bendTableRows[i + 2]);
+                        insert.ExecuteNonQuery();
+                    }
+            }
+            Settings.Default.textBoxDataBase = path;
+            new VautoCapsule().Initialize();
+        }
+
+        [Fact]
+        public void VautoSetsEachSheetPartsBendTableFromTheDatabase()
+        {
+            Database("Steel", "2", "V16-steel", "Steel", "1.5", "V10-steel", "Alu", "2", "V16-alu");
+            Document doc = NewDocument();
+            DocumentMaterial steel = DocumentMaterial.Create(doc, "Steel", 7850);
+            Component a = Plate(doc.MainPart, "a", 0.2, 0.1, 0.002);
+            Component b = Plate(doc.MainPart, "b", 0.2, 0.1, 0.002);
+            Component c = Plate(doc.MainPart, "c", 0.2, 0.1, 0.0015);
+            a.Template.Material = steel;
+            b.Template.Material = DocumentMaterial.Create(doc, "Alu", 2700);
+            c.Template.Material = steel;
+            Select(a.Content.Bodies.Single().Faces.First(), b.Content.Bodies.Single());
+
+            var shown = Answering(() => Run("SheetWorks_v25r1.Vauto"));
+
+            Assert.Equal(new[] { "V16-steel" }, shown);
+            Assert.Equal(("V16-steel", "V16-alu"), (a.Template.SheetMetal.BendTable, b.Template.SheetMetal.BendTable));
+            Assert.Null(c.Template.SheetMetal.BendTable);
+
+            Select();
+            Run("SheetWorks_v25r1.Vauto");
+
+            Assert.Equal("V10-steel", c.Template.SheetMetal.BendTable);
+        }
+
+        [Fact]
+        public void VautoAsksForAMaterialFirst()
+        {
+            Database("Steel", "2", "V16-steel");
+            Document doc = NewDocument();
+            Component a = Plate(doc.MainPart, "a", 0.2, 0.1, 0.002);
+
+            var shown = Answering(() => Run("SheetWorks_v25r1.Vauto"));
+
+            Assert.Equal(new[] { "Merci d'assigner un matériau pour les pièces de tôles" }, shown);
+            Assert.Null(a.Template.SheetMetal.BendTable);
+        }
+    }
+}
