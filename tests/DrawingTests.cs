@@ -176,6 +176,21 @@ namespace Tests
             Assert.Empty(doc.DrawingSheets);
         }
 
+        [Fact]
+        public void CreateDrawingDrawsAnAssemblyAsCreateDrawingComponentDoes()
+        {
+            Document doc = NewDocument();
+            Component plate = Plate(doc.MainPart, "plate", 0.2, 0.1, 0.002);
+            Set(plate.Template, "Qty", 1);
+            Template();
+
+            Run("SheetWorks_v25r1.CreateDrawing");
+
+            Assert.Equal(2, doc.DrawingSheets.Count);
+            Assert.Equal(1.0, doc.DrawingSheets.Last().Views.Single().ViewScale.Value);
+            Assert.Equal("yes", plate.Template.CustomProperties["drawing"].Value);
+        }
+
         /// <summary>A steel plate, its Qty on the part and its flat pattern (with the data the
         /// perimeter commands write) shown in the active window.</summary>
         Part FlatPatternShown()
@@ -219,6 +234,16 @@ namespace Tests
             Note note = sheet.Notes.Single();
             Assert.Equal("Name: " + doc.MainPart.Name + "\r\nThickness: 3\r\nMaterial: Matière non renseignée\r\nQuantity: 4\r\nPerimeter: 1200\r\nCut: 2\r\nFormat: 400x200", note.Text);
             Assert.Equal(("Notes", PointUV.Create(0.05, 0.05)), (note.Layer.Name, note.Location));
+        }
+
+        [Fact]
+        public void CreateNotesBystronicWritesTheNotesOfCreateNotes()
+        {
+            Part flat = FlatPatternShown();
+
+            InCulture("fr-FR", () => { Run("SheetWorks_v25r1.CreateNotesBystronic"); return 0; });
+
+            Assert.Equal(FlatNote, flat.DatumPlanes.Last().Notes.Single(n => n.Layer.Name == "Notes").Text);
         }
 
         [Fact(Skip = "needs Body.Subtract, which the stand-in's modelling operations (issue 8) bring")]
@@ -286,6 +311,26 @@ namespace Tests
             Run("SheetWorks_v25r1.Material_Inox");
 
             Assert.Equal(("Inox", 7900.0), (doc.MainPart.Material.Name, doc.MainPart.Material.Density));
+        }
+
+        [Fact]
+        public void MaterialSettingsOpensTheDensityFormWhichSavesTheDensities()
+        {
+            NewDocument();
+            var shown = Answering(() => Run("SheetWorks_v25r1.BendSettings"));
+            Assert.Single(shown);
+            Assert.Null(OpenForm<FormMaterialSettings>());
+
+            Settings.Default.textBoxCheminTable = Folder;
+            Run("SheetWorks_v25r1.BendSettings");
+
+            FormMaterialSettings form = OpenForm<FormMaterialSettings>();
+            var acier = (TextBox)form.Controls.Find("textBoxDensityMatAcier", true).Single();
+            Assert.Equal("7850", acier.Text);
+            acier.Text = "7800";
+            ((Button)form.Controls.Find("button1", true).Single()).PerformClick();
+            Assert.Equal("7800", Settings.Default.textBoxDensityMatAcier);
+            Assert.Null(OpenForm<FormMaterialSettings>());
         }
 
         /// <summary>A database made from src/Schema.sql with the given bend-table rows, named in
