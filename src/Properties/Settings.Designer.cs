@@ -445,7 +445,7 @@ namespace SpaceClaim.Api.V22.Examples.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("2")]
+        [global::System.Configuration.DefaultSettingValueAttribute("7")]
         public string txtBoxVolume {
             get {
                 return ((string)(this["txtBoxVolume"]));
