@@ -39,16 +39,24 @@ namespace SpaceClaim.Api.V22.Modeler
             return v;
         }
 
+        /// <summary>The area centroid of facets: triangles weighted by their area, counted
+        /// against the facets' overall normal so that a face's holes are taken off.</summary>
         public static Point Centroid(IEnumerable<List<Point>> facets)
         {
+            var list = facets.ToList();
+            Vector total = list.Aggregate(Vector.Zero, (acc, f) => acc + AreaVector(f));
+            double sum = list.Sum(f => AreaVector(f).Magnitude);
+            bool signed = total.Magnitude > 0.5 * sum;
+            Vector n = signed ? total / total.Magnitude : Vector.Zero;
             double a = 0; Vector c = Vector.Zero;
-            foreach (var f in facets)
-            {
-                Vector n = AreaVector(f);
-                double s = n.Magnitude;
-                Vector m = f.Aggregate(Vector.Zero, (acc, p) => acc + p.Vector) / f.Count;
-                a += s; c += m * s;
-            }
+            foreach (var f in list)
+                foreach (var t in Triangles(f))
+                {
+                    Vector av = Vector.Cross(t[1] - t[0], t[2] - t[0]) * 0.5;
+                    double w = signed ? av * n : av.Magnitude;
+                    a += w;
+                    c += (t[0].Vector + t[1].Vector + t[2].Vector) * (w / 3);
+                }
             return a == 0 ? Point.Origin : Point.Origin + c / a;
         }
 
