@@ -1430,7 +1430,7 @@ namespace SpaceClaim.Api.V22.Examples
                         {
                             // Rectangular-tube rows use the same count rule of 8 and 8. The label
                             // text passed as ProfilName is stored exactly as written here.
-                            string st11 = "profil"; string st22 = "Tube rectangle 35x20x2.2"; mybody.Master.Layer = layerTube; AddPropertyTube(mybody, st22, layerTube); continue;
+                            string st11 = "profil"; string st22 = "Tube rectangle 35x20x2.5"; mybody.Master.Layer = layerTube; AddPropertyTube(mybody, st22, layerTube); continue;
                         }
 
                         else if (Math.Round(double.Parse(st1)) == 50 && Math.Round(double.Parse(st2)) == 25 && Math.Round(double.Parse(st3), 1) == 2.5 && int.Parse(st4) == 8 && int.Parse(st5) == 8)
@@ -1485,7 +1485,7 @@ namespace SpaceClaim.Api.V22.Examples
 
                         else if (Math.Round(double.Parse(st1)) == 80 && Math.Round(double.Parse(st2)) == 40 && Math.Round(double.Parse(st3), 1) == 3 && int.Parse(st4) == 8 && int.Parse(st5) == 8)
                         {
-                            string st11 = "profil"; string st22 = "Tube rectangle 80x35x3"; mybody.Master.Layer = layerTube; AddPropertyTube(mybody, st22, layerTube); continue;
+                            string st11 = "profil"; string st22 = "Tube rectangle 80x40x3"; mybody.Master.Layer = layerTube; AddPropertyTube(mybody, st22, layerTube); continue;
                         }
 
                         else if (Math.Round(double.Parse(st1)) == 80 && Math.Round(double.Parse(st2)) == 40 && Math.Round(double.Parse(st3), 1) == 5 && int.Parse(st4) == 8 && int.Parse(st5) == 8)
@@ -2014,7 +2014,7 @@ namespace SpaceClaim.Api.V22.Examples
 
                         else if (Math.Round(double.Parse(st1)) == 180 && Math.Round(double.Parse(st2)) == 82 && Math.Round(double.Parse(st3), 1) == 6.9)
                         {
-                            string st11 = "profil"; string st22 = "IPE180"; mybody.Master.Layer = layerTube; AddPropertyTube(mybody, st22, layerTube); continue;
+                            string st11 = "profil"; string st22 = "IPN180"; mybody.Master.Layer = layerTube; AddPropertyTube(mybody, st22, layerTube); continue;
                         }
 
                         else if (Math.Round(double.Parse(st1)) == 200 && Math.Round(double.Parse(st2)) == 90 && Math.Round(double.Parse(st3), 1) == 7.5)

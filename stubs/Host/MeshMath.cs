@@ -173,10 +173,64 @@ namespace SpaceClaim.Api.V22.Modeler
             return (nf.UnitVector - ng.UnitVector).Magnitude < 1e-3;
         }
 
+        /// <summary>The outward normal of a face near a point: a cylinder's own normal there (its
+        /// facets only approach it), else the nearest facet's.</summary>
         static Direction FacetNormalNear(Face f, Point p)
         {
             var facet = f.Facets.OrderBy(poly => poly.Min(q => (q - p).Magnitude)).First();
-            return AreaVector(facet).Direction;
+            Direction n = AreaVector(facet).Direction;
+            if (!(f.Geometry is Cylinder c))
+                return n;
+            Vector r = p - c.Frame.Origin;
+            Direction radial = (r - c.Frame.DirZ.UnitVector * (r * c.Frame.DirZ.UnitVector)).Direction;
+            return radial * n > 0 ? radial : -radial;
+        }
+
+        /// <summary>The gap between two parallel planar faces when a corner or the centre of one,
+        /// projected onto the other, falls on it; null otherwise.</summary>
+        public static Separation? ParallelGap(Face a, Face b)
+        {
+            if (!(a.Geometry is Plane pa) || !(b.Geometry is Plane pb) || !pa.Normal.IsParallel(pb.Normal))
+                return null;
+            foreach (Point p in a.Facets.SelectMany(f => f).Concat(new[] { a.Centroid }))
+            {
+                Point q = pb.ProjectPoint(p).Point;
+                if (OnFace(b, pb, q))
+                    return new Separation { Distance = (p - q).Magnitude, PointA = p, PointB = q };
+            }
+            foreach (Point q in b.Facets.SelectMany(f => f).Concat(new[] { b.Centroid }))
+            {
+                Point p = pa.ProjectPoint(q).Point;
+                if (OnFace(a, pa, p))
+                    return new Separation { Distance = (p - q).Magnitude, PointA = p, PointB = q };
+            }
+            return null;
+        }
+
+        /// <summary>Whether a point of the face's plane lies on the face: on an edge, or with a
+        /// winding number (holes run against the outer loop) other than zero.</summary>
+        static bool OnFace(Face f, Plane plane, Point q)
+        {
+            PointUV Uv(Point x) => plane.ProjectPoint(x).Param;
+            PointUV o = Uv(q);
+            int winding = 0;
+            foreach (var facet in f.Facets)
+            {
+                for (int i = 0; i < facet.Count; i++)
+                {
+                    PointUV s = Uv(facet[i]), e = Uv(facet[(i + 1) % facet.Count]);
+                    double cross = (e.U - s.U) * (o.V - s.V) - (o.U - s.U) * (e.V - s.V);
+                    double len = Math.Sqrt((e.U - s.U) * (e.U - s.U) + (e.V - s.V) * (e.V - s.V));
+                    double along = (o.U - s.U) * (e.U - s.U) + (o.V - s.V) * (e.V - s.V);
+                    if (Math.Abs(cross) <= Accuracy.LinearResolution * len && along >= -Accuracy.LinearResolution && along <= len * len + Accuracy.LinearResolution)
+                        return true;
+                    if (s.V <= o.V && e.V > o.V && cross > 0)
+                        winding++;
+                    else if (s.V > o.V && e.V <= o.V && cross < 0)
+                        winding--;
+                }
+            }
+            return winding != 0;
         }
     }
 }

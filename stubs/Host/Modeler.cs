@@ -116,7 +116,9 @@ namespace SpaceClaim.Api.V22.Modeler
         public ICollection<Loop> Loops => loopList.ToList();
         public ICollection<Edge> Edges => loopList.SelectMany(l => l.Edges).Distinct().ToList();
         public ICollection<Face> AdjacentFaces => Edges.SelectMany(e => e.faces).Where(f => f != this).Distinct().ToList();
-        public double Area => Facets.Sum(f => MeshMath.AreaVector(f).Magnitude);
+        /// <summary>A planar face's holes (facets oriented against its outer loop) take their
+        /// area off.</summary>
+        public double Area => Geometry is Plane ? Facets.Aggregate(Vector.Zero, (a, f) => a + MeshMath.AreaVector(f)).Magnitude : Facets.Sum(f => MeshMath.AreaVector(f).Magnitude);
         public double Perimeter => loopList.Sum(l => l.Edges.Sum(e => e.Length));
         public T GetGeometry<T>() where T : class => Geometry as T;
 
@@ -139,7 +141,7 @@ namespace SpaceClaim.Api.V22.Modeler
 
         public Point Centroid => MeshMath.Centroid(Facets);
         public Box GetBoundingBox(Matrix trans) => Box.Create(Facets.SelectMany(f => f).Select(p => trans * p));
-        public Separation GetClosestSeparation(Face other) => Separation.Between(Facets.SelectMany(f => f), other.Facets.SelectMany(f => f));
+        public Separation GetClosestSeparation(Face other) => MeshMath.ParallelGap(this, other) ?? Separation.Between(Facets.SelectMany(f => f), other.Facets.SelectMany(f => f));
         ITrimmedSurface IHasTrimmedSurface.Shape => this;
         public SurfaceEvaluation ProjectPoint(Point p) => Geometry is Plane pl ? pl.ProjectPoint(p) : new SurfaceEvaluation { Point = p, Normal = Geometry.Evaluate(PointUV.Origin).Normal };
 

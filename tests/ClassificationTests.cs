@@ -1,0 +1,69 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using SpaceClaim.Api.V22;
+using SpaceClaim.Api.V22.Examples;
+using SpaceClaim.Api.V22.Geometry;
+using SpaceClaim.Api.V22.Modeler;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>Classification, sheet-metal conversion and structure commands.</summary>
+    public class ClassificationTests : AddInTest
+    {
+        /// <summary>A rectangular tube along Z: outer section w x h with corner radius r, wall t
+        /// (inner corners concentric), length l; sizes in metres.</summary>
+        static Body Tube(double w, double h, double t, double r, double l)
+        {
+            var curves = RoundedRectangle(w, h, r).Concat(RoundedRectangle(w - 2 * t, h - 2 * t, r - t)).ToList();
+            return Body.ExtrudeProfile(new Profile(Plane.PlaneXY, curves), l);
+        }
+
+        static IEnumerable<ITrimmedCurve> RoundedRectangle(double w, double h, double r)
+        {
+            double x = w / 2 - r, y = h / 2 - r;
+            var centres = new[] { Point.Create(x, y, 0), Point.Create(-x, y, 0), Point.Create(-x, -y, 0), Point.Create(x, -y, 0) };
+            for (int i = 0; i < 4; i++)
+            {
+                double a = i * Math.PI / 2;
+                Point c = centres[i], next = centres[(i + 1) % 4];
+                Vector d = Vector.Create(Math.Cos(a + Math.PI / 2), Math.Sin(a + Math.PI / 2), 0) * r;
+                yield return CurveSegment.Create(Circle.Create(Frame.Create(c, Direction.DirX, Direction.DirY), r), Interval.Create(a, a + Math.PI / 2));
+                yield return CurveSegment.Create(c + d, next + d);
+            }
+        }
+
+        /// <summary>An L-shaped bracket with a sharp fold (no bend radius): legs a and b, wall t,
+        /// length l.</summary>
+        static Body SharpBracket(double a, double b, double t, double l)
+        {
+            var p = new[] { Point.Create(0, 0, 0), Point.Create(a, 0, 0), Point.Create(a, t, 0), Point.Create(t, t, 0), Point.Create(t, b, 0), Point.Create(0, b, 0) };
+            var curves = Enumerable.Range(0, 6).Select(i => (ITrimmedCurve)CurveSegment.Create(p[i], p[(i + 1) % 6])).ToList();
+            return Body.ExtrudeProfile(new Profile(Plane.PlaneXY, curves), l);
+        }
+
+        static string Property(Part part, string key) => part.CustomProperties.ContainsKey(key) ? part.CustomProperties[key].Value.ToString() : null;
+
+        [Fact]
+        public void ClassifyScriptSheetSortsPlateTubeAndSmallPart()
+        {
+            Document doc = NewDocument();
+            Component plate = AddPart(doc.MainPart, "plate", Box(0.3, 0.2, 0.005));
+            Component tube = AddPart(doc.MainPart, "tube", Tube(0.08, 0.04, 0.003, 0.006, 1.0), Matrix.CreateTranslation(Vector.Create(0.5, 0, 0)));
+            Component small = AddPart(doc.MainPart, "small", Box(0.01, 0.01, 0.01));
+
+            Run("SheetWorks_v25r1.ClassifyScriptSheet");
+
+            Assert.Equal("sheet", plate.Template.Bodies.First().Layer.Name);
+            Assert.Equal("sheet", Property(plate.Template, "classification"));
+            Assert.Equal("tube", tube.Template.Bodies.First().Layer.Name);
+            Assert.Equal("tube", Property(tube.Template, "classification"));
+            Assert.Equal("Tube rectangle 80x40x3", Property(tube.Template, "ProfilName"));
+            Assert.Equal("divers", small.Template.Bodies.First().Layer.Name);
+            Assert.Null(doc.GetLayer("multi"));
+        }
+    }
+}
