@@ -111,6 +111,8 @@ namespace SpaceClaim.Api.V22.Examples
                 // The list is cleared for each component, so selectionListModif[0] further down is
                 // always the body of the current component.
                 selectionListModif.Clear();
+                // a sub-assembly component has no body of its own: its parts come as descendants
+                if (myComponent.Content.Bodies.Count == 0) continue;
                 // we get the DesignBody of the mymaster
                 IDesignBody body = myComponent.Content.Bodies.ToArray()[0];
                 ICollection<IDesignBody> allBodyMaster = myComponent.GetDescendants<IDesignBody>();

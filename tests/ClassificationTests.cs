@@ -65,5 +65,35 @@ namespace Tests
             Assert.Equal("divers", small.Template.Bodies.First().Layer.Name);
             Assert.Null(doc.GetLayer("multi"));
         }
+
+        [Fact]
+        public void ClassifySheetMetalPartClassifiesTheBodyOfAOneBodyImport()
+        {
+            Document doc = NewDocument();
+            DesignBody plate = DesignBody.Create(doc.MainPart, "plate", Box(0.3, 0.2, 0.004));
+
+            Run("SheetWorks_v25r1.ClassifySheetMetalPart");
+
+            Assert.Equal("sheet", plate.Layer.Name);
+            Assert.Equal("sheet", Property(doc.MainPart, "classification"));
+            Assert.Null(doc.GetLayer("divers"));
+        }
+
+        [Fact]
+        public void ImportedMultiBodyClassifySheetMetalPartSortsThePartsOfASubAssembly()
+        {
+            Document doc = NewDocument();
+            Part assembly = Part.Create(doc, "assembly");
+            Component.Create(doc.MainPart, assembly);
+            Component plate = AddPart(assembly, "plate", Box(0.3, 0.2, 0.004));
+            Component block = AddPart(assembly, "block", Box(0.1, 0.1, 0.1));
+
+            Run("SheetWorks_v25r1.ImportedMultiBodyClassifySheetMetalPart");
+
+            Assert.Equal("sheet", plate.Template.Bodies.First().Layer.Name);
+            Assert.Equal("sheet", Property(plate.Template, "classification"));
+            Assert.Equal("divers", block.Template.Bodies.First().Layer.Name);
+            Assert.Equal("divers", Property(block.Template, "classification"));
+        }
     }
 }
