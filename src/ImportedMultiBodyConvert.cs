@@ -90,8 +90,9 @@ namespace SpaceClaim.Api.V22.Examples
             ICollection<IComponent> moncomptest = rootPart.GetDescendants<IComponent>();
             foreach (IComponent comp in moncomptest)
             {
-                // Takes the first body of each component; a component with no bodies makes this
-                // throw.
+                // Takes the first body of each component; a sub-assembly component has none of
+                // its own (its parts come as descendants).
+                if (comp.Content.Bodies.Count == 0) continue;
                 IDesignBody bodytest = comp.Content.Bodies.ToArray()[0];
 
                 bool onlycheckplotedsheet = true;
@@ -105,11 +106,11 @@ namespace SpaceClaim.Api.V22.Examples
 
                 // Parts already typed as sheet metal or tube are skipped so they are not converted
                 // again.
-                if (comp.GetAncestor<IPart>().Master.Type == PartType.SheetMetal)
+                if (comp.Content.Master.Type == PartType.SheetMetal)
                 {
                     continue;
                 }
-                if (comp.GetAncestor<IPart>().Master.Type == PartType.Tube)
+                if (comp.Content.Master.Type == PartType.Tube)
                 {
                     continue;
                 }

@@ -95,5 +95,98 @@ namespace Tests
             Assert.Equal("divers", block.Template.Bodies.First().Layer.Name);
             Assert.Equal("divers", Property(block.Template, "classification"));
         }
+
+        /// <summary>The part names a command listed in the check form.</summary>
+        static List<string> Listed()
+        {
+            FormCheck form = OpenForm<FormCheck>();
+            if (form == null)
+                return new List<string>();
+            var grid = (DataGridView)form.Controls.Find("dataGridView1", true)[0];
+            return ((List<CompToCheck>)grid.DataSource).Select(c => c.Name).ToList();
+        }
+
+        static Component OnLayer(Component c, Layer layer)
+        {
+            c.Template.Bodies.First().Layer = layer;
+            return c;
+        }
+
+        [Fact]
+        public void ConvertirCompPartTogglesTheSelectedPartsSheetMetal()
+        {
+            Document doc = NewDocument();
+            Component plate = AddPart(doc.MainPart, "plate", Box(0.3, 0.2, 0.004));
+            Component folded = AddPart(doc.MainPart, "folded", Box(0.3, 0.2, 0.004));
+            folded.Template.ConvertToSheetMetal();
+            Select(plate, folded);
+
+            Run("SheetWorks_v25r1.convertirCompPart");
+
+            Assert.Equal(PartType.SheetMetal, plate.Template.Type);
+            Assert.Equal(0.004, plate.Template.SheetMetal.Thickness, 9);
+            Assert.Equal(PartType.Normal, folded.Template.Type);
+            Assert.Null(folded.Template.SheetMetal);
+        }
+
+        [Fact]
+        public void ConvertirLayerConvertsSheetLayerBodiesAndListsPartsWithCreases()
+        {
+            Document doc = NewDocument();
+            Layer sheet = Layer.Create(doc, "sheet", System.Drawing.Color.Blue);
+            Component plate = OnLayer(AddPart(doc.MainPart, "plate", Box(0.3, 0.2, 0.004)), sheet);
+            Component bracket = OnLayer(AddPart(doc.MainPart, "bracket", SharpBracket(0.1, 0.05, 0.003, 0.2)), sheet);
+            Component block = AddPart(doc.MainPart, "block", Box(0.1, 0.1, 0.1));
+            DesignBody.Create(doc.MainPart, "loose", Box(0.2, 0.2, 0.002)).Layer = sheet;
+
+            Run("SheetWorks_v25r1.convertirLayer");
+
+            Assert.Equal(PartType.SheetMetal, plate.Template.Type);
+            Assert.Equal(PartType.SheetMetal, bracket.Template.Type);
+            Assert.Equal(PartType.Normal, block.Template.Type);
+            Assert.Empty(doc.MainPart.Bodies);
+            Component loose = doc.MainPart.Components.Single(c => c.Name == "loose");
+            Assert.Equal(0.002, loose.Template.SheetMetal.Thickness, 9);
+            Assert.Equal(new[] { "bracket" }, Listed());
+        }
+
+        [Fact]
+        public void ConvertAllConvertsEveryPartAfterTheMultiBodyWarning()
+        {
+            Document doc = NewDocument();
+            Component plate = AddPart(doc.MainPart, "plate", Box(0.3, 0.2, 0.004));
+            Component pair = AddPart(doc.MainPart, "pair", Box(0.2, 0.1, 0.003));
+            DesignBody.Create(pair.Template, "second", Box(0.2, 0.1, 0.003, Vector.Create(0, 0, 0.1)));
+            DesignBody.Create(doc.MainPart, "loose", SharpBracket(0.1, 0.05, 0.003, 0.2));
+
+            var shown = Answering(() => Run("SheetWorks_v25r1.convertAll"), DialogResult.Yes);
+
+            Assert.Single(shown);
+            Assert.Equal(PartType.SheetMetal, plate.Template.Type);
+            Assert.Equal(PartType.SheetMetal, pair.Template.Type);
+            Assert.Empty(doc.MainPart.Bodies);
+            Assert.Equal(PartType.SheetMetal, doc.MainPart.Components.Single(c => c.Name == "loose").Template.Type);
+        }
+
+        [Fact]
+        public void ImportedMultiBodyConvertConvertsSheetPartsOnceAndListsPartsWithCreases()
+        {
+            Document doc = NewDocument();
+            Layer sheet = Layer.Create(doc, "sheet", System.Drawing.Color.Blue);
+            Part assembly = Part.Create(doc, "assembly");
+            Component.Create(doc.MainPart, assembly);
+            Component plate = OnLayer(AddPart(assembly, "plate", Box(0.3, 0.2, 0.004)), sheet);
+            Component bracket = OnLayer(AddPart(assembly, "bracket", SharpBracket(0.1, 0.05, 0.003, 0.2)), sheet);
+            Component done = OnLayer(AddPart(assembly, "done", SharpBracket(0.1, 0.05, 0.003, 0.2)), sheet);
+            done.Template.ConvertToSheetMetal();
+            SheetMetalAspect before = done.Template.SheetMetal;
+
+            Run("SheetWorks_v25r1.ImportedMultiBodyConvertCapsule");
+
+            Assert.Equal(PartType.SheetMetal, plate.Template.Type);
+            Assert.Equal(PartType.SheetMetal, bracket.Template.Type);
+            Assert.Same(before, done.Template.SheetMetal);
+            Assert.Equal(new[] { "bracket" }, Listed());
+        }
     }
 }
