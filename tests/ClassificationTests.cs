@@ -188,5 +188,71 @@ namespace Tests
             Assert.Same(before, done.Template.SheetMetal);
             Assert.Equal(new[] { "bracket" }, Listed());
         }
+
+        static Matrix Move(double x, double y, double z) => Matrix.CreateTranslation(Vector.Create(x, y, z));
+
+        /// <summary>Where the bodies of the document lie: their world bounding-box centres.</summary>
+        static List<string> WorldCentres(Document doc) => doc.MainPart.GetDescendants<IDesignBody>()
+            .Select(b => b.Shape.GetBoundingBox(Matrix.Identity).Center)
+            .Select(c => $"{c.X:0.####} {c.Y:0.####} {c.Z:0.####}").OrderBy(s => s).ToList();
+
+        [Fact]
+        public void BreakStructureGivesEachBodyItsOwnPartAndComponentInPlace()
+        {
+            Document doc = NewDocument();
+            Part frame = Part.Create(doc, "frame");
+            Component sub = Component.Create(doc.MainPart, frame);
+            sub.Placement = Move(1, 0, 0);
+            AddPart(frame, "plate", Box(0.3, 0.2, 0.004), Move(0, 0.5, 0));
+            Component pair = AddPart(doc.MainPart, "pair", Box(0.2, 0.1, 0.003), Move(0, 0, 2));
+            DesignBody.Create(pair.Template, "second", Box(0.2, 0.1, 0.003, Vector.Create(0, 0, 0.1)));
+            DesignBody.Create(doc.MainPart, "loose", Box(0.1, 0.1, 0.1));
+            List<string> before = WorldCentres(doc);
+
+            var shown = Answering(() => Run("SheetWorks_v25r1.BreakStructure"), DialogResult.Yes);
+
+            Assert.Single(shown);
+            Assert.Equal("true", doc.CustomProperties["break"].Value);
+            Assert.Empty(doc.MainPart.Bodies);
+            var comps = doc.MainPart.Components;
+            Assert.Equal(4, comps.Count);
+            Assert.All(comps, c => Assert.True(c.Template.Bodies.Count == 1 && c.Template.Components.Count == 0));
+            Assert.Equal(new[] { "loose", "pair", "pair", "plate" }, comps.Select(c => c.Template.Name).OrderBy(n => n));
+            Assert.Equal(before, WorldCentres(doc));
+        }
+
+        [Fact]
+        public void BreakStructureSelectionSplitsTheSelectedComponentInPlace()
+        {
+            Document doc = NewDocument();
+            Component pair = AddPart(doc.MainPart, "pair", Box(0.2, 0.1, 0.003), Move(0, 0, 2));
+            DesignBody second = DesignBody.Create(pair.Template, "second", Box(0.2, 0.1, 0.003, Vector.Create(0, 0, 0.1)));
+            second.SetColor(null, System.Drawing.Color.Red);
+            Component other = AddPart(doc.MainPart, "other", Box(0.1, 0.1, 0.1));
+            List<string> before = WorldCentres(doc);
+            Select(pair);
+
+            Run("SheetWorks_v25r1.BreakStructureSelection");
+
+            Assert.True(pair.IsDeleted);
+            var comps = doc.MainPart.Components.Where(c => c != other).ToList();
+            Assert.Equal(new[] { "pair1", "second2" }, comps.Select(c => c.Template.Name).OrderBy(n => n));
+            Assert.Equal(System.Drawing.Color.Red, comps.Single(c => c.Template.Name == "second2").Template.Bodies.Single().GetColor(null));
+            Assert.Equal(before, WorldCentres(doc));
+        }
+
+        [Fact]
+        public void OpenStepOpensTheChosenFileAndRecordsWhereItCameFrom()
+        {
+            string file = Path.Combine(Folder, "bracket.stp");
+            File.WriteAllText(file, "ISO-10303-21;\nEND-ISO-10303-21;\n");
+
+            Answering(() => Run("EvleNia.OpenSTEP"), file);
+
+            Document doc = Window.ActiveWindow.Document;
+            Assert.Equal("bracket", doc.MainPart.Name);
+            Assert.Equal(file, doc.CustomProperties["path"].Value);
+            Assert.Equal(Folder, doc.CustomProperties["folder"].Value);
+        }
     }
 }
