@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Security;
@@ -22,8 +23,73 @@ using System.Runtime.Remoting.Messaging;
 
 namespace SpaceClaim.Api.V22.Examples
 {
-    internal partial class NomenclaturePartWeldmentCCapsule : CommandCapsule
+    internal partial class ClassifyScriptWeldmentCapsule : CommandCapsule
     {
+        /// <summary>
+        /// Names each profile part of the active part after its section and length, and writes
+        /// its length ("Longueur") and end-cut angles ("Angle1", "Angle2"). Profile parts are the
+        /// one-body components whose body lies on the "tube" layer, where ClassifyScriptSheet puts
+        /// them; its "ProfilName" tells the section. The profile is measured in a frame whose Y
+        /// runs along it (a round tube's axis, else the longest edge) and whose X crosses the
+        /// largest face, as ClassifyScriptSheet measures it.
+        /// </summary>
+        static void NomenclaturePartWeldmentC()
+        {
+            foreach (IComponent comp in Window.ActiveWindow.ActiveContext.ActivePart.GetDescendants<IComponent>())
+            {
+                ICollection<IDesignBody> bodies = comp.Content.Bodies;
+                if (bodies.Count != 1 || bodies.First().Master.Layer.Name != "tube")
+                    continue;
+                IDesignBody body = bodies.First();
+                IDesignFace maxface = body.Faces.OrderByDescending(f => f.Area).First();
+                IDesignEdge maxedge = body.Edges.OrderByDescending(e => e.Shape.Length).First();
+                Cylinder round = maxface.Shape.Geometry as Cylinder;
+                Direction across = maxface.Shape.Geometry.Evaluate(PointUV.Origin).Normal;
+                Direction along = round != null ? round.Axis.Direction : maxedge.Shape.Geometry is Line line ? line.Direction : across.ArbitraryPerpendicular;
+                if (round != null)
+                    across = along.ArbitraryPerpendicular;
+                Frame frame = Frame.Create(Point.Origin, across, along);
+                Box box = body.Shape.GetBoundingBox(Matrix.CreateMapping(frame).Inverse);
+                // sizes in mm: the length, the larger and the smaller side of the section, the wall
+                // (the nearest face parallel to the largest one)
+                string lg = (box.Size.Y * 1000).ToString();
+                string bb0 = (Math.Max(box.Size.X, box.Size.Z) * 1000).ToString();
+                string bb1 = (Math.Min(box.Size.X, box.Size.Z) * 1000).ToString();
+                string d0 = (body.Faces.Where(f => f != maxface && f.Shape.Geometry is Plane p && p.Normal.IsParallel(across))
+                    .Select(f => f.Shape.GetClosestSeparation(maxface.Shape).Distance).Where(d => d > 0).DefaultIfEmpty(0).Min() * 1000).ToString();
+                string profil = comp.Content.Master.CustomProperties.ContainsKey("ProfilName") ? comp.Content.Master.CustomProperties["ProfilName"].Value.ToString() : "";
+                string family = new string(profil.TakeWhile(char.IsLetter).ToArray()).ToUpper();
+                double[] diameters = body.Faces.Select(f => f.Shape.Geometry).OfType<Cylinder>().Where(c => round != null && c.Axis.Direction.IsParallel(along))
+                    .Select(c => c.Radius * 2000).Distinct().OrderByDescending(d => d).ToArray();
+                if (diameters.Length >= 2)
+                {
+                    RenameRond(comp, Resources.RenameTubeRondText, diameters[0], (diameters[0] - diameters[1]) / 2, Math.Round(box.Size.Y * 1000).ToString(), body);
+                    AngleAll(comp, bb0, bb1, body.Faces.Count, body, frame, maxface, maxedge);
+                }
+                else if (profil.StartsWith("Tube carré") || profil.StartsWith("Tube rectangle"))
+                {
+                    string name = profil.StartsWith("Tube carré") ? Resources.RenameTubeCarreText : Resources.RenameTubeRectangleText;
+                    Rename(comp, name, bb0, bb1, d0, lg, body);
+                    Angle(comp, name, body.Faces.Count, body, frame);
+                }
+                else if (new[] { "HEA", "HEB", "IPE", "IPN", "UPN", "UPE" }.Contains(family))
+                {
+                    RenameHI(comp, family, profil.Substring(family.Length), lg, body);
+                    Angle(comp, family, body.Faces.Count, body, frame);
+                }
+                else if (profil.StartsWith("Cornière"))
+                {
+                    RenameCorniere(comp, profil, bb0, bb1, d0, lg, body);
+                    Angle(comp, profil, body.Faces.Count, body, frame);
+                }
+                else
+                {
+                    RenameOther(comp, lg);
+                    AngleAll(comp, bb0, bb1, body.Faces.Count, body, frame, maxface, maxedge);
+                }
+            }
+        }
+
         /// <summary>
         /// Appends "-L" and the rounded length to the existing template name, so running it twice
         /// on one part appends a second length suffix. The "Longueur" property is written whether

@@ -11,11 +11,11 @@ using Cryptlex;
 
 namespace SpaceClaim.Api.V22.Examples
 {
-    partial class NomenclaturePartWeldmentCCapsule : CommandCapsule
+    partial class ClassifyScriptWeldmentCapsule : CommandCapsule
     {
-        public const string CommandName = "SheetWorks_v25r1.NomenclaturePartWeldmentC";
+        public const string CommandName = "SheetWorks_v25r1.ClassifyScriptWeldment";
 
-        public NomenclaturePartWeldmentCCapsule()
+        public ClassifyScriptWeldmentCapsule()
             : base(
             CommandName,
             Properties.Resources.NomenclaturePartWeldmentText,

@@ -242,6 +242,24 @@ namespace Tests
         }
 
         [Fact]
+        public void ClassifyScriptWeldmentNamesAProfilePartAfterItsSectionAndLength()
+        {
+            Document doc = NewDocument();
+            Layer tube = Layer.Create(doc, "tube", System.Drawing.Color.Red);
+            Component profile = OnLayer(AddPart(doc.MainPart, "part1", Tube(0.08, 0.04, 0.003, 0.006, 1.25), Move(0, 1, 0)), tube);
+            CustomPartProperty.Create(profile.Template, "ProfilName", "Tube rectangle 80x40x3");
+            Component plate = AddPart(doc.MainPart, "plate", Box(0.3, 0.2, 0.004));
+
+            Run("SheetWorks_v25r1.ClassifyScriptWeldment");
+
+            Assert.Equal(SpaceClaim.Api.V22.Examples.Properties.Resources.RenameTubeRectangleText + "_80x40x3-L1250", profile.Template.Name);
+            Assert.Equal("1250", Property(profile.Template, "Longueur"));
+            Assert.Equal("90", Property(profile.Template, "Angle1"));
+            Assert.Equal("90", Property(profile.Template, "Angle2"));
+            Assert.Equal("plate", plate.Template.Name);
+        }
+
+        [Fact]
         public void OpenStepOpensTheChosenFileAndRecordsWhereItCameFrom()
         {
             string file = Path.Combine(Folder, "bracket.stp");
