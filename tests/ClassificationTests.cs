@@ -206,6 +206,8 @@ namespace Tests
             AddPart(frame, "plate", Box(0.3, 0.2, 0.004), Move(0, 0.5, 0));
             Component pair = AddPart(doc.MainPart, "pair", Box(0.2, 0.1, 0.003), Move(0, 0, 2));
             DesignBody.Create(pair.Template, "second", Box(0.2, 0.1, 0.003, Vector.Create(0, 0, 0.1)));
+            Layer multi = Layer.Create(doc, "multi", System.Drawing.Color.Green);
+            pair.Template.Bodies.ToList().ForEach(b => b.Layer = multi);
             DesignBody.Create(doc.MainPart, "loose", Box(0.1, 0.1, 0.1));
             List<string> before = WorldCentres(doc);
 
@@ -219,6 +221,7 @@ namespace Tests
             Assert.All(comps, c => Assert.True(c.Template.Bodies.Count == 1 && c.Template.Components.Count == 0));
             Assert.Equal(new[] { "loose", "pair", "pair", "plate" }, comps.Select(c => c.Template.Name).OrderBy(n => n));
             Assert.Equal(before, WorldCentres(doc));
+            Assert.Equal(new[] { "Layer0" }, doc.Layers.Select(l => l.Name));
         }
 
         [Fact]

@@ -47,7 +47,7 @@ namespace SpaceClaim.Api.V22.Unsupported
             if (line.Contains("Layers.DeleteEmpties()"))
             {
                 var used = new HashSet<Layer>();
-                foreach (Part p in doc.parts)
+                foreach (Part p in ScriptFunctions.PartsInUse(doc.MainPart))
                 {
                     foreach (DesignBody b in p.bodies.Where(x => !x.IsDeleted))
                         used.Add(b.Layer);

@@ -36,6 +36,11 @@ namespace SpaceClaim.Api.V22.Unsupported
             }
         }
 
+        /// <summary>The root part and the parts its components use, at any depth (a part whose
+        /// components were all deleted is no longer in the design).</summary>
+        public static IEnumerable<Part> PartsInUse(Part root) =>
+            new[] { root }.Concat(root.components.Where(c => !c.IsDeleted).SelectMany(c => PartsInUse(c.Template))).Distinct();
+
         static bool HasBodies(Part p) => p.bodies.Any(b => !b.IsDeleted) || p.components.Any(c => !c.IsDeleted && HasBodies(c.Template));
 
         public static void DeleteEmptyComponents(Part root)
