@@ -424,9 +424,8 @@ namespace SpaceClaim.Api.V22.Examples
 							strDBFileData = openFileDialog.FileName;
 						}
 					}
-					// This assigns the in-memory setting only; nothing here calls Save on the
-					// settings.
 					Properties.Settings.Default.textBoxDataBase = strDBFileData;
+					Properties.Settings.Default.Save();
 				}
 			}
 			// Records the add-in in the journal under the ribbon tab id. Journals replayed later

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using SpaceClaim.Api.V22;
+using SpaceClaim.Api.V22.Examples;
 using SpaceClaim.Api.V22.Examples.Properties;
 using SpaceClaim.Api.V22.Extensibility;
 using SpaceClaim.Api.V22.Geometry;
@@ -28,15 +29,23 @@ namespace Tests
             LoadAddIn();
         }
 
-        /// <summary>Creates and initialises the add-in's capsules as its Initialize does.</summary>
+        protected SheetWorks_v25r1 AddIn { get; private set; }
+
+        /// <summary>Loads the add-in as the host does.</summary>
         protected virtual void LoadAddIn()
         {
-            // until the add-in class builds: every capsule but those of the database mode
-            var databaseOnly = new[] { "MaterialOptionsCapsule", "VautoCapsule", "shortbend_assemblyCapsule" };
-            var types = typeof(Settings).Assembly.GetTypes()
-                .Where(t => typeof(CommandCapsule).IsAssignableFrom(t) && !t.IsAbstract && t.GetConstructor(Type.EmptyTypes) != null && !databaseOnly.Contains(t.Name));
-            foreach (Type t in types)
-                ((CommandCapsule)Activator.CreateInstance(t, true)).Initialize();
+            AddIn = new SheetWorks_v25r1();
+            AddIn.Connect();
+            AddIn.Initialize();
+        }
+
+        /// <summary>Starts a new session with the add-in in database mode, on the given database.</summary>
+        protected void LoadAddInWithDatabase(string databasePath)
+        {
+            Session.Reset();
+            Settings.Default.checkBoxActiveDataBase = true;
+            Settings.Default.textBoxDataBase = databasePath;
+            LoadAddIn();
         }
 
         public void Dispose()

@@ -168,7 +168,7 @@ namespace SpaceClaim.Api.V22
         ICollection<IDatumPlane> IPart.DatumPlanes => DatumPlanes.Cast<IDatumPlane>().ToList();
         ICollection<IDesignCurve> IPart.Curves => Curves.Cast<IDesignCurve>().ToList();
         ICollection<ICoordinateSystem> IPart.CoordinateSystems => CoordinateSystems.Cast<ICoordinateSystem>().ToList();
-        internal override IEnumerable<DocObject> ChildMasters => components.Cast<DocObject>().Concat(bodies).Concat(annotations).Concat(SheetMetal?.bends ?? Enumerable.Empty<DocObject>());
+        internal override IEnumerable<DocObject> ChildMasters => components.Cast<DocObject>().Concat(bodies).Concat(annotations).Concat(SheetMetal?.bends ?? Enumerable.Empty<DocObject>()).Concat(SheetMetal?.forms ?? Enumerable.Empty<DocObject>());
 
         internal override void OnDeleted()
         {
