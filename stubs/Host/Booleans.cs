@@ -13,7 +13,12 @@ namespace SpaceClaim.Api.V22.Modeler
 
     public partial class Body
     {
-        public void Unite(ICollection<Body> tools) => throw new NotSupportedException();
+        /// <summary>Uniting with no tools leaves the body as it is; the stand-in unites nothing else.</summary>
+        public void Unite(ICollection<Body> tools)
+        {
+            if (tools.Count > 0)
+                throw new NotSupportedException();
+        }
         public void Subtract(ICollection<Body> tools) => throw new NotSupportedException();
         public void Fuse(ICollection<Body> tools) => Fuse(tools, false, null);
         public void Fuse(ICollection<Body> tools, bool keepTools, object tracker) => throw new NotSupportedException();

@@ -51,7 +51,8 @@ namespace SpaceClaim.Api.V22.Unsupported
                 {
                     foreach (DesignBody b in p.bodies.Where(x => !x.IsDeleted))
                         used.Add(b.Layer);
-                    foreach (var a in p.annotations.Where(x => !x.IsDeleted))
+                    // curves and notes lie on the part or on its datum planes
+                    foreach (var a in p.annotations.Concat(p.annotations.OfType<DatumPlane>().SelectMany(d => d.Annotations)).Where(x => !x.IsDeleted))
                         if (a is DesignCurve c) used.Add(c.Layer);
                         else if (a is Note n) used.Add(n.Layer);
                 }

@@ -2,7 +2,7 @@
 // calls only, and kept plain: a sheet-metal part has a thickness (measured between the body's
 // largest planar face and the parallel face facing it), bends (one per coaxial pair of
 // cylindrical faces) and a bend table name. Unfolding makes a flat-pattern part, placed in a
-// component under the folded part, whose body lies flat on its XY plane.
+// component under the folded part, whose body is developed into the plane of the fixed face.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -71,6 +71,24 @@ namespace SpaceClaim.Api.V22
 
         public double InnerRadius { get; set; }
         internal List<Face> Faces { get; }
+        internal override DocObjectGeneral CreateGeneral(ComponentGeneral context) => new CylindricalBendGeneral(this, context);
+    }
+
+    /// <summary>A bend seen through a component.</summary>
+    public class CylindricalBendGeneral : DocObjectGeneral, ICylindricalBend
+    {
+        internal CylindricalBendGeneral(CylindricalBend master, ComponentGeneral context) : base(master, context)
+        {
+            Master = master;
+        }
+
+        public new CylindricalBend Master { get; }
+
+        public double InnerRadius
+        {
+            get => Master.InnerRadius;
+            set => Master.InnerRadius = value;
+        }
     }
 
     public class SheetMetalAspect
@@ -106,12 +124,18 @@ namespace SpaceClaim.Api.V22
             return body.EdgeMasters.Where(e => SheetMetalMath.IsCrease(e.Shape, Thickness)).ToList();
         }
 
+        /// <summary>A bend per fold: the inner and outer crease edges of a fold (parallel, less than
+        /// two thicknesses apart) make one bend; a fold that has its bend already is skipped.</summary>
         public void CreateMissingBends(ICollection<DesignEdge> edges, double innerRadius)
         {
             foreach (DesignEdge e in edges)
             {
-                var bend = new CylindricalBend(part, innerRadius, e.Shape.Faces);
-                bends.Add(bend);
+                if (bends.Any(b => !b.IsDeleted && e.Shape.faces.All(b.Faces.Contains)))
+                    continue;
+                Line axis = (Line)e.Shape.Geometry;
+                var fold = edges.Where(o => o.Shape.Geometry is Line l && l.Direction.IsParallel(axis.Direction)
+                    && Vector.Cross(l.Origin - axis.Origin, axis.Direction.UnitVector).Magnitude < 2 * Thickness);
+                bends.Add(new CylindricalBend(part, innerRadius, fold.SelectMany(o => o.Shape.Faces).Distinct()));
             }
             part.Document.Touch();
         }
@@ -122,8 +146,9 @@ namespace SpaceClaim.Api.V22
             return bends.FirstOrDefault(b => b.Faces.Contains(face.Shape));
         }
 
-        /// <summary>Unfolds the part from a fixed face: a flat-pattern part under a new component
-        /// of this part. Returns the flat pattern's face that the fixed face became.</summary>
+        /// <summary>Unfolds the part from a fixed face: a flat-pattern part ("Unfolded") under a
+        /// new component of this part, its body developed with the fixed face kept where it is and
+        /// a datum plane on that face. Returns the flat pattern's face that the fixed face became.</summary>
         public DesignFace Unfold(IDesignFace fixedFace)
         {
             DesignFace face = fixedFace.Master;
@@ -131,20 +156,19 @@ namespace SpaceClaim.Api.V22
             Plane plane = face.Shape.Geometry as Plane ?? Plane.Create(Frame.Create(face.Shape.Centroid, face.Shape.Geometry.Evaluate(face.Shape.BoxUV.Center).Normal));
             Direction n = SheetMetalMath.OutwardNormal(face.Shape);
             Frame frame = Frame.Create(face.Shape.Centroid, plane.Frame.DirX, n.IsParallel(plane.Frame.DirZ) && (n * plane.Frame.DirZ) > 0 ? plane.Frame.DirY : -plane.Frame.DirY);
-            // the fixed face lands on the XY plane, the sheet below it
-            Matrix toFlat = Matrix.CreateMapping(frame).Inverse;
-            Body flatShape = SheetMetalMath.Develop(body.Shape, face.Shape).CreateTransformed(toFlat);
+            Body flatShape = SheetMetalMath.Develop(body.Shape, face.Shape, Thickness);
 
-            Part flat = Part.Create(part.Document, part.Name + " (Flat)");
+            Part flat = Part.Create(part.Document, "Unfolded");
             flat.Type = PartType.FlatPattern;
             flat.FlatPattern = new FlatPatternAspect(part, flat);
             flat.Material = part.Material;
             DesignBody flatBody = DesignBody.Create(flat, body.Name, flatShape);
             flatBody.Layer = body.Layer;
-            DatumPlane.Create(flat, "Flat Pattern", Plane.PlaneXY);
+            DatumPlane.Create(flat, "Flat Pattern", Plane.Create(frame));
             Component.Create(part, flat);
-            int index = body.Shape.faceList.IndexOf(face.Shape);
-            return flatBody.FaceMasters[Math.Min(index, flatBody.FaceMasters.Count - 1)];
+            // the largest face lying on the fixed face, facing the same way
+            return flatBody.FaceMasters.Where(f => f.Shape.Geometry is Plane && SheetMetalMath.OutwardNormal(f.Shape) * n > 0.999
+                && Math.Abs((f.Shape.Centroid - frame.Origin) * n.UnitVector) < 1e-6).OrderByDescending(f => f.Area).First();
         }
     }
 
