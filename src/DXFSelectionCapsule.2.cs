@@ -1008,7 +1008,7 @@ namespace SpaceClaim.Api.V22.Examples
 
 
                                     //Choix du 1er mot // first word
-                                    if (Settings.Default.nameDXF_Combo1Text.Equals("Matière"))
+                                    if (Settings.Default.nameDXF_Combo1Text.Equals(Resources.FileNameMaterialText))
                                     {
                                         if (Window.ActiveWindow.ActiveContext.ActivePart.Master.Material != null)
                                         {
@@ -1026,7 +1026,7 @@ namespace SpaceClaim.Api.V22.Examples
                                         }
                                     }
 
-                                    if (Settings.Default.nameDXF_Combo1Text.Equals("Epaisseur"))
+                                    if (Settings.Default.nameDXF_Combo1Text.Equals(Resources.FileNameThicknessText))
                                     {
                                         if (activePart.Type == PartType.SheetMetal)
                                         {
@@ -1059,7 +1059,7 @@ namespace SpaceClaim.Api.V22.Examples
                                         }
                                     }
 
-                                    if (Settings.Default.nameDXF_Combo1Text.Equals("Nom du fichier"))
+                                    if (Settings.Default.nameDXF_Combo1Text.Equals(Resources.FileNameNameText))
                                     {
                                         if (activeCompPath == "")
                                         {
@@ -1088,7 +1088,7 @@ namespace SpaceClaim.Api.V22.Examples
                                         }
                                     }
 
-                                    if (Settings.Default.nameDXF_Combo1Text.Equals("Quantité"))
+                                    if (Settings.Default.nameDXF_Combo1Text.Equals(Resources.FileNameQtyText))
                                     {
                                         if (quantPiece.ToString() != "")
                                         {
@@ -1101,7 +1101,7 @@ namespace SpaceClaim.Api.V22.Examples
                                         }
                                     }
 
-                                    if (Settings.Default.nameDXF_Combo1Text.Equals("Nom de l'assemblage"))
+                                    if (Settings.Default.nameDXF_Combo1Text.Equals(Resources.FileNameAssemblyNameText))
                                     {
                                         if (foldedPart.DisplayName != part.DisplayName)
                                         {
@@ -1117,7 +1117,7 @@ namespace SpaceClaim.Api.V22.Examples
 
 
                                     //Choix du 2eme mot // second word
-                                    if (Settings.Default.nameDXF_Combo2Text.Equals("Matière"))
+                                    if (Settings.Default.nameDXF_Combo2Text.Equals(Resources.FileNameMaterialText))
                                     {
                                         if (Window.ActiveWindow.ActiveContext.ActivePart.Master.Material != null)
                                         {
@@ -1136,7 +1136,7 @@ namespace SpaceClaim.Api.V22.Examples
                                         }
                                     }
 
-                                    if (Settings.Default.nameDXF_Combo2Text.Equals("Epaisseur"))
+                                    if (Settings.Default.nameDXF_Combo2Text.Equals(Resources.FileNameThicknessText))
                                     {
                                         if (activePart.Type == PartType.SheetMetal)
                                         {
@@ -1169,7 +1169,7 @@ namespace SpaceClaim.Api.V22.Examples
                                         }
                                     }
 
-                                    if (Settings.Default.nameDXF_Combo2Text.Equals("Nom du fichier"))
+                                    if (Settings.Default.nameDXF_Combo2Text.Equals(Resources.FileNameNameText))
                                     {
                                         if (activeCompPath == "")
                                         {
@@ -1198,7 +1198,7 @@ namespace SpaceClaim.Api.V22.Examples
                                         }
                                     }
 
-                                    if (Settings.Default.nameDXF_Combo2Text.Equals("Quantité"))
+                                    if (Settings.Default.nameDXF_Combo2Text.Equals(Resources.FileNameQtyText))
                                     {
                                         if (quantPiece.ToString() != "")
                                         {
@@ -1211,7 +1211,7 @@ namespace SpaceClaim.Api.V22.Examples
                                         }
                                     }
 
-                                    if (Settings.Default.nameDXF_Combo2Text.Equals("Nom de l'assemblage"))
+                                    if (Settings.Default.nameDXF_Combo2Text.Equals(Resources.FileNameAssemblyNameText))
                                     {
                                         if (foldedPart.DisplayName != part.DisplayName)
                                         {
@@ -1226,7 +1226,7 @@ namespace SpaceClaim.Api.V22.Examples
 
 
                                     //Choix du 3eme mot // third word
-                                    if (Settings.Default.nameDXF_Combo3Text.Equals("Matière"))
+                                    if (Settings.Default.nameDXF_Combo3Text.Equals(Resources.FileNameMaterialText))
                                     {
                                         if (Window.ActiveWindow.ActiveContext.ActivePart.Master.Material != null)
                                         {
@@ -1244,7 +1244,7 @@ namespace SpaceClaim.Api.V22.Examples
                                         }
                                     }
 
-                                    if (Settings.Default.nameDXF_Combo3Text.Equals("Epaisseur"))
+                                    if (Settings.Default.nameDXF_Combo3Text.Equals(Resources.FileNameThicknessText))
                                     {
                                         if (activePart.Type == PartType.SheetMetal)
                                         {
@@ -1277,7 +1277,7 @@ namespace SpaceClaim.Api.V22.Examples
                                         }
                                     }
 
-                                    if (Settings.Default.nameDXF_Combo3Text.Equals("Nom du fichier"))
+                                    if (Settings.Default.nameDXF_Combo3Text.Equals(Resources.FileNameNameText))
                                     {
                                         if (activeCompPath == "")
                                         {
@@ -1306,7 +1306,7 @@ namespace SpaceClaim.Api.V22.Examples
                                         }
                                     }
 
-                                    if (Settings.Default.nameDXF_Combo3Text.Equals("Quantité"))
+                                    if (Settings.Default.nameDXF_Combo3Text.Equals(Resources.FileNameQtyText))
                                     {
                                         if (quantPiece.ToString() != "")
                                         {
@@ -1319,7 +1319,7 @@ namespace SpaceClaim.Api.V22.Examples
                                         }
                                     }
 
-                                    if (Settings.Default.nameDXF_Combo3Text.Equals("Nom de l'assemblage"))
+                                    if (Settings.Default.nameDXF_Combo3Text.Equals(Resources.FileNameAssemblyNameText))
                                     {
                                         if (foldedPart.DisplayName != part.DisplayName)
                                         {
@@ -1334,7 +1334,7 @@ namespace SpaceClaim.Api.V22.Examples
 
 
                                     //Choix du 4eme mot // fourth word
-                                    if (Settings.Default.nameDXF_Combo4Text.Equals("Matière"))
+                                    if (Settings.Default.nameDXF_Combo4Text.Equals(Resources.FileNameMaterialText))
                                     {
                                         if (Window.ActiveWindow.ActiveContext.ActivePart.Master.Material != null)
                                         {
@@ -1352,7 +1352,7 @@ namespace SpaceClaim.Api.V22.Examples
                                         }
                                     }
 
-                                    if (Settings.Default.nameDXF_Combo4Text.Equals("Epaisseur"))
+                                    if (Settings.Default.nameDXF_Combo4Text.Equals(Resources.FileNameThicknessText))
                                     {
                                         if (activePart.Type == PartType.SheetMetal)
                                         {
@@ -1385,7 +1385,7 @@ namespace SpaceClaim.Api.V22.Examples
                                         }
                                     }
 
-                                    if (Settings.Default.nameDXF_Combo4Text.Equals("Nom du fichier"))
+                                    if (Settings.Default.nameDXF_Combo4Text.Equals(Resources.FileNameNameText))
                                     {
                                         if (activeCompPath == "")
                                         {
@@ -1414,7 +1414,7 @@ namespace SpaceClaim.Api.V22.Examples
                                         }
                                     }
 
-                                    if (Settings.Default.nameDXF_Combo4Text.Equals("Quantité"))
+                                    if (Settings.Default.nameDXF_Combo4Text.Equals(Resources.FileNameQtyText))
                                     {
                                         if (quantPiece.ToString() != "")
                                         {
@@ -1427,7 +1427,7 @@ namespace SpaceClaim.Api.V22.Examples
                                         }
                                     }
 
-                                    if (Settings.Default.nameDXF_Combo4Text.Equals("Nom de l'assemblage"))
+                                    if (Settings.Default.nameDXF_Combo4Text.Equals(Resources.FileNameAssemblyNameText))
                                     {
 
                                         if (foldedPart.DisplayName != part.DisplayName)
@@ -1443,7 +1443,7 @@ namespace SpaceClaim.Api.V22.Examples
 
 
                                     //Choix du 5eme mot // fifth word
-                                    if (Settings.Default.nameDXF_Combo5Text.Equals("Matière"))
+                                    if (Settings.Default.nameDXF_Combo5Text.Equals(Resources.FileNameMaterialText))
                                     {
                                         if (Window.ActiveWindow.ActiveContext.ActivePart.Master.Material != null)
                                         {
@@ -1461,7 +1461,7 @@ namespace SpaceClaim.Api.V22.Examples
                                         }
                                     }
 
-                                    if (Settings.Default.nameDXF_Combo5Text.Equals("Epaisseur"))
+                                    if (Settings.Default.nameDXF_Combo5Text.Equals(Resources.FileNameThicknessText))
                                     {
                                         if (activePart.Type == PartType.SheetMetal)
                                         {
@@ -1494,7 +1494,7 @@ namespace SpaceClaim.Api.V22.Examples
                                         }
                                     }
 
-                                    if (Settings.Default.nameDXF_Combo5Text.Equals("Nom du fichier"))
+                                    if (Settings.Default.nameDXF_Combo5Text.Equals(Resources.FileNameNameText))
                                     {
                                         if (activeCompPath == "")
                                         {
@@ -1523,7 +1523,7 @@ namespace SpaceClaim.Api.V22.Examples
                                         }
                                     }
 
-                                    if (Settings.Default.nameDXF_Combo5Text.Equals("Quantité"))
+                                    if (Settings.Default.nameDXF_Combo5Text.Equals(Resources.FileNameQtyText))
                                     {
                                         if (quantPiece.ToString() != "")
                                         {
@@ -1536,7 +1536,7 @@ namespace SpaceClaim.Api.V22.Examples
                                         }
                                     }
 
-                                    if (Settings.Default.nameDXF_Combo5Text.Equals("Nom de l'assemblage"))
+                                    if (Settings.Default.nameDXF_Combo5Text.Equals(Resources.FileNameAssemblyNameText))
                                     {
                                         if (foldedPart.DisplayName != part.DisplayName)
                                         {
@@ -1583,7 +1583,7 @@ namespace SpaceClaim.Api.V22.Examples
 
 
                                     //Rajoutes la liste avec seperateur
-                                    AllComb = String.Join("_", lstNames);
+                                    AllComb = String.Join(Settings.Default.comboBoxSeparator.ToString(), lstNames);
                                     pathForDXF = pathFolder + '/' + AllComb + '_' + cptPiece.ToString();
 
 
@@ -1728,7 +1728,7 @@ namespace SpaceClaim.Api.V22.Examples
                                 string name5 = "";
 
                                 //Choix du 1er mot
-                                if (Settings.Default.nameDXF_Combo1Text.Equals("Matière"))
+                                if (Settings.Default.nameDXF_Combo1Text.Equals(Resources.FileNameMaterialText))
                                 {
                                     if (Window.ActiveWindow.ActiveContext.ActivePart.Master.Material != null)
                                     {
@@ -1747,7 +1747,7 @@ namespace SpaceClaim.Api.V22.Examples
                                     }
                                 }
 
-                                if (Settings.Default.nameDXF_Combo1Text.Equals("Epaisseur"))
+                                if (Settings.Default.nameDXF_Combo1Text.Equals(Resources.FileNameThicknessText))
                                 {
                                     if (activePart.Type == PartType.SheetMetal)
                                     {
@@ -1780,12 +1780,12 @@ namespace SpaceClaim.Api.V22.Examples
                                     }
                                 }
 
-                                if ((Settings.Default.nameDXF_Combo1Text.Equals("Nom du fichier")) || (Settings.Default.nameDXF_Combo1Text.Equals("File name")))
+                                if ((Settings.Default.nameDXF_Combo1Text.Equals(Resources.FileNameNameText)) || (Settings.Default.nameDXF_Combo1Text.Equals("File name")))
                                 {
                                     name1 = activePart2.Master.FlatPattern.FoldedPart.DisplayName;
                                 }
 
-                                if (Settings.Default.nameDXF_Combo1Text.Equals("Quantité"))
+                                if (Settings.Default.nameDXF_Combo1Text.Equals(Resources.FileNameQtyText))
                                 {
                                     if (quantPiece.ToString() != "")
                                     {
@@ -1798,7 +1798,7 @@ namespace SpaceClaim.Api.V22.Examples
                                     }
                                 }
 
-                                if (Settings.Default.nameDXF_Combo1Text.Equals("Nom de l'assemblage"))
+                                if (Settings.Default.nameDXF_Combo1Text.Equals(Resources.FileNameAssemblyNameText))
                                 {
                                     if (facePart.Master.DisplayName != part.DisplayName)
                                     {
@@ -1813,7 +1813,7 @@ namespace SpaceClaim.Api.V22.Examples
 
 
                                 //Choix du 2eme mot
-                                if (Settings.Default.nameDXF_Combo2Text.Equals("Matière"))
+                                if (Settings.Default.nameDXF_Combo2Text.Equals(Resources.FileNameMaterialText))
                                 {
                                     if (Window.ActiveWindow.ActiveContext.ActivePart.Master.Material != null)
                                     {
@@ -1832,7 +1832,7 @@ namespace SpaceClaim.Api.V22.Examples
                                     }
                                 }
 
-                                if (Settings.Default.nameDXF_Combo2Text.Equals("Epaisseur"))
+                                if (Settings.Default.nameDXF_Combo2Text.Equals(Resources.FileNameThicknessText))
                                 {
                                     if (activePart.Type == PartType.SheetMetal)
                                     {
@@ -1865,12 +1865,12 @@ namespace SpaceClaim.Api.V22.Examples
                                     }
                                 }
 
-                                if (Settings.Default.nameDXF_Combo2Text.Equals("Nom du fichier"))
+                                if (Settings.Default.nameDXF_Combo2Text.Equals(Resources.FileNameNameText))
                                 {
                                     name2 = activePart2.Master.FlatPattern.FoldedPart.DisplayName;
                                 }
 
-                                if (Settings.Default.nameDXF_Combo2Text.Equals("Quantité"))
+                                if (Settings.Default.nameDXF_Combo2Text.Equals(Resources.FileNameQtyText))
                                 {
                                     if (quantPiece.ToString() != "")
                                     {
@@ -1883,7 +1883,7 @@ namespace SpaceClaim.Api.V22.Examples
                                     }
                                 }
 
-                                if (Settings.Default.nameDXF_Combo2Text.Equals("Nom de l'assemblage"))
+                                if (Settings.Default.nameDXF_Combo2Text.Equals(Resources.FileNameAssemblyNameText))
                                 {
                                     if (facePart.Master.DisplayName != part.DisplayName)
                                     {
@@ -1898,7 +1898,7 @@ namespace SpaceClaim.Api.V22.Examples
 
 
                                 //Choix du 3eme mot
-                                if (Settings.Default.nameDXF_Combo3Text.Equals("Matière"))
+                                if (Settings.Default.nameDXF_Combo3Text.Equals(Resources.FileNameMaterialText))
                                 {
                                     if (Window.ActiveWindow.ActiveContext.ActivePart.Master.Material != null)
                                     {
@@ -1917,7 +1917,7 @@ namespace SpaceClaim.Api.V22.Examples
                                     }
                                 }
 
-                                if (Settings.Default.nameDXF_Combo3Text.Equals("Epaisseur"))
+                                if (Settings.Default.nameDXF_Combo3Text.Equals(Resources.FileNameThicknessText))
                                 {
                                     if (activePart.Type == PartType.SheetMetal)
                                     {
@@ -1950,12 +1950,12 @@ namespace SpaceClaim.Api.V22.Examples
                                     }
                                 }
 
-                                if (Settings.Default.nameDXF_Combo3Text.Equals("Nom du fichier"))
+                                if (Settings.Default.nameDXF_Combo3Text.Equals(Resources.FileNameNameText))
                                 {
                                     name3 = activePart2.Master.FlatPattern.FoldedPart.DisplayName;
                                 }
 
-                                if (Settings.Default.nameDXF_Combo3Text.Equals("Quantité"))
+                                if (Settings.Default.nameDXF_Combo3Text.Equals(Resources.FileNameQtyText))
                                 {
                                     if (quantPiece.ToString() != "")
                                     {
@@ -1968,7 +1968,7 @@ namespace SpaceClaim.Api.V22.Examples
                                     }
                                 }
 
-                                if (Settings.Default.nameDXF_Combo3Text.Equals("Nom de l'assemblage"))
+                                if (Settings.Default.nameDXF_Combo3Text.Equals(Resources.FileNameAssemblyNameText))
                                 {
                                     if (facePart.Master.DisplayName != part.DisplayName)
                                     {
@@ -1983,7 +1983,7 @@ namespace SpaceClaim.Api.V22.Examples
 
 
                                 //Choix du 4eme mot
-                                if (Settings.Default.nameDXF_Combo4Text.Equals("Matière"))
+                                if (Settings.Default.nameDXF_Combo4Text.Equals(Resources.FileNameMaterialText))
                                 {
                                     if (Window.ActiveWindow.ActiveContext.ActivePart.Master.Material != null)
                                     {
@@ -2002,7 +2002,7 @@ namespace SpaceClaim.Api.V22.Examples
                                     }
                                 }
 
-                                if (Settings.Default.nameDXF_Combo4Text.Equals("Epaisseur"))
+                                if (Settings.Default.nameDXF_Combo4Text.Equals(Resources.FileNameThicknessText))
                                 {
                                     if (activePart.Type == PartType.SheetMetal)
                                     {
@@ -2035,12 +2035,12 @@ namespace SpaceClaim.Api.V22.Examples
                                     }
                                 }
 
-                                if (Settings.Default.nameDXF_Combo4Text.Equals("Nom du fichier"))
+                                if (Settings.Default.nameDXF_Combo4Text.Equals(Resources.FileNameNameText))
                                 {
                                     name4 = activePart2.Master.FlatPattern.FoldedPart.DisplayName;
                                 }
 
-                                if (Settings.Default.nameDXF_Combo4Text.Equals("Quantité"))
+                                if (Settings.Default.nameDXF_Combo4Text.Equals(Resources.FileNameQtyText))
                                 {
                                     if (quantPiece.ToString() != "")
                                     {
@@ -2053,7 +2053,7 @@ namespace SpaceClaim.Api.V22.Examples
                                     }
                                 }
 
-                                if (Settings.Default.nameDXF_Combo4Text.Equals("Nom de l'assemblage"))
+                                if (Settings.Default.nameDXF_Combo4Text.Equals(Resources.FileNameAssemblyNameText))
                                 {
                                     if (facePart.Master.DisplayName != part.DisplayName)
                                     {
@@ -2068,7 +2068,7 @@ namespace SpaceClaim.Api.V22.Examples
 
 
                                 //Choix du 5eme mot
-                                if (Settings.Default.nameDXF_Combo5Text.Equals("Matière"))
+                                if (Settings.Default.nameDXF_Combo5Text.Equals(Resources.FileNameMaterialText))
                                 {
                                     if (Window.ActiveWindow.ActiveContext.ActivePart.Master.Material != null)
                                     {
@@ -2087,7 +2087,7 @@ namespace SpaceClaim.Api.V22.Examples
                                     }
                                 }
 
-                                if (Settings.Default.nameDXF_Combo5Text.Equals("Epaisseur"))
+                                if (Settings.Default.nameDXF_Combo5Text.Equals(Resources.FileNameThicknessText))
                                 {
                                     if (activePart.Type == PartType.SheetMetal)
                                     {
@@ -2120,12 +2120,12 @@ namespace SpaceClaim.Api.V22.Examples
                                     }
                                 }
 
-                                if (Settings.Default.nameDXF_Combo5Text.Equals("Nom du fichier"))
+                                if (Settings.Default.nameDXF_Combo5Text.Equals(Resources.FileNameNameText))
                                 {
                                     name5 = activePart2.Master.FlatPattern.FoldedPart.DisplayName;
                                 }
 
-                                if (Settings.Default.nameDXF_Combo5Text.Equals("Quantité"))
+                                if (Settings.Default.nameDXF_Combo5Text.Equals(Resources.FileNameQtyText))
                                 {
                                     if (quantPiece.ToString() != "")
                                     {
@@ -2138,7 +2138,7 @@ namespace SpaceClaim.Api.V22.Examples
                                     }
                                 }
 
-                                if (Settings.Default.nameDXF_Combo5Text.Equals("Nom de l'assemblage"))
+                                if (Settings.Default.nameDXF_Combo5Text.Equals(Resources.FileNameAssemblyNameText))
                                 {
                                     if (facePart.Master.DisplayName != part.DisplayName)
                                     {
@@ -2312,7 +2312,7 @@ namespace SpaceClaim.Api.V22.Examples
                                 string name5 = "";
 
                                 //Choix du 1er mot
-                                if (Settings.Default.nameDXF_Combo1Text.Equals("Matière"))
+                                if (Settings.Default.nameDXF_Combo1Text.Equals(Resources.FileNameMaterialText))
                                 {
                                     if (Window.ActiveWindow.ActiveContext.ActivePart.Master.Material != null)
                                     {
@@ -2331,7 +2331,7 @@ namespace SpaceClaim.Api.V22.Examples
                                     }
                                 }
 
-                                if (Settings.Default.nameDXF_Combo1Text.Equals("Epaisseur"))
+                                if (Settings.Default.nameDXF_Combo1Text.Equals(Resources.FileNameThicknessText))
                                 {
                                     if (activePart.Type == PartType.SheetMetal)
                                     {
@@ -2364,7 +2364,7 @@ namespace SpaceClaim.Api.V22.Examples
                                     }
                                 }
 
-                                if (Settings.Default.nameDXF_Combo1Text.Equals("Nom du fichier"))
+                                if (Settings.Default.nameDXF_Combo1Text.Equals(Resources.FileNameNameText))
                                 {
                                     if (activeCompPath == "")
                                     {
@@ -2393,7 +2393,7 @@ namespace SpaceClaim.Api.V22.Examples
                                     }
                                 }
 
-                                if (Settings.Default.nameDXF_Combo1Text.Equals("Quantité"))
+                                if (Settings.Default.nameDXF_Combo1Text.Equals(Resources.FileNameQtyText))
                                 {
                                     if (quantPiece.ToString() != "")
                                     {
@@ -2406,7 +2406,7 @@ namespace SpaceClaim.Api.V22.Examples
                                     }
                                 }
 
-                                if (Settings.Default.nameDXF_Combo1Text.Equals("Nom de l'assemblage"))
+                                if (Settings.Default.nameDXF_Combo1Text.Equals(Resources.FileNameAssemblyNameText))
                                 {
                                     if (facePart.Master.DisplayName != part.DisplayName)
                                     {
@@ -2422,7 +2422,7 @@ namespace SpaceClaim.Api.V22.Examples
 
 
                                 //Choix du 2eme mot
-                                if (Settings.Default.nameDXF_Combo2Text.Equals("Matière"))
+                                if (Settings.Default.nameDXF_Combo2Text.Equals(Resources.FileNameMaterialText))
                                 {
                                     if (Window.ActiveWindow.ActiveContext.ActivePart.Master.Material != null)
                                     {
@@ -2441,7 +2441,7 @@ namespace SpaceClaim.Api.V22.Examples
                                     }
                                 }
 
-                                if (Settings.Default.nameDXF_Combo2Text.Equals("Epaisseur"))
+                                if (Settings.Default.nameDXF_Combo2Text.Equals(Resources.FileNameThicknessText))
                                 {
                                     if (activePart.Type == PartType.SheetMetal)
                                     {
@@ -2474,7 +2474,7 @@ namespace SpaceClaim.Api.V22.Examples
                                     }
                                 }
 
-                                if (Settings.Default.nameDXF_Combo2Text.Equals("Nom du fichier"))
+                                if (Settings.Default.nameDXF_Combo2Text.Equals(Resources.FileNameNameText))
                                 {
                                     if (activeCompPath == "")
                                     {
@@ -2503,7 +2503,7 @@ namespace SpaceClaim.Api.V22.Examples
                                     }
                                 }
 
-                                if (Settings.Default.nameDXF_Combo2Text.Equals("Quantité"))
+                                if (Settings.Default.nameDXF_Combo2Text.Equals(Resources.FileNameQtyText))
                                 {
                                     if (quantPiece.ToString() != "")
                                     {
@@ -2516,7 +2516,7 @@ namespace SpaceClaim.Api.V22.Examples
                                     }
                                 }
 
-                                if (Settings.Default.nameDXF_Combo2Text.Equals("Nom de l'assemblage"))
+                                if (Settings.Default.nameDXF_Combo2Text.Equals(Resources.FileNameAssemblyNameText))
                                 {
                                     if (facePart.Master.DisplayName != part.DisplayName)
                                     {
@@ -2531,7 +2531,7 @@ namespace SpaceClaim.Api.V22.Examples
 
 
                                 //Choix du 3eme mot
-                                if (Settings.Default.nameDXF_Combo3Text.Equals("Matière"))
+                                if (Settings.Default.nameDXF_Combo3Text.Equals(Resources.FileNameMaterialText))
                                 {
                                     if (Window.ActiveWindow.ActiveContext.ActivePart.Master.Material != null)
                                     {
@@ -2549,7 +2549,7 @@ namespace SpaceClaim.Api.V22.Examples
                                     }
                                 }
 
-                                if (Settings.Default.nameDXF_Combo3Text.Equals("Epaisseur"))
+                                if (Settings.Default.nameDXF_Combo3Text.Equals(Resources.FileNameThicknessText))
                                 {
                                     if (activePart.Type == PartType.SheetMetal)
                                     {
@@ -2582,7 +2582,7 @@ namespace SpaceClaim.Api.V22.Examples
                                     }
                                 }
 
-                                if (Settings.Default.nameDXF_Combo3Text.Equals("Nom du fichier"))
+                                if (Settings.Default.nameDXF_Combo3Text.Equals(Resources.FileNameNameText))
                                 {
                                     if (activeCompPath == "")
                                     {
@@ -2611,7 +2611,7 @@ namespace SpaceClaim.Api.V22.Examples
                                     }
                                 }
 
-                                if (Settings.Default.nameDXF_Combo3Text.Equals("Quantité"))
+                                if (Settings.Default.nameDXF_Combo3Text.Equals(Resources.FileNameQtyText))
                                 {
                                     if (quantPiece.ToString() != "")
                                     {
@@ -2624,7 +2624,7 @@ namespace SpaceClaim.Api.V22.Examples
                                     }
                                 }
 
-                                if (Settings.Default.nameDXF_Combo3Text.Equals("Nom de l'assemblage"))
+                                if (Settings.Default.nameDXF_Combo3Text.Equals(Resources.FileNameAssemblyNameText))
                                 {
                                     if (facePart.Master.DisplayName != part.DisplayName)
                                     {
@@ -2639,7 +2639,7 @@ namespace SpaceClaim.Api.V22.Examples
 
 
                                 //Choix du 4eme mot
-                                if (Settings.Default.nameDXF_Combo4Text.Equals("Matière"))
+                                if (Settings.Default.nameDXF_Combo4Text.Equals(Resources.FileNameMaterialText))
                                 {
                                     if (Window.ActiveWindow.ActiveContext.ActivePart.Master.Material != null)
                                     {
@@ -2657,7 +2657,7 @@ namespace SpaceClaim.Api.V22.Examples
                                     }
                                 }
 
-                                if (Settings.Default.nameDXF_Combo4Text.Equals("Epaisseur"))
+                                if (Settings.Default.nameDXF_Combo4Text.Equals(Resources.FileNameThicknessText))
                                 {
                                     if (activePart.Type == PartType.SheetMetal)
                                     {
@@ -2690,7 +2690,7 @@ namespace SpaceClaim.Api.V22.Examples
                                     }
                                 }
 
-                                if (Settings.Default.nameDXF_Combo4Text.Equals("Nom du fichier"))
+                                if (Settings.Default.nameDXF_Combo4Text.Equals(Resources.FileNameNameText))
                                 {
                                     if (activeCompPath == "")
                                     {
@@ -2719,7 +2719,7 @@ namespace SpaceClaim.Api.V22.Examples
                                     }
                                 }
 
-                                if (Settings.Default.nameDXF_Combo4Text.Equals("Quantité"))
+                                if (Settings.Default.nameDXF_Combo4Text.Equals(Resources.FileNameQtyText))
                                 {
                                     if (quantPiece.ToString() != "")
                                     {
@@ -2732,7 +2732,7 @@ namespace SpaceClaim.Api.V22.Examples
                                     }
                                 }
 
-                                if (Settings.Default.nameDXF_Combo4Text.Equals("Nom de l'assemblage"))
+                                if (Settings.Default.nameDXF_Combo4Text.Equals(Resources.FileNameAssemblyNameText))
                                 {
                                     if (facePart.Master.DisplayName != part.DisplayName)
                                     {
@@ -2747,7 +2747,7 @@ namespace SpaceClaim.Api.V22.Examples
 
 
                                 //Choix du 5eme mot
-                                if (Settings.Default.nameDXF_Combo5Text.Equals("Matière"))
+                                if (Settings.Default.nameDXF_Combo5Text.Equals(Resources.FileNameMaterialText))
                                 {
                                     if (Window.ActiveWindow.ActiveContext.ActivePart.Master.Material != null)
                                     {
@@ -2765,7 +2765,7 @@ namespace SpaceClaim.Api.V22.Examples
                                     }
                                 }
 
-                                if (Settings.Default.nameDXF_Combo5Text.Equals("Epaisseur"))
+                                if (Settings.Default.nameDXF_Combo5Text.Equals(Resources.FileNameThicknessText))
                                 {
                                     if (activePart.Type == PartType.SheetMetal)
                                     {
@@ -2798,7 +2798,7 @@ namespace SpaceClaim.Api.V22.Examples
                                     }
                                 }
 
-                                if (Settings.Default.nameDXF_Combo5Text.Equals("Nom du fichier"))
+                                if (Settings.Default.nameDXF_Combo5Text.Equals(Resources.FileNameNameText))
                                 {
                                     if (activeCompPath == "")
                                     {
@@ -2827,7 +2827,7 @@ namespace SpaceClaim.Api.V22.Examples
                                     }
                                 }
 
-                                if (Settings.Default.nameDXF_Combo5Text.Equals("Quantité"))
+                                if (Settings.Default.nameDXF_Combo5Text.Equals(Resources.FileNameQtyText))
                                 {
                                     if (quantPiece.ToString() != "")
                                     {
@@ -2840,7 +2840,7 @@ namespace SpaceClaim.Api.V22.Examples
                                     }
                                 }
 
-                                if (Settings.Default.nameDXF_Combo5Text.Equals("Nom de l'assemblage"))
+                                if (Settings.Default.nameDXF_Combo5Text.Equals(Resources.FileNameAssemblyNameText))
                                 {
                                     if (facePart.Master.DisplayName != part.DisplayName)
                                     {
@@ -2887,7 +2887,7 @@ namespace SpaceClaim.Api.V22.Examples
 
 
                                 //Rajoutes la liste avec seperateur
-                                AllComb = String.Join("_", lstNames);
+                                AllComb = String.Join(Settings.Default.comboBoxSeparator.ToString(), lstNames);
                                 pathForDXF = pathFolder + '/' + AllComb + '_' + compNamedxf + '_' + cptPiece.ToString();
 
 
@@ -3560,7 +3560,7 @@ namespace SpaceClaim.Api.V22.Examples
 
 
                                             //Rajoutes la liste avec seperateur
-                                            AllComb = String.Join("_", lstNames);
+                                            AllComb = String.Join(Settings.Default.comboBoxSeparator.ToString(), lstNames);
                                             pathForDXF = pathFolder + '/' + AllComb;
 
 
@@ -4147,7 +4147,7 @@ namespace SpaceClaim.Api.V22.Examples
 
 
                                             //Rajoutes la liste avec seperateur
-                                            AllComb = String.Join("_", lstNames);
+                                            AllComb = String.Join(Settings.Default.comboBoxSeparator.ToString(), lstNames);
 
                                             pathForDXF = pathFolder + '/' + AllComb + '_' + cptPiece2.ToString();
 
@@ -4278,7 +4278,7 @@ namespace SpaceClaim.Api.V22.Examples
 
                                 double thic = smPart.Master.SheetMetal.Thickness * 1000;
 
-                                String numEpaisseur = "";
+                                String numEpaisseur = thic.ToString("0.#").Replace(".", ",");
                                 string quantPiece = "";
                                 string prefixName = "";
 
@@ -4352,7 +4352,7 @@ namespace SpaceClaim.Api.V22.Examples
 
 
                                         //Choix du 1er mot
-                                        if (Settings.Default.nameDXF_Combo1Text.Equals("Matière"))
+                                        if (Settings.Default.nameDXF_Combo1Text.Equals(Resources.FileNameMaterialText))
                                         {
                                             if (Window.ActiveWindow.ActiveContext.ActivePart.Master.Material != null)
                                             {
@@ -4365,7 +4365,7 @@ namespace SpaceClaim.Api.V22.Examples
                                             }
                                         }
 
-                                        if (Settings.Default.nameDXF_Combo1Text.Equals("Epaisseur"))
+                                        if (Settings.Default.nameDXF_Combo1Text.Equals(Resources.FileNameThicknessText))
                                         {
                                             if (activePart.Type == PartType.SheetMetal)
                                             {
@@ -4398,7 +4398,7 @@ namespace SpaceClaim.Api.V22.Examples
                                             }
                                         }
 
-                                        if (Settings.Default.nameDXF_Combo1Text.Equals("Nom du fichier"))
+                                        if (Settings.Default.nameDXF_Combo1Text.Equals(Resources.FileNameNameText))
                                         {
                                             if (activeCompPath == "")
                                             {
@@ -4427,7 +4427,7 @@ namespace SpaceClaim.Api.V22.Examples
                                             }
                                         }
 
-                                        if (Settings.Default.nameDXF_Combo1Text.Equals("Quantité"))
+                                        if (Settings.Default.nameDXF_Combo1Text.Equals(Resources.FileNameQtyText))
                                         {
                                             if (quantPiece.ToString() != "")
                                             {
@@ -4440,7 +4440,7 @@ namespace SpaceClaim.Api.V22.Examples
                                             }
                                         }
 
-                                        if (Settings.Default.nameDXF_Combo1Text.Equals("Nom de l'assemblage"))
+                                        if (Settings.Default.nameDXF_Combo1Text.Equals(Resources.FileNameAssemblyNameText))
                                         {
                                             if (smPart.Master.DisplayName != part.DisplayName)
                                             {
@@ -4455,7 +4455,7 @@ namespace SpaceClaim.Api.V22.Examples
 
 
                                         //Choix du 2eme mot
-                                        if (Settings.Default.nameDXF_Combo2Text.Equals("Matière"))
+                                        if (Settings.Default.nameDXF_Combo2Text.Equals(Resources.FileNameMaterialText))
                                         {
                                             if (Window.ActiveWindow.ActiveContext.ActivePart.Master.Material != null)
                                             {
@@ -4468,7 +4468,7 @@ namespace SpaceClaim.Api.V22.Examples
                                             }
                                         }
 
-                                        if (Settings.Default.nameDXF_Combo2Text.Equals("Epaisseur"))
+                                        if (Settings.Default.nameDXF_Combo2Text.Equals(Resources.FileNameThicknessText))
                                         {
                                             if (activePart.Type == PartType.SheetMetal)
                                             {
@@ -4501,7 +4501,7 @@ namespace SpaceClaim.Api.V22.Examples
                                             }
                                         }
 
-                                        if (Settings.Default.nameDXF_Combo2Text.Equals("Nom du fichier"))
+                                        if (Settings.Default.nameDXF_Combo2Text.Equals(Resources.FileNameNameText))
                                         {
                                             if (activeCompPath == "")
                                             {
@@ -4530,7 +4530,7 @@ namespace SpaceClaim.Api.V22.Examples
                                             }
                                         }
 
-                                        if (Settings.Default.nameDXF_Combo2Text.Equals("Quantité"))
+                                        if (Settings.Default.nameDXF_Combo2Text.Equals(Resources.FileNameQtyText))
                                         {
                                             if (quantPiece.ToString() != "")
                                             {
@@ -4543,7 +4543,7 @@ namespace SpaceClaim.Api.V22.Examples
                                             }
                                         }
 
-                                        if (Settings.Default.nameDXF_Combo2Text.Equals("Nom de l'assemblage"))
+                                        if (Settings.Default.nameDXF_Combo2Text.Equals(Resources.FileNameAssemblyNameText))
                                         {
                                             if (smPart.Master.DisplayName != part.DisplayName)
                                             {
@@ -4558,7 +4558,7 @@ namespace SpaceClaim.Api.V22.Examples
 
 
                                         //Choix du 3eme mot
-                                        if (Settings.Default.nameDXF_Combo3Text.Equals("Matière"))
+                                        if (Settings.Default.nameDXF_Combo3Text.Equals(Resources.FileNameMaterialText))
                                         {
                                             if (Window.ActiveWindow.ActiveContext.ActivePart.Master.Material != null)
                                             {
@@ -4571,7 +4571,7 @@ namespace SpaceClaim.Api.V22.Examples
                                             }
                                         }
 
-                                        if (Settings.Default.nameDXF_Combo3Text.Equals("Epaisseur"))
+                                        if (Settings.Default.nameDXF_Combo3Text.Equals(Resources.FileNameThicknessText))
                                         {
                                             if (activePart.Type == PartType.SheetMetal)
                                             {
@@ -4604,7 +4604,7 @@ namespace SpaceClaim.Api.V22.Examples
                                             }
                                         }
 
-                                        if (Settings.Default.nameDXF_Combo3Text.Equals("Nom du fichier"))
+                                        if (Settings.Default.nameDXF_Combo3Text.Equals(Resources.FileNameNameText))
                                         {
                                             if (activeCompPath == "")
                                             {
@@ -4633,7 +4633,7 @@ namespace SpaceClaim.Api.V22.Examples
                                             }
                                         }
 
-                                        if (Settings.Default.nameDXF_Combo3Text.Equals("Quantité"))
+                                        if (Settings.Default.nameDXF_Combo3Text.Equals(Resources.FileNameQtyText))
                                         {
                                             if (quantPiece.ToString() != "")
                                             {
@@ -4646,7 +4646,7 @@ namespace SpaceClaim.Api.V22.Examples
                                             }
                                         }
 
-                                        if (Settings.Default.nameDXF_Combo3Text.Equals("Nom de l'assemblage"))
+                                        if (Settings.Default.nameDXF_Combo3Text.Equals(Resources.FileNameAssemblyNameText))
                                         {
                                             if (smPart.Master.DisplayName != part.DisplayName)
                                             {
@@ -4661,7 +4661,7 @@ namespace SpaceClaim.Api.V22.Examples
 
 
                                         //Choix du 4eme mot
-                                        if (Settings.Default.nameDXF_Combo4Text.Equals("Matière"))
+                                        if (Settings.Default.nameDXF_Combo4Text.Equals(Resources.FileNameMaterialText))
                                         {
                                             if (Window.ActiveWindow.ActiveContext.ActivePart.Master.Material != null)
                                             {
@@ -4674,7 +4674,7 @@ namespace SpaceClaim.Api.V22.Examples
                                             }
                                         }
 
-                                        if (Settings.Default.nameDXF_Combo4Text.Equals("Epaisseur"))
+                                        if (Settings.Default.nameDXF_Combo4Text.Equals(Resources.FileNameThicknessText))
                                         {
                                             if (activePart.Type == PartType.SheetMetal)
                                             {
@@ -4707,7 +4707,7 @@ namespace SpaceClaim.Api.V22.Examples
                                             }
                                         }
 
-                                        if (Settings.Default.nameDXF_Combo4Text.Equals("Nom du fichier"))
+                                        if (Settings.Default.nameDXF_Combo4Text.Equals(Resources.FileNameNameText))
                                         {
                                             if (activeCompPath == "")
                                             {
@@ -4736,7 +4736,7 @@ namespace SpaceClaim.Api.V22.Examples
                                             }
                                         }
 
-                                        if (Settings.Default.nameDXF_Combo4Text.Equals("Quantité"))
+                                        if (Settings.Default.nameDXF_Combo4Text.Equals(Resources.FileNameQtyText))
                                         {
                                             if (quantPiece.ToString() != "")
                                             {
@@ -4749,7 +4749,7 @@ namespace SpaceClaim.Api.V22.Examples
                                             }
                                         }
 
-                                        if (Settings.Default.nameDXF_Combo4Text.Equals("Nom de l'assemblage"))
+                                        if (Settings.Default.nameDXF_Combo4Text.Equals(Resources.FileNameAssemblyNameText))
                                         {
                                             if (smPart.Master.DisplayName != part.DisplayName)
                                             {
@@ -4764,7 +4764,7 @@ namespace SpaceClaim.Api.V22.Examples
 
 
                                         //Choix du 5eme mot
-                                        if (Settings.Default.nameDXF_Combo5Text.Equals("Matière"))
+                                        if (Settings.Default.nameDXF_Combo5Text.Equals(Resources.FileNameMaterialText))
                                         {
                                             if (Window.ActiveWindow.ActiveContext.ActivePart.Master.Material != null)
                                             {
@@ -4777,7 +4777,7 @@ namespace SpaceClaim.Api.V22.Examples
                                             }
                                         }
 
-                                        if (Settings.Default.nameDXF_Combo5Text.Equals("Epaisseur"))
+                                        if (Settings.Default.nameDXF_Combo5Text.Equals(Resources.FileNameThicknessText))
                                         {
                                             if (activePart.Type == PartType.SheetMetal)
                                             {
@@ -4810,7 +4810,7 @@ namespace SpaceClaim.Api.V22.Examples
                                             }
                                         }
 
-                                        if (Settings.Default.nameDXF_Combo5Text.Equals("Nom du fichier"))
+                                        if (Settings.Default.nameDXF_Combo5Text.Equals(Resources.FileNameNameText))
                                         {
                                             if (activeCompPath == "")
                                             {
@@ -4839,7 +4839,7 @@ namespace SpaceClaim.Api.V22.Examples
                                             }
                                         }
 
-                                        if (Settings.Default.nameDXF_Combo5Text.Equals("Quantité"))
+                                        if (Settings.Default.nameDXF_Combo5Text.Equals(Resources.FileNameQtyText))
                                         {
                                             if (quantPiece.ToString() != "")
                                             {
@@ -4852,7 +4852,7 @@ namespace SpaceClaim.Api.V22.Examples
                                             }
                                         }
 
-                                        if (Settings.Default.nameDXF_Combo5Text.Equals("Nom de l'assemblage"))
+                                        if (Settings.Default.nameDXF_Combo5Text.Equals(Resources.FileNameAssemblyNameText))
                                         {
                                             if (smPart.Master.DisplayName != part.DisplayName)
                                             {
@@ -4900,7 +4900,7 @@ namespace SpaceClaim.Api.V22.Examples
 
 
                                         //Rajoutes la liste avec seperateur
-                                        AllComb = String.Join("_", lstNames);
+                                        AllComb = String.Join(Settings.Default.comboBoxSeparator.ToString(), lstNames);
                                         pathForDXF = pathFolder + '/' + AllComb + '_';
 
 
@@ -5129,7 +5129,7 @@ namespace SpaceClaim.Api.V22.Examples
                         {
                             double thic = smPart.Master.SheetMetal.Thickness * 1000;
 
-                            String numEpaisseur = "";
+                            String numEpaisseur = thic.ToString("0.#").Replace(".", ",");
                             string quantPiece = "";
                             string prefixName = "";
 
@@ -5198,7 +5198,7 @@ namespace SpaceClaim.Api.V22.Examples
 
 
                                     //Choix du 1er mot
-                                    if (Settings.Default.nameDXF_Combo1Text.Equals("Matière"))
+                                    if (Settings.Default.nameDXF_Combo1Text.Equals(Resources.FileNameMaterialText))
                                     {
                                         if (Window.ActiveWindow.ActiveContext.ActivePart.Master.Material != null)
                                         {
@@ -5216,7 +5216,7 @@ namespace SpaceClaim.Api.V22.Examples
                                         }
                                     }
 
-                                    if (Settings.Default.nameDXF_Combo1Text.Equals("Epaisseur"))
+                                    if (Settings.Default.nameDXF_Combo1Text.Equals(Resources.FileNameThicknessText))
                                     {
                                         if (activePart.Type == PartType.SheetMetal)
                                         {
@@ -5249,12 +5249,12 @@ namespace SpaceClaim.Api.V22.Examples
                                         }
                                     }
 
-                                    if (Settings.Default.nameDXF_Combo1Text.Equals("Nom du fichier"))
+                                    if (Settings.Default.nameDXF_Combo1Text.Equals(Resources.FileNameNameText))
                                     {
                                         name1 = activePart2.Master.FlatPattern.FoldedPart.DisplayName;
                                     }
 
-                                    if (Settings.Default.nameDXF_Combo1Text.Equals("Quantité"))
+                                    if (Settings.Default.nameDXF_Combo1Text.Equals(Resources.FileNameQtyText))
                                     {
                                         if (quantPiece.ToString() != "")
                                         {
@@ -5267,7 +5267,7 @@ namespace SpaceClaim.Api.V22.Examples
                                         }
                                     }
 
-                                    if (Settings.Default.nameDXF_Combo1Text.Equals("Nom de l'assemblage"))
+                                    if (Settings.Default.nameDXF_Combo1Text.Equals(Resources.FileNameAssemblyNameText))
                                     {
                                         if (smPart.Master.DisplayName != part.DisplayName)
                                         {
@@ -5284,7 +5284,7 @@ namespace SpaceClaim.Api.V22.Examples
 
 
                                     //Choix du 2eme mot
-                                    if (Settings.Default.nameDXF_Combo2Text.Equals("Matière"))
+                                    if (Settings.Default.nameDXF_Combo2Text.Equals(Resources.FileNameMaterialText))
                                     {
                                         if (Window.ActiveWindow.ActiveContext.ActivePart.Master.Material != null)
                                         {
@@ -5297,7 +5297,7 @@ namespace SpaceClaim.Api.V22.Examples
                                         }
                                     }
 
-                                    if (Settings.Default.nameDXF_Combo2Text.Equals("Epaisseur"))
+                                    if (Settings.Default.nameDXF_Combo2Text.Equals(Resources.FileNameThicknessText))
                                     {
                                         if (activePart.Type == PartType.SheetMetal)
                                         {
@@ -5330,7 +5330,7 @@ namespace SpaceClaim.Api.V22.Examples
                                         }
                                     }
 
-                                    if (Settings.Default.nameDXF_Combo2Text.Equals("Nom du fichier"))
+                                    if (Settings.Default.nameDXF_Combo2Text.Equals(Resources.FileNameNameText))
                                     {
                                         if (activeCompPath == "")
                                         {
@@ -5359,7 +5359,7 @@ namespace SpaceClaim.Api.V22.Examples
                                         }
                                     }
 
-                                    if (Settings.Default.nameDXF_Combo2Text.Equals("Quantité"))
+                                    if (Settings.Default.nameDXF_Combo2Text.Equals(Resources.FileNameQtyText))
                                     {
                                         if (quantPiece.ToString() != "")
                                         {
@@ -5372,7 +5372,7 @@ namespace SpaceClaim.Api.V22.Examples
                                         }
                                     }
 
-                                    if (Settings.Default.nameDXF_Combo2Text.Equals("Nom de l'assemblage"))
+                                    if (Settings.Default.nameDXF_Combo2Text.Equals(Resources.FileNameAssemblyNameText))
                                     {
                                         if (smPart.Master.DisplayName != part.DisplayName)
                                         {
@@ -5387,7 +5387,7 @@ namespace SpaceClaim.Api.V22.Examples
 
 
                                     //Choix du 3eme mot
-                                    if (Settings.Default.nameDXF_Combo3Text.Equals("Matière"))
+                                    if (Settings.Default.nameDXF_Combo3Text.Equals(Resources.FileNameMaterialText))
                                     {
                                         if (Window.ActiveWindow.ActiveContext.ActivePart.Master.Material != null)
                                         {
@@ -5400,7 +5400,7 @@ namespace SpaceClaim.Api.V22.Examples
                                         }
                                     }
 
-                                    if (Settings.Default.nameDXF_Combo3Text.Equals("Epaisseur"))
+                                    if (Settings.Default.nameDXF_Combo3Text.Equals(Resources.FileNameThicknessText))
                                     {
                                         if (activePart.Type == PartType.SheetMetal)
                                         {
@@ -5433,12 +5433,12 @@ namespace SpaceClaim.Api.V22.Examples
                                         }
                                     }
 
-                                    if (Settings.Default.nameDXF_Combo3Text.Equals("Nom du fichier"))
+                                    if (Settings.Default.nameDXF_Combo3Text.Equals(Resources.FileNameNameText))
                                     {
                                         name3 = activePart2.Master.FlatPattern.FoldedPart.DisplayName;
                                     }
 
-                                    if (Settings.Default.nameDXF_Combo3Text.Equals("Quantité"))
+                                    if (Settings.Default.nameDXF_Combo3Text.Equals(Resources.FileNameQtyText))
                                     {
                                         if (quantPiece.ToString() != "")
                                         {
@@ -5451,7 +5451,7 @@ namespace SpaceClaim.Api.V22.Examples
                                         }
                                     }
 
-                                    if (Settings.Default.nameDXF_Combo3Text.Equals("Nom de l'assemblage"))
+                                    if (Settings.Default.nameDXF_Combo3Text.Equals(Resources.FileNameAssemblyNameText))
                                     {
                                         if (smPart.Master.DisplayName != part.DisplayName)
                                         {
@@ -5466,7 +5466,7 @@ namespace SpaceClaim.Api.V22.Examples
 
 
                                     //Choix du 4eme mot
-                                    if (Settings.Default.nameDXF_Combo4Text.Equals("Matière"))
+                                    if (Settings.Default.nameDXF_Combo4Text.Equals(Resources.FileNameMaterialText))
                                     {
                                         if (Window.ActiveWindow.ActiveContext.ActivePart.Master.Material != null)
                                         {
@@ -5479,7 +5479,7 @@ namespace SpaceClaim.Api.V22.Examples
                                         }
                                     }
 
-                                    if (Settings.Default.nameDXF_Combo4Text.Equals("Epaisseur"))
+                                    if (Settings.Default.nameDXF_Combo4Text.Equals(Resources.FileNameThicknessText))
                                     {
                                         if (activePart.Type == PartType.SheetMetal)
                                         {
@@ -5512,7 +5512,7 @@ namespace SpaceClaim.Api.V22.Examples
                                         }
                                     }
 
-                                    if (Settings.Default.nameDXF_Combo4Text.Equals("Nom du fichier"))
+                                    if (Settings.Default.nameDXF_Combo4Text.Equals(Resources.FileNameNameText))
                                     {
                                         if (activeCompPath == "")
                                         {
@@ -5541,7 +5541,7 @@ namespace SpaceClaim.Api.V22.Examples
                                         }
                                     }
 
-                                    if (Settings.Default.nameDXF_Combo4Text.Equals("Quantité"))
+                                    if (Settings.Default.nameDXF_Combo4Text.Equals(Resources.FileNameQtyText))
                                     {
                                         if (quantPiece.ToString() != "")
                                         {
@@ -5554,7 +5554,7 @@ namespace SpaceClaim.Api.V22.Examples
                                         }
                                     }
 
-                                    if (Settings.Default.nameDXF_Combo4Text.Equals("Nom de l'assemblage"))
+                                    if (Settings.Default.nameDXF_Combo4Text.Equals(Resources.FileNameAssemblyNameText))
                                     {
                                         if (smPart.Master.DisplayName != part.DisplayName)
                                         {
@@ -5569,7 +5569,7 @@ namespace SpaceClaim.Api.V22.Examples
 
 
                                     //Choix du 5eme mot
-                                    if (Settings.Default.nameDXF_Combo5Text.Equals("Matière"))
+                                    if (Settings.Default.nameDXF_Combo5Text.Equals(Resources.FileNameMaterialText))
                                     {
                                         if (Window.ActiveWindow.ActiveContext.ActivePart.Master.Material != null)
                                         {
@@ -5582,7 +5582,7 @@ namespace SpaceClaim.Api.V22.Examples
                                         }
                                     }
 
-                                    if (Settings.Default.nameDXF_Combo5Text.Equals("Epaisseur"))
+                                    if (Settings.Default.nameDXF_Combo5Text.Equals(Resources.FileNameThicknessText))
                                     {
                                         if (activePart.Type == PartType.SheetMetal)
                                         {
@@ -5615,7 +5615,7 @@ namespace SpaceClaim.Api.V22.Examples
                                         }
                                     }
 
-                                    if (Settings.Default.nameDXF_Combo5Text.Equals("Nom du fichier"))
+                                    if (Settings.Default.nameDXF_Combo5Text.Equals(Resources.FileNameNameText))
                                     {
                                         if (activeCompPath == "")
                                         {
@@ -5644,7 +5644,7 @@ namespace SpaceClaim.Api.V22.Examples
                                         }
                                     }
 
-                                    if (Settings.Default.nameDXF_Combo5Text.Equals("Quantité"))
+                                    if (Settings.Default.nameDXF_Combo5Text.Equals(Resources.FileNameQtyText))
                                     {
                                         if (quantPiece.ToString() != "")
                                         {
@@ -5657,7 +5657,7 @@ namespace SpaceClaim.Api.V22.Examples
                                         }
                                     }
 
-                                    if (Settings.Default.nameDXF_Combo5Text.Equals("Nom de l'assemblage"))
+                                    if (Settings.Default.nameDXF_Combo5Text.Equals(Resources.FileNameAssemblyNameText))
                                     {
                                         if (smPart.Master.DisplayName != part.DisplayName)
                                         {
@@ -5704,7 +5704,7 @@ namespace SpaceClaim.Api.V22.Examples
 
 
                                     //Rajoutes la liste avec seperateur
-                                    AllComb = String.Join("_", lstNames);
+                                    AllComb = String.Join(Settings.Default.comboBoxSeparator.ToString(), lstNames);
                                     pathForDXF = pathFolder + '/' + AllComb + '_';
 
 

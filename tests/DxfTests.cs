@@ -1,0 +1,177 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using SpaceClaim.Api.V22;
+using SpaceClaim.Api.V22.Examples.Properties;
+using SpaceClaim.Api.V22.Geometry;
+using SpaceClaim.Api.V22.Modeler;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>Unfolding and DXF export: from the selection, from an open flat pattern, and the
+    /// bend and marking commands they rest on.</summary>
+    public class DxfTests : AddInTest
+    {
+        const double T = 0.002;
+
+        /// <summary>A sheet bent at a sharp 90° fold, profile in XY extruded along Z by the width:
+        /// a leg of length a along X (outer face y = 0), a leg of length b along Y (outer face x = 0).</summary>
+        static Body SharpBracket(double a, double b, double width)
+        {
+            var p = new[] { (0.0, 0.0), (a, 0.0), (a, T), (T, T), (T, b), (0.0, b) }.Select(q => Point.Create(q.Item1, q.Item2, 0)).ToList();
+            var curves = p.Select((q, i) => (ITrimmedCurve)CurveSegment.Create(q, p[(i + 1) % p.Count])).ToList();
+            return Body.ExtrudeProfile(new Profile(Plane.PlaneXY, curves), width);
+        }
+
+        /// <summary>The same bracket bent round a cylinder: inner radius r, outer radius r + T.</summary>
+        static Body RoundBracket(double a, double b, double width, double r)
+        {
+            double R = r + T;
+            Point P(double x, double y) => Point.Create(x, y, 0);
+            Circle inner = Circle.Create(Frame.Create(P(R, R), Direction.DirX, Direction.DirY), r);
+            Circle outer = Circle.Create(Frame.Create(P(R, R), Direction.DirX, Direction.DirY), R);
+            var curves = new List<ITrimmedCurve>
+            {
+                CurveSegment.Create(P(R, 0), P(a, 0)), CurveSegment.Create(P(a, 0), P(a, T)), CurveSegment.Create(P(a, T), P(R, T)),
+                CurveSegment.Create(inner, Interval.Create(Math.PI, 1.5 * Math.PI)),
+                CurveSegment.Create(P(T, R), P(T, b)), CurveSegment.Create(P(T, b), P(0, b)), CurveSegment.Create(P(0, b), P(0, R)),
+                CurveSegment.Create(outer, Interval.Create(Math.PI, 1.5 * Math.PI)),
+            };
+            return Body.ExtrudeProfile(new Profile(Plane.PlaneXY, curves), width);
+        }
+
+        /// <summary>A sheet-metal part placed as a component, its missing bends made.</summary>
+        static Component SheetPart(Part parent, string name, Body shape)
+        {
+            Component c = AddPart(parent, name, shape);
+            Part part = c.Template;
+            part.ConvertToSheetMetal();
+            foreach (DesignBody body in part.Bodies)
+                part.SheetMetal.CreateMissingBends(part.SheetMetal.GetCreaseEdges(body), T);
+            return c;
+        }
+
+        /// <summary>The outer bottom face (y = 0) of a bracket: the fixed face.</summary>
+        static DesignFace Bottom(Part part) =>
+            part.Bodies.First().Faces.Where(f => f.Shape.Geometry is Plane).OrderByDescending(f => f.Area).First();
+
+        /// <summary>A new document saved in the test folder.</summary>
+        Document SavedDocument()
+        {
+            Document doc = NewDocument();
+            doc.SaveAs(Folder + "/x.scdoc");
+            return doc;
+        }
+
+        /// <summary>Unfolds a part on its bottom face and shows the flat pattern in the active window.</summary>
+        static Part OpenFlatPattern(Component c)
+        {
+            DesignFace flatFace = c.Template.SheetMetal.Unfold(Bottom(c.Template));
+            Part flat = flatFace.Parent.Parent;
+            Window.Create(flat, true);
+            return flat;
+        }
+
+        /// <summary>The entities of a DXF file: each its kind (group 0) and its group values.</summary>
+        static List<Dictionary<int, string>> Entities(string path)
+        {
+            string[] lines = File.ReadAllLines(path);
+            var all = new List<Dictionary<int, string>>();
+            bool inEntities = false;
+            for (int i = 0; i + 1 < lines.Length; i += 2)
+            {
+                int code = int.Parse(lines[i].Trim());
+                string value = lines[i + 1];
+                if (code == 2 && value == "ENTITIES")
+                    inEntities = true;
+                else if (code == 0 && value == "ENDSEC")
+                    inEntities = false;
+                else if (inEntities && code == 0)
+                    all.Add(new Dictionary<int, string> { [0] = value });
+                else if (inEntities && all.Count > 0)
+                    all.Last()[code] = value;
+            }
+            return all;
+        }
+
+        static double G(Dictionary<int, string> e, int code) => double.Parse(e[code], CultureInfo.InvariantCulture);
+
+        /// <summary>Width and height (mm) of the box round the LINE entities on a layer.</summary>
+        static (double, double) Extent(string path, string layer)
+        {
+            var lines = Entities(path).Where(e => e[0] == "LINE" && e[8] == layer).ToList();
+            var xs = lines.SelectMany(e => new[] { G(e, 10), G(e, 11) }).ToList();
+            var ys = lines.SelectMany(e => new[] { G(e, 20), G(e, 21) }).ToList();
+            return (Math.Round((xs.Max() - xs.Min()) * 1000, 3), Math.Round((ys.Max() - ys.Min()) * 1000, 3));
+        }
+
+        static void AssertSize(double w, double h, (double, double) extent) =>
+            Assert.Equal(new[] { w, h }.OrderBy(x => x), new[] { extent.Item1, extent.Item2 }.OrderBy(x => x));
+
+        [Fact]
+        public void DXFSelectionWritesTheDevelopedPartOfTheSelectedFaceWithItsNote()
+        {
+            Document doc = SavedDocument();
+            Component c = SheetPart(doc.MainPart, "Bracket", SharpBracket(0.1, 0.05, 0.08));
+            Settings.Default.SousDossierDXF = true;
+            Settings.Default.comboBoxSeparator = "-";
+            Settings.Default.notesUnfold = true;
+            IDesignBody body = c.Content.Bodies.First();
+            Select(body.Faces.OrderByDescending(f => f.Area).First());
+
+            Run("SheetWorks_v25r1.DXFSelection");
+
+            string dxf = Path.Combine(Folder, "DXF", "Bracket-Ep2.dxf");
+            Assert.True(File.Exists(dxf));
+            // outer lengths 100 + 50 laid flat, by the width 80
+            AssertSize(150, 80, Extent(dxf, "Layer0"));
+            var note = Entities(dxf).Where(e => e[0] == "TEXT").ToList();
+            Assert.All(note, e => Assert.Equal("Notes", e[8]));
+            Assert.Equal(new[] { "Name: Bracket", "Thickness: 2", "Material: Material not specifed" }, note.Select(e => e[1]));
+        }
+
+        [Fact]
+        public void DXFSelectionNamesBodiesAndComponentsFromTheOptionsAndReopensEachDxf()
+        {
+            Document doc = SavedDocument();
+            Component a = SheetPart(doc.MainPart, "Plate1", Box(0.1, 0.05, T));
+            Component b = SheetPart(doc.MainPart, "Plate2", Box(0.2, 0.05, T));
+            Settings.Default.comboBoxSeparator = "-";
+            Settings.Default.OuvertureAutoDXF = true;
+            Select(a.Content.Bodies.First(), b);
+
+            Run("SheetWorks_v25r1.DXFSelection");
+
+            // the body's branch ends its names with "_"
+            string dxfA = Path.Combine(Folder, "Plate1-Ep2_.dxf"), dxfB = Path.Combine(Folder, "Plate2-Ep2.dxf");
+            AssertSize(100, 50, Extent(dxfA, "Layer0"));
+            AssertSize(200, 50, Extent(dxfB, "Layer0"));
+            foreach (string dxf in new[] { dxfA, dxfB })
+            {
+                Document opened = Document.AllDocuments.Single(d => d.Path == dxf);
+                Assert.Equal(4, opened.MainPart.DatumPlanes.Single().Curves.Count);
+            }
+        }
+
+        [Fact]
+        public void DXFSelectionCountsTheFilesOfAMultiBodyPartAndNamesThemWithThicknessAndQty()
+        {
+            Document doc = SavedDocument();
+            Component c = AddPart(doc.MainPart, "Twin", Box(0.1, 0.05, T));
+            DesignBody.Create(c.Template, "second", Box(0.1, 0.05, T, Vector.Create(0, 0.1, 0)));
+            c.Template.ConvertToSheetMetal();
+            CustomPartProperty.Create(c.Template, "Qty", "2");
+            Select(doc.MainPart);
+
+            Run("SheetWorks_v25r1.DXFSelection");
+
+            // the prefix before "_Ep" is never set: the names start with "_"
+            foreach (int n in new[] { 1, 2 })
+                AssertSize(100, 50, Extent(Path.Combine(Folder, "_Ep2_Qty2_Twin_" + n + ".dxf"), "Layer0"));
+        }
+    }
+}
