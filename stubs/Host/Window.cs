@@ -118,6 +118,9 @@ namespace SpaceClaim.Api.V22
         static Window Open(DocObject scene, bool makeActive)
         {
             var w = new Window(scene);
+            // a flat pattern lies flat in its window: the view looks at its datum plane
+            if (scene is Part part && part.Type == PartType.FlatPattern && part.DatumPlanes.Count > 0)
+                w.SetProjection(part.DatumPlanes.Last().Shape.Geometry.Frame, 1);
             windows.Add(w);
             if (makeActive || ActiveWindow == null)
                 ActiveWindow = w;
