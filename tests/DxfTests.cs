@@ -55,9 +55,9 @@ namespace Tests
             return c;
         }
 
-        /// <summary>The outer bottom face (y = 0) of a bracket: the fixed face.</summary>
-        static DesignFace Bottom(Part part) =>
-            part.Bodies.First().Faces.Where(f => f.Shape.Geometry is Plane).OrderByDescending(f => f.Area).First();
+        /// <summary>The outer bottom face (y = 0) of a bracket or plate: the fixed face.</summary>
+        static IDesignFace Bottom(IDesignBody body) =>
+            body.Faces.Where(f => f.Shape.Geometry is Plane && Math.Abs(f.Shape.Centroid.Y) < 1e-9).OrderByDescending(f => f.Area).First();
 
         /// <summary>A new document saved in the test folder.</summary>
         Document SavedDocument()
@@ -70,7 +70,7 @@ namespace Tests
         /// <summary>Unfolds a part on its bottom face and shows the flat pattern in the active window.</summary>
         static Part OpenFlatPattern(Component c)
         {
-            DesignFace flatFace = c.Template.SheetMetal.Unfold(Bottom(c.Template));
+            DesignFace flatFace = c.Template.SheetMetal.Unfold(Bottom(c.Template.Bodies.First()));
             Part flat = flatFace.Parent.Parent;
             Window.Create(flat, true);
             return flat;
@@ -120,8 +120,7 @@ namespace Tests
             Settings.Default.SousDossierDXF = true;
             Settings.Default.comboBoxSeparator = "-";
             Settings.Default.notesUnfold = true;
-            IDesignBody body = c.Content.Bodies.First();
-            Select(body.Faces.OrderByDescending(f => f.Area).First());
+            Select(Bottom(c.Content.Bodies.First()));
 
             Run("SheetWorks_v25r1.DXFSelection");
 
@@ -172,6 +171,99 @@ namespace Tests
             // the prefix before "_Ep" is never set: the names start with "_"
             foreach (int n in new[] { 1, 2 })
                 AssertSize(100, 50, Extent(Path.Combine(Folder, "_Ep2_Qty2_Twin_" + n + ".dxf"), "Layer0"));
+        }
+
+        [Fact]
+        public void DXFUnfoldWritesTheOpenFlatPatternIntoTheAssemblyDxfFolderAndClosesIt()
+        {
+            Document doc = SavedDocument();
+            Component c = SheetPart(doc.MainPart, "Bracket", SharpBracket(0.1, 0.05, 0.08));
+            Part flat = OpenFlatPattern(c);
+            Settings.Default.SousDossierDXF = true;
+            Settings.Default.add_name_assembly = true;
+            Settings.Default.close_deplie = true;
+
+            Run("SheetWorks_v25r1.DXFUnfold");
+
+            string dxf = Path.Combine(Folder, "DXF_" + doc.MainPart.DisplayName, "Bracket_Ep2.dxf");
+            AssertSize(150, 80, Extent(dxf, "Layer0"));
+            Assert.EndsWith("DXF_" + doc.MainPart.DisplayName + "/Bracket_Ep2.dxf", flat.CustomProperties["pathDXF"].Value.ToString());
+            Assert.NotEqual(flat, Window.ActiveWindow.Scene);
+        }
+
+        [Fact]
+        public void DXFUnfoldWithoutCloseForOpenWritesIntoTheChosenFolderWithTheChosenSlotsAndKeepsTheWindow()
+        {
+            Document doc = NewDocument();
+            Component c = SheetPart(doc.MainPart, "Bracket", SharpBracket(0.1, 0.05, 0.08));
+            CustomPartProperty.Create(c.Template, "Qty", "3");
+            Part flat = OpenFlatPattern(c);
+            Settings.Default.radioPathSpaceClaim = false;
+            Settings.Default.radioPathFolder = true;
+            Settings.Default.TextBoxPathFolder = Folder;
+            Settings.Default.nameDXF_Combo1Text = Resources.FileNameThicknessText;
+            Settings.Default.nameDXF_Combo2Text = Resources.FileNameNameText;
+            Settings.Default.nameDXF_Combo3Text = Resources.FileNameQtyText;
+            Settings.Default.comboBoxSeparator = "-";
+
+            Run("SheetWorks_v25r1.DXFUnfoldWithoutCloseForOpen");
+
+            AssertSize(150, 80, Extent(Path.Combine(Folder, "Ep2-Bracket-Qty3.dxf"), "Layer0"));
+            Assert.Equal(flat, Window.ActiveWindow.Scene);
+        }
+
+        [Fact]
+        public void DXFUnfoldOpenOpensTheDxfItWroteAsADocument()
+        {
+            Document doc = SavedDocument();
+            Component c = SheetPart(doc.MainPart, "Bracket", SharpBracket(0.1, 0.05, 0.08));
+            OpenFlatPattern(c);
+            Settings.Default.folderNomAsmDXF = true;
+
+            Run("SheetWorks_v25r1.DXFUnfoldOpen");
+
+            Document opened = Window.ActiveWindow.Document;
+            string dxf = Path.Combine(Folder, doc.MainPart.DisplayName, "Bracket_Ep2.dxf");
+            Assert.Equal(dxf, Path.GetFullPath(opened.Path.Replace('\\', '/')));
+            Assert.Equal(opened.Path, opened.CustomProperties["pathDXF"].Value);
+            Assert.Equal(4, opened.MainPart.DatumPlanes.Single().Curves.Count);
+        }
+
+        [Fact]
+        public void UnfoldComponentsReplacesTheFlatPatternOfTheSelectedFaceAndShowsItWithItsNote()
+        {
+            Document doc = NewDocument();
+            Component c = SheetPart(doc.MainPart, "Bracket", RoundBracket(0.1, 0.05, 0.08, 0.003));
+            CustomPartProperty.Create(c.Template, "Qty", "2");
+            Settings.Default.notesUnfold = true;
+            IDesignFace face = Bottom(c.Content.Bodies.First());
+
+            foreach (int run in new[] { 1, 2 })
+            {
+                Window.ActiveWindow = Window.GetWindows(doc).First();
+                Select(face);
+                Run("SheetWorks_v25r1.UnfoldComponents");
+            }
+
+            Part flat = c.Template.Components.Single().Template;
+            Assert.Equal(flat, Window.ActiveWindow.Scene);
+            Assert.Contains("Quantity: 2", flat.DatumPlanes.Single().Notes.Single().Text);
+            // straight outer lengths 95 and 45, and the outer arc (radius 5, a quarter turn) laid flat
+            Vector size = flat.Bodies.Single().Shape.GetBoundingBox(Matrix.Identity).Size;
+            Assert.Equal(95 + 45 + 2.5 * Math.PI, size.X * 1000, 0.1);
+            Assert.Equal(80, size.Z * 1000, 6);
+        }
+
+        [Fact]
+        public void SaveAsDXFWritesTheActiveWindowToTheFileChosen()
+        {
+            Document doc = NewDocument();
+            OpenFlatPattern(SheetPart(doc.MainPart, "Bracket", SharpBracket(0.1, 0.05, 0.08)));
+            string dxf = Path.Combine(Folder, "saved.dxf");
+
+            Answering(() => Run("SheetWorks_v25r1.SaveAsDXF"), dxf);
+
+            AssertSize(150, 80, Extent(dxf, "Layer0"));
         }
     }
 }
