@@ -257,7 +257,7 @@ namespace SpaceClaim.Api.V22.Examples
                     CustomPartProperty.Create(part.Master, "sheet", sizetab[2].ToString() + "x" + sizetab[1].ToString());
                 }
 
-                double iBendQty = part.Master.SheetMetal.Bends.Count;
+                double iBendQty = part.Master.FlatPattern.FoldedPart.SheetMetal.Bends.Count;
 
                 if (part.Master.CustomProperties.ContainsKey("bend_qty"))
                 {

@@ -44,6 +44,18 @@ namespace Tests
             return Body.ExtrudeProfile(new Profile(Plane.PlaneXY, curves), width);
         }
 
+        /// <summary>A plate (corner at the origin) with a rectangular hole cut through it.</summary>
+        static Body PlateWithHole(double x, double y, double holeX, double holeY)
+        {
+            IEnumerable<ITrimmedCurve> Rect(double x0, double y0, double x1, double y1)
+            {
+                var p = new[] { Point.Create(x0, y0, 0), Point.Create(x1, y0, 0), Point.Create(x1, y1, 0), Point.Create(x0, y1, 0) };
+                return p.Select((q, i) => (ITrimmedCurve)CurveSegment.Create(q, p[(i + 1) % 4]));
+            }
+            var curves = Rect(0, 0, x, y).Concat(Rect((x - holeX) / 2, (y - holeY) / 2, (x + holeX) / 2, (y + holeY) / 2)).ToList();
+            return Body.ExtrudeProfile(new Profile(Plane.PlaneXY, curves), T);
+        }
+
         /// <summary>A sheet-metal part placed as a component, its missing bends made.</summary>
         static Component SheetPart(Part parent, string name, Body shape)
         {
@@ -264,6 +276,38 @@ namespace Tests
             Answering(() => Run("SheetWorks_v25r1.SaveAsDXF"), dxf);
 
             AssertSize(150, 80, Extent(dxf, "Layer0"));
+        }
+
+        [Fact]
+        public void PerimeterUnfoldWritesTheFlatPatternsCutLengthSheetSizeAndBends()
+        {
+            Document doc = NewDocument();
+            Part flat = OpenFlatPattern(SheetPart(doc.MainPart, "Bracket", SharpBracket(0.1, 0.05, 0.08)));
+
+            Run("SheetWorks_v25r1.perimeter_unfold");
+
+            Assert.Equal(2 * (150 + 80.0), (double)flat.CustomProperties["perimeter"].Value, 6);
+            Assert.Equal("1", flat.CustomProperties["decoupe"].Value);
+            Assert.Equal("150x80", flat.CustomProperties["sheet"].Value);
+            Assert.Equal(1.0, flat.CustomProperties["bend_qty"].Value);
+        }
+
+        [Fact]
+        public void PerimeterAssemblyWritesEachSheetPartsCutOutsAndReplacesItsOldFlatPattern()
+        {
+            Document doc = NewDocument();
+            Component c = SheetPart(doc.MainPart, "Plate", PlateWithHole(0.1, 0.05, 0.02, 0.01));
+
+            Run("SheetWorks_v25r1.perimeter_assembly");
+            Run("SheetWorks_v25r1.perimeter_assembly");
+
+            Assert.Single(c.Template.Components);
+            var properties = c.Template.CustomProperties;
+            // the outline and the hole
+            Assert.Equal(2 * (100 + 50) + 2 * (20 + 10.0), (double)properties["perimeter"].Value, 6);
+            Assert.Equal("2", properties["decoupe"].Value);
+            Assert.Equal("100x50", properties["sheet"].Value);
+            Assert.Equal(0.0, properties["bend_qty"].Value);
         }
     }
 }
