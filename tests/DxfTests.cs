@@ -309,5 +309,61 @@ namespace Tests
             Assert.Equal("100x50", properties["sheet"].Value);
             Assert.Equal(0.0, properties["bend_qty"].Value);
         }
+
+        [Fact]
+        public void ApplyBendMakesOneBendPerSharpFoldOfEachSheetPart()
+        {
+            Document doc = NewDocument();
+            Component c = AddPart(doc.MainPart, "Bracket", SharpBracket(0.1, 0.05, 0.08));
+            c.Template.ConvertToSheetMetal();
+
+            Run("SheetWorks_v25r1.ApplyBend");
+
+            Assert.Equal(T, c.Template.SheetMetal.Bends.Single().InnerRadius);
+        }
+
+        [Fact]
+        public void CheckBendRadiusSelectsTheBendsWhoseRadiusIsNotTheThicknessAndSetsItOnYes()
+        {
+            Document doc = NewDocument();
+            Component c = SheetPart(doc.MainPart, "Bracket", RoundBracket(0.1, 0.05, 0.08, 0.003));
+
+            List<string> shown = Answering(() => Run("SheetWorks_v25r1.CheckBendRadius"), DialogResult.Yes);
+
+            Assert.Contains("1 rayon(s)", shown.Single());
+            Assert.Equal(T, c.Template.SheetMetal.Bends.Single().InnerRadius, 9);
+        }
+
+        [Fact]
+        public void FeatureMakesTheMissingBendsOfTheSelectedFacesBodyAndShowsWhatThePartHolds()
+        {
+            Document doc = NewDocument();
+            DesignBody body = DesignBody.Create(doc.MainPart, "Bracket", SharpBracket(0.1, 0.05, 0.08));
+            doc.MainPart.ConvertToSheetMetal();
+            Select(Bottom(body));
+
+            List<string> shown = Answering(() => Run("SheetWorks_v25r1.Feature"));
+
+            Assert.Equal(new[] { "1", "0", "0", "feature : " + typeof(CylindricalBend).FullName }, shown);
+        }
+
+        [Fact]
+        public void MarquageCopiesTheEdgesOfTheOtherFacesInTheSelectedFacesPlaneOntoTheMarkingLayer()
+        {
+            Document doc = NewDocument();
+            // a channel: base 60 x 2, walls 2 thick and 20 high, their tops in one plane
+            var p = new[] { (0.0, 0.0), (0.06, 0.0), (0.06, 0.02), (0.058, 0.02), (0.058, T), (T, T), (T, 0.02), (0.0, 0.02) }.Select(q => Point.Create(q.Item1, q.Item2, 0)).ToList();
+            var profile = new Profile(Plane.PlaneXY, p.Select((q, i) => (ITrimmedCurve)CurveSegment.Create(q, p[(i + 1) % p.Count])).ToList());
+            DesignBody body = DesignBody.Create(doc.MainPart, "Channel", Body.ExtrudeProfile(profile, 0.1));
+            var tops = body.Faces.Where(f => f.Shape.Geometry is Plane && Math.Abs(f.Shape.Centroid.Y - 0.02) < 1e-9).ToList();
+            Select(tops[0]);
+
+            Run("SheetWorks_v25r1.Marquage");
+
+            // the other wall top: 2 x 100
+            var marks = doc.MainPart.Curves.Where(curve => curve.Layer.Name == "marquage").ToList();
+            Assert.Equal(new[] { 2.0, 2, 100, 100 }, marks.Select(curve => Math.Round(curve.Shape.Length * 1000, 6)).OrderBy(x => x));
+            Assert.All(body.Faces, f => Assert.Null(f.GetColor(null)));
+        }
     }
 }
