@@ -262,8 +262,8 @@ namespace Tests
             Assert.Contains("Quantity: 2", flat.DatumPlanes.Single().Notes.Single().Text);
             // straight outer lengths 95 and 45, and the outer arc (radius 5, a quarter turn) laid flat
             Vector size = flat.Bodies.Single().Shape.GetBoundingBox(Matrix.Identity).Size;
-            Assert.Equal(95 + 45 + 2.5 * Math.PI, size.X * 1000, 0.1);
-            Assert.Equal(80, size.Z * 1000, 6);
+            Assert.Equal(95 + 45 + 2.5 * Math.PI, Math.Max(size.X, size.Y) * 1000, 0.1);
+            Assert.Equal(80, Math.Min(size.X, size.Y) * 1000, 6);
         }
 
         [Fact]

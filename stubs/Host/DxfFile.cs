@@ -153,8 +153,8 @@ namespace SpaceClaim.Api.V22
             return i >= 1 && i <= palette.Length ? palette[i - 1] : Color.Black;
         }
 
-        /// <summary>Reads the layers, lines, circles and texts of a DXF file into a document: they
-        /// go on a datum plane "DXF" of its main part.</summary>
+        /// <summary>Reads the layers, lines, circles and texts of a DXF file into a document, on
+        /// a datum plane of its main part.</summary>
         public static void Read(Document doc, string path)
         {
             string[] lines = File.ReadAllLines(path);

@@ -2,7 +2,7 @@
 // calls only, and kept plain: a sheet-metal part has a thickness (measured between the body's
 // largest planar face and the parallel face facing it), bends (one per coaxial pair of
 // cylindrical faces) and a bend table name. Unfolding makes a flat-pattern part, placed in a
-// component under the folded part, whose body is developed into the plane of the fixed face.
+// component under the folded part, whose body lies flat on its XY plane.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -147,8 +147,7 @@ namespace SpaceClaim.Api.V22
         }
 
         /// <summary>Unfolds the part from a fixed face: a flat-pattern part ("Unfolded") under a
-        /// new component of this part, its body developed with the fixed face kept where it is and
-        /// a datum plane on that face. Returns the flat pattern's face that the fixed face became.</summary>
+        /// new component of this part. Returns the flat pattern's face that the fixed face became.</summary>
         public DesignFace Unfold(IDesignFace fixedFace)
         {
             DesignFace face = fixedFace.Master;
@@ -156,7 +155,9 @@ namespace SpaceClaim.Api.V22
             Plane plane = face.Shape.Geometry as Plane ?? Plane.Create(Frame.Create(face.Shape.Centroid, face.Shape.Geometry.Evaluate(face.Shape.BoxUV.Center).Normal));
             Direction n = SheetMetalMath.OutwardNormal(face.Shape);
             Frame frame = Frame.Create(face.Shape.Centroid, plane.Frame.DirX, n.IsParallel(plane.Frame.DirZ) && (n * plane.Frame.DirZ) > 0 ? plane.Frame.DirY : -plane.Frame.DirY);
-            Body flatShape = SheetMetalMath.Develop(body.Shape, face.Shape, Thickness);
+            // the fixed face lands on the XY plane, the sheet below it
+            Matrix toFlat = Matrix.CreateMapping(frame).Inverse;
+            Body flatShape = SheetMetalMath.Develop(body.Shape, face.Shape, Thickness).CreateTransformed(toFlat);
 
             Part flat = Part.Create(part.Document, "Unfolded");
             flat.Type = PartType.FlatPattern;
@@ -164,11 +165,10 @@ namespace SpaceClaim.Api.V22
             flat.Material = part.Material;
             DesignBody flatBody = DesignBody.Create(flat, body.Name, flatShape);
             flatBody.Layer = body.Layer;
-            DatumPlane.Create(flat, "Flat Pattern", Plane.Create(frame));
+            DatumPlane.Create(flat, "Flat Pattern", Plane.PlaneXY);
             Component.Create(part, flat);
-            // the largest face lying on the fixed face, facing the same way
-            return flatBody.FaceMasters.Where(f => f.Shape.Geometry is Plane && SheetMetalMath.OutwardNormal(f.Shape) * n > 0.999
-                && Math.Abs((f.Shape.Centroid - frame.Origin) * n.UnitVector) < 1e-6).OrderByDescending(f => f.Area).First();
+            int index = body.Shape.faceList.IndexOf(face.Shape);
+            return flatBody.FaceMasters[Math.Min(index, flatBody.FaceMasters.Count - 1)];
         }
     }
 

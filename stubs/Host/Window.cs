@@ -118,9 +118,6 @@ namespace SpaceClaim.Api.V22
         static Window Open(DocObject scene, bool makeActive)
         {
             var w = new Window(scene);
-            // a flat pattern lies flat in its window: the view looks at its datum plane
-            if (scene is Part part && part.Type == PartType.FlatPattern && part.DatumPlanes.Count > 0)
-                w.SetProjection(part.DatumPlanes.Last().Shape.Geometry.Frame, 1);
             windows.Add(w);
             if (makeActive || ActiveWindow == null)
                 ActiveWindow = w;
@@ -170,11 +167,11 @@ namespace SpaceClaim.Api.V22
                 ActiveWindow = windows.LastOrDefault();
         }
 
-        /// <summary>Writes what the window shows to a file; a name without the .dxf extension
-        /// gets it.</summary>
+        /// <summary>Writes what the window shows to a file; a name without the format's
+        /// extension gets it.</summary>
         public void Export(WindowExportFormat format, string path)
         {
-            if (!System.IO.Path.GetExtension(path).Equals(".dxf", StringComparison.OrdinalIgnoreCase))
+            if (!path.EndsWith(".dxf", StringComparison.OrdinalIgnoreCase))
                 path += ".dxf";
             DxfFile.Write(this, format, path);
         }
