@@ -12,8 +12,10 @@ namespace SpaceClaim.Api.V22
 {
     public enum PartType
     {
-        // One value, several spellings: a plain design part.
-        Design = 0, Normal = 0, Default = 0, Standard = 0, Regular = 0, Rigid = 0, Solid = 0, Body = 0, Component = 0,
+        // One value, several spellings: a plain design part. ToString() gives the name that a
+        // binary search over the declared values lands on (here the 7th): Normal, which the
+        // add-in compares with.
+        Design = 0, Solid = 0, Default = 0, Standard = 0, Regular = 0, Rigid = 0, Normal = 0, Body = 0, Component = 0,
         // Folded sheet metal. SheetMetal is declared first: it is the name ToString() gives.
         SheetMetal = 1, Sheetmetal = 1, Sheet = 1,
         // The flat pattern of a sheet-metal part.
