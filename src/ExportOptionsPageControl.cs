@@ -283,13 +283,6 @@ namespace SpaceClaim.Api.V22.Examples
             CBfolder_name_asm.Text = Resources.CBfolder_name_asmText;
             CB_convert_unique.Text = Resources.CB_convert_uniqueText;
             CheckB_marquage.Text = Resources.CheckB_marquageText;
-            // These assignments set the current text of the naming combos, not just their
-            // captions. Whatever they hold after this point is what SaveOptions stores.
-            nameDXF_Combo1.Text = Resources.nameDXF_Combo1Text;
-            nameDXF_Combo2.Text = Resources.nameDXF_Combo2Text;
-            nameDXF_Combo3.Text = Resources.nameDXF_Combo3Text;
-            nameDXF_Combo4.Text = Resources.nameDXF_Combo4Text;
-            nameDXF_Combo5.Text = Resources.nameDXF_Combo5Text;
             groupBoxFolderText.Text = Resources.groupBoxFolderText;
             groupBox2D.Text = Resources.groupBox2DText;
             groupBoxTenon.Text = Resources.TenonGroupText;
