@@ -365,5 +365,51 @@ namespace Tests
             Assert.Equal(new[] { 2.0, 2, 100, 100 }, marks.Select(curve => Math.Round(curve.Shape.Length * 1000, 6)).OrderBy(x => x));
             Assert.All(body.Faces, f => Assert.Null(f.GetColor(null)));
         }
+
+        [Fact]
+        public void TheOptionsPageKeepsTheDxfNameSlotsItLoaded()
+        {
+            var page = new SpaceClaim.Api.V22.Examples.ExportOptionsPage();
+            Control control = page.CreateControl();
+            page.OnLoad(control);
+            using (var form = new Form())
+            {
+                form.Controls.Add(control);
+                form.Show();
+                page.OnSave(control);
+            }
+
+            Assert.Equal(Resources.FileNameNameText, Settings.Default.nameDXF_Combo1Text);
+            Assert.Equal(Resources.FileNameThicknessText, Settings.Default.nameDXF_Combo2Text);
+        }
+
+        [Fact]
+        public void SaveAsDXF2DWritesTheActiveWindowIntoTheExport2DFolderUnderThePartsName()
+        {
+            Document doc = NewDocument();
+            OpenFlatPattern(SheetPart(doc.MainPart, "Bracket", SharpBracket(0.1, 0.05, 0.08)));
+            Settings.Default.Radio5 = false;
+            Settings.Default.Radio4 = true;
+            Settings.Default.Test = Folder;
+
+            Run("SheetWorks_v25r1.SaveAsDXF2D");
+
+            AssertSize(150, 80, Extent(Path.Combine(Folder, "Bracket.dxf"), "Layer0"));
+        }
+
+        [Fact]
+        public void DxfPlatineMakesTheSelectedPartsSheetMetalAndLeavesThoseThatAre()
+        {
+            Document doc = NewDocument();
+            Component plain = AddPart(doc.MainPart, "Plate", Box(0.1, 0.05, T));
+            Component sheet = SheetPart(doc.MainPart, "Bracket", SharpBracket(0.1, 0.05, 0.08));
+            Select(plain, sheet);
+
+            Run("SheetWorks_v25r1.dxfPlatine");
+
+            Assert.Equal(PartType.SheetMetal, plain.Template.Type);
+            Assert.Equal(T, plain.Template.SheetMetal.Thickness, 9);
+            Assert.Equal(PartType.SheetMetal, sheet.Template.Type);
+        }
     }
 }
