@@ -61,7 +61,7 @@ namespace SpaceClaim.Api.V22
         Layer Layer { get; }
     }
 
-    public class DatumPlane : DocObject, IDatumPlane, IAnnotationParentMaster, IHasName
+    public class DatumPlane : DocObject, IDatumPlane, IAnnotationParentMaster, IHasName, IDesignCurveParent
     {
         DatumPlane(Part parent, string name, Plane plane)
         {

@@ -150,14 +150,15 @@ namespace SpaceClaim.Api.V22
             return i >= 1 && i <= palette.Length ? palette[i - 1] : Color.Black;
         }
 
-        /// <summary>Reads the layers, lines, circles and texts of a DXF file into a document.</summary>
+        /// <summary>Reads the layers, lines, circles and texts of a DXF file into a document, on
+        /// a datum plane of its main part.</summary>
         public static void Read(Document doc, string path)
         {
             string[] lines = File.ReadAllLines(path);
             var pairs = new List<Tuple<int, string>>();
             for (int i = 0; i + 1 < lines.Length; i += 2)
                 pairs.Add(Tuple.Create(int.Parse(lines[i].Trim(), C), lines[i + 1].Trim()));
-            DatumPlane plane = null;
+            DatumPlane plane = DatumPlane.Create(doc.MainPart, "DXF", Plane.PlaneXY);
             for (int i = 0; i < pairs.Count; i++)
             {
                 if (pairs[i].Item1 != 0)
@@ -176,17 +177,16 @@ namespace SpaceClaim.Api.V22
                 Layer layer = g.ContainsKey(8) ? doc.GetLayer(g[8]) ?? Layer.Create(doc, g[8], Color.Black) : doc.DefaultLayer;
                 if (kind == "LINE")
                 {
-                    var c = DesignCurve.Create(doc.MainPart, CurveSegment.Create(Point.Create(D(10), D(20), D(30)), Point.Create(D(11), D(21), D(31))));
+                    var c = DesignCurve.Create(plane, CurveSegment.Create(Point.Create(D(10), D(20), D(30)), Point.Create(D(11), D(21), D(31))));
                     c.Layer = layer;
                 }
                 else if (kind == "CIRCLE")
                 {
-                    var c = DesignCurve.Create(doc.MainPart, CurveSegment.Create(Circle.Create(Frame.Create(Point.Create(D(10), D(20), D(30))), D(40))));
+                    var c = DesignCurve.Create(plane, CurveSegment.Create(Circle.Create(Frame.Create(Point.Create(D(10), D(20), D(30))), D(40))));
                     c.Layer = layer;
                 }
                 else if (kind == "TEXT")
                 {
-                    plane = plane ?? DatumPlane.Create(doc.MainPart, "DXF", Plane.PlaneXY);
                     var n = Note.Create(plane, PointUV.Create(D(10), D(20)), LocationPoint.BottomLeft, D(40), g.ContainsKey(1) ? g[1] : "");
                     n.Layer = layer;
                 }

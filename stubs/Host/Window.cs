@@ -167,9 +167,12 @@ namespace SpaceClaim.Api.V22
                 ActiveWindow = windows.LastOrDefault();
         }
 
-        /// <summary>Writes what the window shows to a file.</summary>
+        /// <summary>Writes what the window shows to a file; a name without the format's
+        /// extension gets it.</summary>
         public void Export(WindowExportFormat format, string path)
         {
+            if (!path.EndsWith(".dxf", StringComparison.OrdinalIgnoreCase))
+                path += ".dxf";
             DxfFile.Write(this, format, path);
         }
     }

@@ -1,0 +1,95 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using SpaceClaim.Api.V22;
+using SpaceClaim.Api.V22.Examples.Properties;
+using SpaceClaim.Api.V22.Geometry;
+using Xunit;
+
+namespace Tests
+{
+    public class BatchDxfTests : AddInTest
+    {
+        /// <summary>The entities of a DXF file: kind, layer, and the extent (X, Y) of its lines.</summary>
+        class Dxf
+        {
+            public List<string[]> Entities = new List<string[]>();
+            /// <summary>The larger and the smaller extent of the lines.</summary>
+            public double Length, Width;
+
+            public IEnumerable<string> Layers => Entities.Select(e => e[1]).Distinct();
+        }
+
+        static Dxf ReadDxf(string path)
+        {
+            string[] lines = File.ReadAllLines(path);
+            var dxf = new Dxf();
+            var xs = new List<double>();
+            var ys = new List<double>();
+            bool inEntities = false;
+            for (int i = 0; i + 1 < lines.Length; i += 2)
+            {
+                string code = lines[i].Trim(), value = lines[i + 1].Trim();
+                if (code == "2" && value == "ENTITIES")
+                    inEntities = true;
+                if (!inEntities)
+                    continue;
+                if (code == "0" && value != "ENDSEC" && value != "EOF")
+                    dxf.Entities.Add(new[] { value, "" });
+                else if (code == "8")
+                    dxf.Entities.Last()[1] = value;
+                else if ((code == "10" || code == "11") && dxf.Entities.Last()[0] == "LINE")
+                    xs.Add(double.Parse(value, CultureInfo.InvariantCulture));
+                else if ((code == "20" || code == "21") && dxf.Entities.Last()[0] == "LINE")
+                    ys.Add(double.Parse(value, CultureInfo.InvariantCulture));
+            }
+            if (xs.Count > 0)
+            {
+                double dx = xs.Max() - xs.Min(), dy = ys.Max() - ys.Min();
+                dxf.Length = Math.Max(dx, dy);
+                dxf.Width = Math.Min(dx, dy);
+            }
+            return dxf;
+        }
+
+        /// <summary>The .dxf files written under the folder, by name relative to it.</summary>
+        List<string> DxfFiles(string folder = null) =>
+            Directory.GetFiles(folder ?? Folder, "*.dxf", SearchOption.AllDirectories)
+                .Select(f => f.Substring(Folder.Length + 1).Replace('\\', '/')).OrderBy(f => f).ToList();
+
+        /// <summary>A plate of the given size in a component, made sheet metal.</summary>
+        static Component SheetPart(Document doc, string name, double x, double y, double t, Vector offset = default(Vector))
+        {
+            Component c = AddPart(doc.MainPart, name, Box(x, y, t), Matrix.CreateTranslation(offset));
+            c.Template.ConvertToSheetMetal();
+            return c;
+        }
+
+        static void Near(double expected, double actual) => Assert.Equal(expected, actual, 6);
+
+        [Fact]
+        public void DXFLayerWritesOneFilePerSheetMetalPartAndReopensIt()
+        {
+            Document doc = NewDocument();
+            Component plate = SheetPart(doc, "plate", 0.1, 0.05, 0.002);
+            Component twice = Component.Create(doc.MainPart, plate.Template);
+            Component cover = SheetPart(doc, "cover", 0.2, 0.1, 0.0015);
+            AddPart(doc.MainPart, "block", Box(0.02, 0.02, 0.02));
+            doc.SaveAs(Path.Combine(Folder, "asm.scdoc"));
+            Settings.Default.SousDossierDXF = true;
+            Settings.Default.OuvertureAutoDXF = true;
+
+            Run("SheetWorks_v25r1.DXFLayer");
+
+            Assert.Equal(new[] { "DXF/cover_Ep1,5.dxf", "DXF/plate_Ep2.dxf" }, DxfFiles());
+            Dxf dxf = ReadDxf(Path.Combine(Folder, "DXF", "plate_Ep2.dxf"));
+            Near(0.1, dxf.Length);
+            Near(0.05, dxf.Width);
+            Document reopened = Document.AllDocuments.Single(d => d.Path.EndsWith("cover_Ep1,5.dxf"));
+            Assert.Equal(4, reopened.MainPart.GetDescendants<IDesignCurve>().Count);
+        }
+    }
+}
