@@ -91,5 +91,35 @@ namespace Tests
             Document reopened = Document.AllDocuments.Single(d => d.Path.EndsWith("cover_Ep1,5.dxf"));
             Assert.Equal(4, reopened.MainPart.GetDescendants<IDesignCurve>().Count);
         }
+
+        [Fact]
+        public void DXFMultiBodyWritesOneFilePerGroupOfIdenticalBodiesWithItsQuantity()
+        {
+            Document doc = NewDocument();
+            DocumentMaterial steel = DocumentMaterial.Create(doc, "S235", 7850);
+            Component a = SheetPart(doc, "a", 0.1, 0.05, 0.002);
+            Component same = SheetPart(doc, "a2", 0.1, 0.05, 0.002, Vector.Create(0.3, 0, 0));
+            Component other = SheetPart(doc, "b", 0.2, 0.1, 0.0015, Vector.Create(0, 0.3, 0));
+            a.Template.Material = same.Template.Material = other.Template.Material = steel;
+            AddPart(doc.MainPart, "block", Box(0.02, 0.02, 0.02));
+            doc.SaveAs(Path.Combine(Folder, "asm.scdoc"));
+            Settings.Default.radioPathSpaceClaim = false;
+            Settings.Default.radioPathFolder = true;
+            Settings.Default.TextBoxPathFolder = Path.Combine(Folder, "out");
+            Settings.Default.folderNomAsmDXF = true;
+            Settings.Default.nameDXF_Combo1Text = Resources.FileNameMaterialText;
+            Settings.Default.nameDXF_Combo2Text = Resources.FileNameThicknessText;
+            Settings.Default.nameDXF_Combo3Text = Resources.FileNameQtyText;
+            Settings.Default.notesUnfold = true;
+
+            Run("SheetWorks_v25r1.DXFMultiBody");
+
+            string t = Resources.ThicknessAbreviationText, asm = doc.MainPart.DisplayName;
+            Assert.Equal(new[] { $"out/{asm}/S235_{t}1,5_{Resources.QtyText}1.dxf", $"out/{asm}/S235_{t}2_{Resources.QtyText}2.dxf" }, DxfFiles());
+            Dxf dxf = ReadDxf(Path.Combine(Folder, "out", asm, $"S235_{t}1,5_{Resources.QtyText}1.dxf"));
+            Near(0.2, dxf.Length);
+            Near(0.1, dxf.Width);
+            Assert.Contains(new[] { "TEXT", "Notes" }, dxf.Entities);
+        }
     }
 }
