@@ -262,6 +262,15 @@ namespace SpaceClaim.Api.V22.Examples
             ICollection<IPart> partDescendants = component.GetDescendants<IPart>();
             ICollection<IComponent> compDescendants = component.GetDescendants<IComponent>();
             ICollection<Component> compMasterDescendants = component.Components;
+            // "done" marks the masters exported in this run: marks left by an earlier run or by
+            // the quantity commands are cleared first.
+            foreach (IPart p in partDescendants)
+            {
+                if (p.Master.CustomProperties.ContainsKey("done"))
+                {
+                    p.Master.CustomProperties["done"].Delete();
+                }
+            }
             System.Windows.Forms.MessageBox.Show("nb part :" + partDescendants.Count.ToString());
             System.Windows.Forms.MessageBox.Show("nb comp :" + compDescendants.Count.ToString());
             System.Windows.Forms.MessageBox.Show("nb compMaster :" + compMasterDescendants.Count.ToString());
@@ -306,9 +315,7 @@ namespace SpaceClaim.Api.V22.Examples
                 else
                 {
                     // Masters that are already marked "done" are skipped, so a master shared by
-                    // several occurrences is exported only once. The mark is written to the master
-                    // itself, so it persists in the document and a later run also skips those
-                    // masters.
+                    // several occurrences is exported only once.
                     if (part.Master.CustomProperties.ContainsKey("done"))
                     {
                         continue;

@@ -121,5 +121,30 @@ namespace Tests
             Near(0.1, dxf.Width);
             Assert.Contains(new[] { "TEXT", "Notes" }, dxf.Entities);
         }
+
+        [Fact]
+        public void DXFAutoConvertsEachPlainPartNotCountedAndWritesItsFile()
+        {
+            Document doc = NewDocument();
+            Component a = AddPart(doc.MainPart, "a", Box(0.1, 0.05, 0.002));
+            Component.Create(doc.MainPart, a.Template);
+            Component b = AddPart(doc.MainPart, "b", Box(0.2, 0.1, 0.0015));
+            Component counted = AddPart(doc.MainPart, "b2", Box(0.2, 0.1, 0.0015));
+            // as a quantity command leaves them: every master done, the counted copy Occ
+            foreach (Component c in new[] { a, b, counted })
+                CustomPartProperty.Create(c.Template, "done", "ok");
+            CustomPartProperty.Create(counted.Template, "Occ", "True");
+            doc.SaveAs(Path.Combine(Folder, "asm.scdoc"));
+            Settings.Default.OuvertureAutoDXF = true;
+
+            Answering(() => Run("SheetWorks_v25r1.DXFAuto"));
+
+            Assert.Equal(new[] { "a_2.dxf", "b_1.5.dxf" }, DxfFiles());
+            Assert.Equal(PartType.SheetMetal, a.Template.Type);
+            Dxf dxf = ReadDxf(Path.Combine(Folder, "b_1.5.dxf"));
+            Near(0.2, dxf.Length);
+            Near(0.1, dxf.Width);
+            Assert.Single(Document.AllDocuments, d => d.Path.EndsWith("b_1.5.dxf"));
+        }
     }
 }
