@@ -146,5 +146,29 @@ namespace Tests
             Near(0.1, dxf.Width);
             Assert.Single(Document.AllDocuments, d => d.Path.EndsWith("b_1.5.dxf"));
         }
+
+        [Fact]
+        public void DXFGoodStructureAllCountsTheOccurrencesAndWritesOneNumberedFilePerSheetMetalPart()
+        {
+            Document doc = NewDocument();
+            Component plate = SheetPart(doc, "plate", 0.1, 0.05, 0.002);
+            Component.Create(doc.MainPart, plate.Template).Placement = Matrix.CreateTranslation(Vector.Create(0.3, 0, 0));
+            SheetPart(doc, "cover", 0.2, 0.1, 0.0015, Vector.Create(0, 0.3, 0));
+            AddPart(doc.MainPart, "block", Box(0.02, 0.02, 0.02));
+            doc.SaveAs(Path.Combine(Folder, "asm.scdoc"));
+            Settings.Default.nameDXF_Combo3Text = Resources.FileNameQtyText;
+            Settings.Default.checkBoxAddIncrement = true;
+            Settings.Default.comboBoxPositionIncrement = Resources.StartText;
+            Settings.Default.OuvertureAutoDXF = true;
+
+            Run("EvleNia.DXFGoodStructureAll");
+
+            string q = Resources.QtyText;
+            Assert.Equal(new[] { $"1_plate_Ep2_{q}2.dxf", $"2_cover_Ep1,5_{q}1.dxf" }, DxfFiles().OrderBy(f => f[0]));
+            Dxf dxf = ReadDxf(Path.Combine(Folder, $"1_plate_Ep2_{q}2.dxf"));
+            Near(0.1, dxf.Length);
+            Near(0.05, dxf.Width);
+            Assert.Single(Document.AllDocuments, d => d.Path.EndsWith($"2_cover_Ep1,5_{q}1.dxf"));
+        }
     }
 }
