@@ -242,6 +242,11 @@ namespace SpaceClaim.Api.V22.Examples
             foreach (IDesignBody body in bodies)
             {
                 detectPart = body.GetAncestor<IComponent>();
+                // A body of the main part itself has no component, so it is no sheet part either.
+                if (detectPart == null)
+                {
+                    continue;
+                }
                 Part master = detectPart.Content.Master;
                 if (detectPart.Content.Type != PartType.Sheet)
                 {
@@ -273,6 +278,10 @@ namespace SpaceClaim.Api.V22.Examples
                 // becomes 1.5.
                 double thickness = detectPart.Content.Master.SheetMetal.Thickness * 1000;
                 String res = "";
+                if (master.CustomProperties.ContainsKey("Qty"))
+                {
+                    res = master.CustomProperties["Qty"].Value.ToString();
+                }
                 IPart val = Window.ActiveWindow.ActiveContext.ActivePart;
 
                 DesignFace ddd = null;

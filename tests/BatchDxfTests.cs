@@ -170,5 +170,33 @@ namespace Tests
             Near(0.05, dxf.Width);
             Assert.Single(Document.AllDocuments, d => d.Path.EndsWith($"2_cover_Ep1,5_{q}1.dxf"));
         }
+
+        [Fact]
+        public void DXFAllBodyWritesOneFilePerBodyOfTheSheetMetalParts()
+        {
+            Document doc = NewDocument();
+            Component a = SheetPart(doc, "a", 0.1, 0.05, 0.002);
+            CustomPartProperty.Create(a.Template, "Qty", 3);
+            Component two = SheetPart(doc, "two", 0.2, 0.1, 0.0015, Vector.Create(0, 0.3, 0));
+            DesignBody.Create(two.Template, "second", Box(0.05, 0.04, 0.0015, Vector.Create(0, 0.3, 0)));
+            DesignBody.Create(doc.MainPart, "loose", Box(0.02, 0.02, 0.02, Vector.Create(0.5, 0, 0)));
+            doc.SaveAs(Path.Combine(Folder, "asm.scdoc"));
+            CustomProperty.Create(doc, "folder", Path.Combine(Folder, "step"));
+            Settings.Default.radioPathSpaceClaim = false;
+            Settings.Default.radioPathStep = true;
+            Settings.Default.SousDossierDXF = true;
+            Settings.Default.add_name_assembly = true;
+            Settings.Default.nameDXF_Combo3Text = Resources.FileNameQtyText;
+            Settings.Default.checkBoxAddIncrement = true;
+            Settings.Default.comboBoxPositionIncrement = Resources.EndText;
+
+            Run("SheetWorks_v25r1.DXFAllBody");
+
+            string t = Resources.ThicknessAbreviationText, dxf = $"step/DXF_{doc.MainPart.DisplayName}/";
+            Assert.Equal(new[] { $"{dxf}a_{t}2_{Resources.QtyText}3_1.dxf", $"{dxf}two_{t}1,5_2.dxf", $"{dxf}two_{t}1,5_3.dxf" }, DxfFiles());
+            Dxf second = ReadDxf(Path.Combine(Folder, $"{dxf}two_{t}1,5_3.dxf"));
+            Near(0.05, second.Length);
+            Near(0.04, second.Width);
+        }
     }
 }
