@@ -198,5 +198,31 @@ namespace Tests
             Near(0.05, second.Length);
             Near(0.04, second.Width);
         }
+
+        [Fact]
+        public void ImportedMultiBodyDXFWritesTheFlatOutlineOfEachSheetMetalPartAndReopensIt()
+        {
+            Document doc = NewDocument();
+            Component a = SheetPart(doc, "qty2", 0.1, 0.05, 0.002);
+            a.Template.Material = DocumentMaterial.Create(doc, "S235", 7850);
+            CustomPartProperty.Create(a.Template, "Qty", 2);
+            SheetPart(doc, "qty1", 0.2, 0.1, 0.0015, Vector.Create(0, 0.3, 0));
+            AddPart(doc.MainPart, "block", Box(0.02, 0.02, 0.02));
+            doc.SaveAs(Path.Combine(Folder, "asm.scdoc"));
+            Settings.Default.nameDXF_Combo1Text = Resources.FileNameMaterialText;
+            Settings.Default.nameDXF_Combo2Text = Resources.FileNameThicknessText;
+            Settings.Default.nameDXF_Combo3Text = Resources.FileNameQtyText;
+            Settings.Default.OuvertureAutoDXF = true;
+
+            Run("SheetWorks_v25r1.ImportedMultiBodyDXF");
+
+            string t = Resources.ThicknessAbreviationText;
+            Assert.Equal(new[] { $"S235_{t}2_{Resources.QtyText}2.dxf", $"{t}1,5.dxf" }, DxfFiles());
+            Dxf dxf = ReadDxf(Path.Combine(Folder, $"S235_{t}2_{Resources.QtyText}2.dxf"));
+            Assert.Equal(4, dxf.Entities.Count);
+            Near(0.1, dxf.Length);
+            Near(0.05, dxf.Width);
+            Assert.Single(Document.AllDocuments, d => d.Path.EndsWith($"{t}1,5.dxf"));
+        }
     }
 }
