@@ -676,16 +676,16 @@ namespace SpaceClaim.Api.V22.Examples
         static void AddPropertySheet(IDesignBody mybody, Layer layerSheet)
         {
             mybody.Master.Layer = layerSheet;
-            if (((IDocObject)mybody).GetAncestor<IComponent>().Content.Master.CustomProperties.ContainsKey("classification"))
+            if (((IDocObject)mybody).GetAncestor<IPart>().Master.CustomProperties.ContainsKey("classification"))
             {
-                ((IDocObject)mybody).GetAncestor<IComponent>().Content.Master.CustomProperties["classification"].Value = "sheet";
+                ((IDocObject)mybody).GetAncestor<IPart>().Master.CustomProperties["classification"].Value = "sheet";
                 
 
 
             }
             else
             {
-                CustomPartProperty.Create(((IDocObject)mybody).GetAncestor<IComponent>().Content.Master, "classification", "sheet");
+                CustomPartProperty.Create(((IDocObject)mybody).GetAncestor<IPart>().Master, "classification", "sheet");
             }
 
         }

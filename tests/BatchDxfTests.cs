@@ -7,7 +7,9 @@ using System.Windows.Forms;
 using SpaceClaim.Api.V22;
 using SpaceClaim.Api.V22.Examples.Properties;
 using SpaceClaim.Api.V22.Geometry;
+using SpaceClaim.Api.V22.Modeler;
 using Xunit;
+using Point = SpaceClaim.Api.V22.Geometry.Point;
 
 namespace Tests
 {
@@ -66,6 +68,19 @@ namespace Tests
             Component c = AddPart(doc.MainPart, name, Box(x, y, t), Matrix.CreateTranslation(offset));
             c.Template.ConvertToSheetMetal();
             return c;
+        }
+
+        /// <summary>A square tube along Z: outer side w, wall t, length l.</summary>
+        static Body Tube(double w, double t, double l)
+        {
+            var curves = new List<ITrimmedCurve>();
+            foreach (double h in new[] { w / 2, w / 2 - t })
+            {
+                var p = new[] { Point.Create(-h, -h, 0), Point.Create(h, -h, 0), Point.Create(h, h, 0), Point.Create(-h, h, 0) };
+                for (int i = 0; i < 4; i++)
+                    curves.Add(CurveSegment.Create(p[i], p[(i + 1) % 4]));
+            }
+            return Body.ExtrudeProfile(new Profile(Plane.PlaneXY, curves), l);
         }
 
         static void Near(double expected, double actual) => Assert.Equal(expected, actual, 6);
@@ -223,6 +238,24 @@ namespace Tests
             Near(0.1, dxf.Length);
             Near(0.05, dxf.Width);
             Assert.Single(Document.AllDocuments, d => d.Path.EndsWith($"{t}1,5.dxf"));
+        }
+
+        [Fact]
+        public void AutoDXFImportedOneBodySortsConvertsAndExportsThePlatesOfAnUnsortedModel()
+        {
+            Document doc = NewDocument();
+            DesignBody.Create(doc.MainPart, "plate", Box(0.3, 0.2, 0.003));
+            DesignBody.Create(doc.MainPart, "tube", Tube(0.04, 0.002, 0.5)).Transform(Matrix.CreateTranslation(Vector.Create(0.5, 0, 0)));
+            DesignBody.Create(doc.MainPart, "small", Box(0.01, 0.01, 0.01, Vector.Create(0, 0.5, 0)));
+            doc.SaveAs(Path.Combine(Folder, "asm.scdoc"));
+            Settings.Default.SousDossierDXF = true;
+
+            List<string> shown = Answering(() => Run("SheetWorks_v25r1.AutoDXFImportedOneBody"));
+
+            Assert.Equal(new[] { "DXF/plate_Ep3.dxf" }, DxfFiles());
+            Dxf dxf = ReadDxf(Path.Combine(Folder, "DXF", "plate_Ep3.dxf"));
+            Near(0.3, dxf.Length);
+            Near(0.2, dxf.Width);
         }
     }
 }
