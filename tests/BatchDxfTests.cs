@@ -250,10 +250,34 @@ namespace Tests
             doc.SaveAs(Path.Combine(Folder, "asm.scdoc"));
             Settings.Default.SousDossierDXF = true;
 
-            List<string> shown = Answering(() => Run("SheetWorks_v25r1.AutoDXFImportedOneBody"));
+            Answering(() => Run("SheetWorks_v25r1.AutoDXFImportedOneBody"));
 
             Assert.Equal(new[] { "DXF/plate_Ep3.dxf" }, DxfFiles());
             Dxf dxf = ReadDxf(Path.Combine(Folder, "DXF", "plate_Ep3.dxf"));
+            Near(0.3, dxf.Length);
+            Near(0.2, dxf.Width);
+        }
+
+        [Fact]
+        public void AutoDXFImportedMultibodyCountsSortsConvertsAndExportsOneFilePerGroupOfPlates()
+        {
+            Document doc = NewDocument();
+            Part import = Part.Create(doc, "import");
+            DesignBody.Create(import, "plate", Box(0.3, 0.2, 0.003));
+            DesignBody.Create(import, "plate", Box(0.3, 0.2, 0.003, Vector.Create(0, 0.5, 0)));
+            DesignBody.Create(import, "cover", Box(0.2, 0.1, 0.002, Vector.Create(0, 1, 0)));
+            DesignBody.Create(import, "tube", Tube(0.04, 0.002, 0.5)).Transform(Matrix.CreateTranslation(Vector.Create(0.5, 0, 0)));
+            DesignBody.Create(import, "small", Box(0.01, 0.01, 0.01, Vector.Create(1, 0, 0)));
+            Component.Create(doc.MainPart, import);
+            doc.SaveAs(Path.Combine(Folder, "asm.scdoc"));
+            Settings.Default.nameDXF_Combo1Text = Resources.FileNameQtyText;
+            Settings.Default.nameDXF_Combo2Text = Resources.FileNameThicknessText;
+
+            Answering(() => Run("SheetWorks_v25r1.AutoDXFImportedMultibody"), DialogResult.Yes);
+
+            string t = Resources.ThicknessAbreviationText, q = Resources.QtyText;
+            Assert.Equal(new[] { $"{q}1_{t}2.dxf", $"{q}2_{t}3.dxf" }, DxfFiles());
+            Dxf dxf = ReadDxf(Path.Combine(Folder, $"{q}2_{t}3.dxf"));
             Near(0.3, dxf.Length);
             Near(0.2, dxf.Width);
         }
