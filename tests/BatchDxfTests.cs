@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.Data.SQLite;
 using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using SpaceClaim.Api.V22;
+using SpaceClaim.Api.V22.Examples;
 using SpaceClaim.Api.V22.Examples.Properties;
 using SpaceClaim.Api.V22.Geometry;
 using SpaceClaim.Api.V22.Modeler;
@@ -280,6 +282,49 @@ namespace Tests
             Dxf dxf = ReadDxf(Path.Combine(Folder, $"{q}2_{t}3.dxf"));
             Near(0.3, dxf.Length);
             Near(0.2, dxf.Width);
+        }
+
+        /// <summary>A database with the minimum flange lengths (mm): per bend table, and per
+        /// thickness (mm, as text).</summary>
+        string MinimumFlangeDatabase(string table, double byTable, string thickness, double byThickness)
+        {
+            string path = Path.Combine(Folder, "sheet.db");
+            using (var db = new SQLiteConnection("Data Source=" + path))
+            {
+                db.Open();
+                var create = db.CreateCommand();
+                create.CommandText = "CREATE TABLE MiniBendLengthTable (id INTEGER PRIMARY KEY, minibendlength REAL, bendtableID TEXT);"
+                    + "CREATE TABLE MiniBendLengthFactorK (id INTEGER PRIMARY KEY, minibendlength REAL, epaisseurID TEXT);";
+                create.ExecuteNonQuery();
+                foreach (var row in new[] { Tuple.Create("MiniBendLengthTable", "bendtableID", (object)table, byTable), Tuple.Create("MiniBendLengthFactorK", "epaisseurID", (object)thickness, byThickness) })
+                {
+                    var insert = db.CreateCommand();
+                    insert.CommandText = $"INSERT INTO {row.Item1} (minibendlength, {row.Item2}) VALUES (@length, @key)";
+                    insert.Parameters.AddWithValue("@length", row.Item4);
+                    insert.Parameters.AddWithValue("@key", row.Item3);
+                    insert.ExecuteNonQuery();
+                }
+            }
+            return path;
+        }
+
+        [Fact]
+        public void ShortbendAssemblyListsThePartsWithAFlangeShorterThanTheDatabaseMinimum()
+        {
+            new shortbend_assemblyCapsule().Initialize();
+            Settings.Default.textBoxDataBase = MinimumFlangeDatabase("V8", 30, "2", 10);
+            Document doc = NewDocument();
+            Component byTable = SheetPart(doc, "narrow", 0.1, 0.02, 0.003);
+            byTable.Template.SheetMetal.BendTable = "V8";
+            Component byThickness = SheetPart(doc, "strip", 0.1, 0.008, 0.002, Vector.Create(0, 0.3, 0));
+            Component wide = SheetPart(doc, "wide", 0.1, 0.05, 0.002, Vector.Create(0, 0.6, 0));
+            foreach (Component c in new[] { byThickness, wide })
+                c.Template.SheetMetal.BendTable = "";
+
+            Answering(() => Run("SheetWorks_v25r1.shortbend_assembly"));
+
+            var grid = (DataGridView)OpenForm<FormCheck>().Controls.Find("dataGridView1", true)[0];
+            Assert.Equal(new[] { "narrow", "strip" }, ((List<CompToCheck>)grid.DataSource).Select(c => c.Name));
         }
     }
 }
