@@ -98,6 +98,7 @@ namespace Tests
             doc.SaveAs(Path.Combine(Folder, "asm.scdoc"));
             Settings.Default.SousDossierDXF = true;
             Settings.Default.OuvertureAutoDXF = true;
+            Settings.Default.notesUnfold = true;
 
             Run("SheetWorks_v25r1.DXFLayer");
 
@@ -107,6 +108,7 @@ namespace Tests
             Near(0.05, dxf.Width);
             Document reopened = Document.AllDocuments.Single(d => d.Path.EndsWith("cover_Ep1,5.dxf"));
             Assert.Equal(4, reopened.MainPart.GetDescendants<IDesignCurve>().Count);
+            Assert.Contains(reopened.MainPart.DatumPlanes.Single().Notes, n => n.Text.EndsWith("cover"));
         }
 
         [Fact]
