@@ -92,9 +92,6 @@ namespace SpaceClaim.Api.V22
                     entities.Add(new Entity { Kind = "TEXT", Layer = "0", A = n.Position, Radius = n.Height, Text = n.Text });
             }
 
-            // a DXF text holds one line: a note of several lines gives a text per line, one below the other
-            entities = entities.SelectMany(e => e.Kind != "TEXT" ? new[] { e } : e.Text.Split(new[] { "\r\n", "\n" }, StringSplitOptions.None)
-                .Select((t, k) => new Entity { Kind = "TEXT", Layer = e.Layer, A = e.A + Vector.Create(0, -1.5 * k * e.Radius, 0), Radius = e.Radius, Text = t }).ToArray()).ToList();
             var sb = new StringBuilder();
             void G(int code, object value) => sb.Append(code).Append('\n').Append(Convert.ToString(value, C)).Append('\n');
             G(0, "SECTION"); G(2, "TABLES"); G(0, "TABLE"); G(2, "LAYER"); G(70, layers.Count);
@@ -104,6 +101,9 @@ namespace SpaceClaim.Api.V22
             }
             G(0, "ENDTAB"); G(0, "ENDSEC");
             G(0, "SECTION"); G(2, "ENTITIES");
+            // a TEXT holds one line: a note of several lines gives one TEXT per line, each below the last
+            entities = entities.SelectMany(e => e.Kind != "TEXT" ? new[] { e } : e.Text.Split(new[] { "\r\n", "\n" }, StringSplitOptions.None)
+                .Select((line, i) => new Entity { Kind = e.Kind, Layer = e.Layer, A = e.A - Vector.Create(0, i * e.Radius * 1.5, 0), Radius = e.Radius, Text = line })).ToList();
             foreach (Entity e in entities)
             {
                 G(0, e.Kind); G(8, e.Layer);
