@@ -295,8 +295,8 @@ namespace Tests
             {
                 db.Open();
                 var create = db.CreateCommand();
-                create.CommandText = "CREATE TABLE MiniBendLengthTable (id INTEGER PRIMARY KEY, minibendlength REAL, bendtableID TEXT);"
-                    + "CREATE TABLE MiniBendLengthFactorK (id INTEGER PRIMARY KEY, minibendlength REAL, epaisseurID TEXT);";
+                create.CommandText = "CREATE TABLE MiniBendLengthTable (bendtableID TEXT NOT NULL, minibendlength REAL NOT NULL);"
+                    + "CREATE TABLE MiniBendLengthFactorK (epaisseurID TEXT NOT NULL, minibendlength REAL NOT NULL);";
                 create.ExecuteNonQuery();
                 foreach (var row in new[] { Tuple.Create("MiniBendLengthTable", "bendtableID", (object)table, byTable), Tuple.Create("MiniBendLengthFactorK", "epaisseurID", (object)thickness, byThickness) })
                 {
