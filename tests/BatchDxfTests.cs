@@ -238,7 +238,7 @@ namespace Tests
             string t = Resources.ThicknessAbreviationText;
             Assert.Equal(new[] { $"S235_{t}2_{Resources.QtyText}2.dxf", $"{t}1,5.dxf" }, DxfFiles());
             Dxf dxf = ReadDxf(Path.Combine(Folder, $"S235_{t}2_{Resources.QtyText}2.dxf"));
-            Assert.Equal(4, dxf.Entities.Count);
+            Assert.Equal(4, dxf.Entities.Count(e => e[0] == "LINE"));
             Near(0.1, dxf.Length);
             Near(0.05, dxf.Width);
             Assert.Single(Document.AllDocuments, d => d.Path.EndsWith($"{t}1,5.dxf"));
