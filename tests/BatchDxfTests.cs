@@ -17,14 +17,12 @@ namespace Tests
 {
     public class BatchDxfTests : AddInTest
     {
-        /// <summary>The entities of a DXF file: kind, layer, and the extent (X, Y) of its lines.</summary>
+        /// <summary>The entities of a DXF file (kind, layer), and the larger and smaller extent of
+        /// its lines.</summary>
         class Dxf
         {
             public List<string[]> Entities = new List<string[]>();
-            /// <summary>The larger and the smaller extent of the lines.</summary>
             public double Length, Width;
-
-            public IEnumerable<string> Layers => Entities.Select(e => e[1]).Distinct();
         }
 
         static Dxf ReadDxf(string path)
@@ -60,8 +58,8 @@ namespace Tests
         }
 
         /// <summary>The .dxf files written under the folder, by name relative to it.</summary>
-        List<string> DxfFiles(string folder = null) =>
-            Directory.GetFiles(folder ?? Folder, "*.dxf", SearchOption.AllDirectories)
+        List<string> DxfFiles() =>
+            Directory.GetFiles(Folder, "*.dxf", SearchOption.AllDirectories)
                 .Select(f => f.Substring(Folder.Length + 1).Replace('\\', '/')).OrderBy(f => f).ToList();
 
         /// <summary>A plate of the given size in a component, made sheet metal.</summary>
@@ -92,8 +90,8 @@ namespace Tests
         {
             Document doc = NewDocument();
             Component plate = SheetPart(doc, "plate", 0.1, 0.05, 0.002);
-            Component twice = Component.Create(doc.MainPart, plate.Template);
-            Component cover = SheetPart(doc, "cover", 0.2, 0.1, 0.0015);
+            Component.Create(doc.MainPart, plate.Template);
+            SheetPart(doc, "cover", 0.2, 0.1, 0.0015);
             AddPart(doc.MainPart, "block", Box(0.02, 0.02, 0.02));
             doc.SaveAs(Path.Combine(Folder, "asm.scdoc"));
             Settings.Default.SousDossierDXF = true;
@@ -158,12 +156,13 @@ namespace Tests
 
             Answering(() => Run("SheetWorks_v25r1.DXFAuto"));
 
-            Assert.Equal(new[] { "a_2.dxf", "b_1.5.dxf" }, DxfFiles());
+            string b15 = $"b_{1.5}.dxf";
+            Assert.Equal(new[] { "a_2.dxf", b15 }, DxfFiles());
             Assert.Equal(PartType.SheetMetal, a.Template.Type);
-            Dxf dxf = ReadDxf(Path.Combine(Folder, "b_1.5.dxf"));
+            Dxf dxf = ReadDxf(Path.Combine(Folder, b15));
             Near(0.2, dxf.Length);
             Near(0.1, dxf.Width);
-            Assert.Single(Document.AllDocuments, d => d.Path.EndsWith("b_1.5.dxf"));
+            Assert.Single(Document.AllDocuments, d => d.Path.EndsWith(b15));
         }
 
         [Fact]
@@ -313,6 +312,7 @@ namespace Tests
         [Fact]
         public void ShortbendAssemblyListsThePartsWithAFlangeShorterThanTheDatabaseMinimum()
         {
+            // database mode: the add-in registers this command only then
             new shortbend_assemblyCapsule().Initialize();
             Settings.Default.textBoxDataBase = MinimumFlangeDatabase("V8", 30, "2", 10);
             Document doc = NewDocument();
