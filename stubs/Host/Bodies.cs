@@ -72,9 +72,12 @@ namespace SpaceClaim.Api.V22
         void SetShape(Body value)
         {
             var oldFaces = faces;
+            var oldEdges = edges;
             shape = value;
-            faces = shape.faceList.Select(f => new DesignFace(this, f)).ToList();
-            edges = shape.Edges.Select(e => new DesignEdge(this, e)).ToList();
+            shape.owner = this;
+            // faces and edges still there keep their design objects
+            faces = shape.faceList.Select(f => oldFaces.FirstOrDefault(o => o.Shape == f) ?? new DesignFace(this, f)).ToList();
+            edges = shape.Edges.Select(e => oldEdges.FirstOrDefault(o => o.Shape == e) ?? new DesignEdge(this, e)).ToList();
             // face colours follow faces that are still there
             foreach (DesignFace nf in faces)
             {
@@ -118,9 +121,16 @@ namespace SpaceClaim.Api.V22
         /// <summary>Applies a transform to the body's shape.</summary>
         public void Transform(Matrix trans)
         {
-            Body copy = shape.Copy();
-            copy.Transform(trans);
-            Shape = copy;
+            shape.Transform(trans);
+        }
+
+        /// <summary>The shape was changed in place (moved, or by a modelling operation).</summary>
+        internal void ShapeChanged(Body body)
+        {
+            if (body != shape)
+                return;
+            SetShape(body);
+            doc.Touch();
         }
 
         internal override void OnDeleted()
@@ -213,7 +223,7 @@ namespace SpaceClaim.Api.V22
             Master = master;
         }
 
-        Body shape; Body shapeOf; Matrix shapeAt;
+        Body shape; Body shapeOf; Matrix shapeAt; int shapeVersion;
         public new DesignBody Master { get; }
         public new IPart Parent => (IPart)base.Parent;
         public string Name => Master.Name;
@@ -225,10 +235,10 @@ namespace SpaceClaim.Api.V22
             get
             {
                 Matrix m = ToWorld;
-                if (shape == null || shapeOf != Master.Shape || !(shapeAt * m.Inverse).IsIdentity)
+                if (shape == null || shapeOf != Master.Shape || shapeVersion != Master.Shape.version || !(shapeAt * m.Inverse).IsIdentity)
                 {
                     shape = Master.Shape.CreateTransformed(m);
-                    shapeOf = Master.Shape; shapeAt = m;
+                    shapeOf = Master.Shape; shapeAt = m; shapeVersion = Master.Shape.version;
                 }
                 return shape;
             }

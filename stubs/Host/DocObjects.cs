@@ -55,8 +55,13 @@ namespace SpaceClaim.Api.V22
         public T GetAncestor<T>() where T : class, IDocObject
         {
             for (IDocObject o = this; o != null; o = o.Parent)
+            {
                 if (o is T t)
                     return t;
+                // a component of the main part, seen from the main part, is the component itself
+                if (o is ComponentGeneral g && g.Context == null && g.Master is T m)
+                    return m;
+            }
             return null;
         }
 

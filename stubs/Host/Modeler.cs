@@ -116,7 +116,8 @@ namespace SpaceClaim.Api.V22.Modeler
         public ICollection<Loop> Loops => loopList.ToList();
         public ICollection<Edge> Edges => loopList.SelectMany(l => l.Edges).Distinct().ToList();
         public ICollection<Face> AdjacentFaces => Edges.SelectMany(e => e.faces).Where(f => f != this).Distinct().ToList();
-        public double Area => Facets.Sum(f => MeshMath.AreaVector(f).Magnitude);
+        /// <summary>The facets' area; on a plane, holes (turned the other way) count against it.</summary>
+        public double Area => Geometry is Plane ? Facets.Aggregate(Vector.Zero, (a, f) => a + MeshMath.AreaVector(f)).Magnitude : Facets.Sum(f => MeshMath.AreaVector(f).Magnitude);
         public double Perimeter => loopList.Sum(l => l.Edges.Sum(e => e.Length));
         public T GetGeometry<T>() where T : class => Geometry as T;
 
@@ -305,11 +306,31 @@ namespace SpaceClaim.Api.V22.Modeler
             return new Body(faces);
         }
 
+        /// <summary>Moves the body's own faces and edges, which stay the same objects.</summary>
         public void Transform(Matrix m)
         {
-            Body t = CreateTransformed(m);
-            faceList = t.faceList;
+            foreach (Edge e in edgeList)
+            {
+                e.Points = e.Points.Select(p => m * p).ToList();
+                e.Geometry = e.Geometry.Transformed(m);
+            }
+            foreach (Face f in faceList)
+            {
+                f.Geometry = f.Geometry.Transformed(m);
+                f.Facets = f.Facets.Select(poly => poly.Select(p => m * p).ToList()).ToList();
+            }
             Rebuild();
+            Changed();
+        }
+
+        /// <summary>Counts changes made in place, and tells the design body that shows the body.</summary>
+        internal int version;
+        internal DesignBody owner;
+
+        internal void Changed()
+        {
+            version++;
+            owner?.ShapeChanged(this);
         }
 
         /// <summary>Groups the faces into connected pieces (faces sharing an edge).</summary>

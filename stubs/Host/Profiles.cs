@@ -146,7 +146,7 @@ namespace SpaceClaim.Api.V22.Modeler
             return Interval.Create(0, span);
         }
 
-        static Edge MakeEdge(List<Point> pts)
+        internal static Edge MakeEdge(List<Point> pts)
         {
             Curve c = CurveOf(pts);
             return new Edge(c, BoundsOf(c, pts), pts);
