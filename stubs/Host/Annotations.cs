@@ -163,7 +163,9 @@ namespace SpaceClaim.Api.V22
         }
 
         /// <summary>The outline of the text, in the owner's coordinates: the stand-in has no
-        /// fonts, so each character is drawn as its box (0.6 of the height wide).</summary>
+        /// fonts, so each character is drawn as its box (0.6 of the height wide, a character
+        /// and the spacing apart). The location is the text's centre for a centred note, else
+        /// its lower left corner.</summary>
         public ICollection<ITrimmedCurve> TextOutline
         {
             get
@@ -171,12 +173,19 @@ namespace SpaceClaim.Api.V22
                 var curves = new List<ITrimmedCurve>();
                 Plane plane = Owner.AnnotationPlane;
                 double w = Height * 0.6;
+                double step = w + CharacterSpacing;
+                double u0 = Location.U, v0 = Location.V;
+                if (Anchor == LocationPoint.Center)
+                {
+                    u0 -= ((Text.Length - 1) * step + w * 0.8) / 2;
+                    v0 -= Height / 2;
+                }
                 for (int i = 0; i < Text.Length; i++)
                 {
                     if (char.IsWhiteSpace(Text[i]))
                         continue;
-                    double u = Location.U + i * w * CharacterSpacing;
-                    var uv = new[] { (u, Location.V), (u + w * 0.8, Location.V), (u + w * 0.8, Location.V + Height), (u, Location.V + Height) };
+                    double u = u0 + i * step;
+                    var uv = new[] { (u, v0), (u + w * 0.8, v0), (u + w * 0.8, v0 + Height), (u, v0 + Height) };
                     var pts = uv.Select(p => plane.Evaluate(PointUV.Create(p.Item1, p.Item2)).Point).ToList();
                     for (int k = 0; k < 4; k++)
                         curves.Add(CurveSegment.Create(pts[k], pts[(k + 1) % 4]));
@@ -189,7 +198,8 @@ namespace SpaceClaim.Api.V22
         public double Height { get; }
         public string Text { get; set; }
         public string FontName { get; private set; } = "Arial";
-        public double CharacterSpacing { get; private set; } = 1;
+        /// <summary>The gap added between characters (a length).</summary>
+        public double CharacterSpacing { get; private set; }
         public Layer Layer { get; set; }
 
         /// <summary>The note's position in its owner's coordinates.</summary>

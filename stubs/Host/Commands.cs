@@ -84,7 +84,19 @@ namespace SpaceClaim.Api.V22
         public bool IsEnabled { get; set; } = true;
         public bool IsChecked { get; set; }
         public bool IsVisible { get; set; } = true;
-        public ControlState ControlState { get; set; }
+        ControlState controlState;
+
+        /// <summary>The option control's state; a combo box shows its chosen item as the text.</summary>
+        public ControlState ControlState
+        {
+            get => controlState;
+            set
+            {
+                controlState = value;
+                if (value is ComboBoxState combo)
+                    Text = combo.SelectedItem;
+            }
+        }
 
         public string Text
         {

@@ -62,12 +62,17 @@ namespace SpaceClaim.Api.V22
             OnEnable(enable);
         }
 
-        /// <summary>Offers an object to the tool as a pick would; returns what it keeps.</summary>
-        public IDocObject Pick(IDocObject obj)
+        /// <summary>Offers an object to the tool as a pick would, at a point of it when given;
+        /// returns what it keeps.</summary>
+        public IDocObject Pick(IDocObject obj, Point? at = null)
         {
             IDocObject kept = AdjustSelection(obj);
             if (kept != null)
+            {
                 Window.ActiveContext.Selection = Window.ActiveContext.Selection.Concat(new[] { kept }).ToList();
+                if (at != null)
+                    Window.ActiveContext.pickPoints[kept] = at.Value;
+            }
             return kept;
         }
 

@@ -61,9 +61,13 @@ namespace SpaceClaim.Api.V22
 
         public ICollection<T> GetSelection<T>() where T : class, IDocObject => Selection.OfType<T>().ToList();
 
-        /// <summary>Where the selected object was picked: the stand-in answers its centre.</summary>
+        internal readonly Dictionary<IDocObject, Point> pickPoints = new Dictionary<IDocObject, Point>();
+
+        /// <summary>Where the selected object was picked: the point of the pick, else its centre.</summary>
         public Point? GetSelectionPoint(IDocObject obj)
         {
+            if (pickPoints.TryGetValue(obj, out Point picked))
+                return picked;
             if (obj is IDesignFace f)
                 return f.Shape.Geometry.Evaluate(f.Shape.BoxUV.Center).Point;
             if (obj is IDesignEdge e)
