@@ -277,14 +277,13 @@ namespace SpaceClaim.Api.V22.Examples
                     double TenonTubeGapHeight = 0;
                     double TenonTubeGapHeight2 = 0;
 
-                    // The tenon height sign follows the end face orientation so the extrusion
-                    // points into the plate.
+                    // The tenon and mortise height signs follow the end face orientation so the
+                    // extrusions point into the plate.
                     if (tenonSurfaceIsReversed == false) TenonTubeGapHeight = distance2;
-                    TenonTubeGapHeight2 = distance2;
+                    if (tenonSurfaceIsReversed == false) TenonTubeGapHeight2 = distance2;
 
                     if (tenonSurfaceIsReversed == true) TenonTubeGapHeight = -distance2;
-                    // Outside the if, so the mortise height always ends up negative.
-                    TenonTubeGapHeight2 = -distance2;
+                    if (tenonSurfaceIsReversed == true) TenonTubeGapHeight2 = -distance2;
 
                     var tenonCurves = new List<ITrimmedCurve>();
                     var tenonCurves2 = new List<ITrimmedCurve>();
