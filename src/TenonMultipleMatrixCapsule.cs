@@ -34,6 +34,7 @@ namespace SpaceClaim.Api.V22.Examples
       TenonMultipleGapHeigthTextBox.Initialize();
       TenonMultipleHeightTextBox.Initialize();
       TenonMultipleHoleDiameterCornerTextBox.Initialize();
+      HoleDiameterCornerCheckBox.Initialize();
     }
 
     protected override void OnUpdate(Command command)

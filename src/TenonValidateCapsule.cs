@@ -14,21 +14,21 @@ using Point = SpaceClaim.Api.V22.Geometry.Point;
 
 namespace SpaceClaim.Api.V22.Examples
 {
-    internal partial class TenonValidateCapsule : CommandCapsule
+    internal partial class TenonMultipleMatrixValidateCapsule : CommandCapsule
     {
         #region private members
 
         /// <summary>
         /// The base constructor registers the command under this exact string.
         /// </summary>
-        public const string CommandName = "SheetWorks_v25r1.TenonValidate";
+        public const string CommandName = "SheetWorks_v25r1.TenonMultipleMatrixValidate";
 
         #endregion private members
 
         #region constructors
 
-        public TenonValidateCapsule()
-            : base(TenonValidateCapsule.CommandName, Resources.TenonValidateText,
+        public TenonMultipleMatrixValidateCapsule()
+            : base(TenonMultipleMatrixValidateCapsule.CommandName, Resources.TenonValidateText,
                 Resources.TenonImage,
                 Resources.TenonValidateHint)
         {
@@ -53,8 +53,8 @@ namespace SpaceClaim.Api.V22.Examples
         #region private members
 
         /// <summary>
-        /// Builds a tenon on the first selected face and a gap-enlarged mortise on the second, then
-        /// unites and subtracts them. Both must be planar design faces with straight edges, and
+        /// Builds Qty tenons on the first selected face and gap-enlarged mortises (with corner holes
+        /// when that box is ticked) on the second, then unites and subtracts them. Both must be planar design faces with straight edges, and
         /// selection order decides which face gets which.
         /// </summary>
         private static void TenonValidate()
@@ -75,17 +75,17 @@ namespace SpaceClaim.Api.V22.Examples
                                               Debug.Assert(part != null, "part != null");
 
                                               // Tenon SpinBox
-                                              double TenonLength = TenonLengthSpinBox.Value/1000;
+                                              double TenonLength = TenonMultipleLengthSpinBox.Value/1000;
 
                                               // Gap Customize TextBox 
-                                              double GapTenonLength = double.Parse(GapTenonLengthTextBox.Command.Text)/1000;
+                                              double GapTenonLength = double.Parse(TenonMultipleGapLengthTextBox.Command.Text)/1000;
                                               // Text fields hold millimetres, and dividing by 1000
                                               // gives metres, e.g. "0.5" gives 0.0005.
                                               // double.Parse throws on empty or non-numeric text
                                               // and reads the decimal separator from the current
                                               // culture.
-                                              double GapTenonWidth = double.Parse(GapTenonWidthTextBox.Command.Text)/1000;
-                                              double GapTenonHeight = double.Parse(GapTenonHeightTextBox.Command.Text)/1000;
+                                              double GapTenonWidth = double.Parse(TenonMultipleGapWidthTextBox.Command.Text)/1000;
+                                              double GapTenonHeight = double.Parse(TenonMultipleGapHeigthTextBox.Command.Text)/1000;
 
                                               
                                               #endregion
@@ -111,8 +111,8 @@ namespace SpaceClaim.Api.V22.Examples
                                               IDesignFace tenonFace = selectionsConvertedList[0] as IDesignFace; // c'est l'element qui sera usiné
                                               IDesignFace mortaiseFace = selectionsConvertedList[1] as IDesignFace; // c'est l'element qui executera usinage 
 
-                                              // Calcul de l'épaisseur du tenon
-                                              double TenonWidth = tenonFace.Shape.GetClosestSeparation(mortaiseFace.Shape).Distance; 
+                                              // Épaisseur traversée par le tenon : l'option Hauteur (H = t)
+                                              double TenonWidth = double.Parse(TenonMultipleHeightTextBox.Command.Text)/1000;
 
                                                    #region Calcul TenonLength 
 
@@ -218,8 +218,7 @@ namespace SpaceClaim.Api.V22.Examples
                                               // The sign makes the extrusion follow the tenon
                                               // face's outward side: surface normal, flipped when
                                               // reversed, compared with frame Z. The body then
-                                              // grows out of the tenon face across the full
-                                              // separation to the mortise face.
+                                              // grows out of the tenon face by the Height option.
                                               if (tenonFrame.DirZ == tenonFaceFrame.DirZ)
                                               {
                                                   if (!tenonReversed)
@@ -239,17 +238,39 @@ namespace SpaceClaim.Api.V22.Examples
                                               mortaiseDepth = tenonDepth;
 
                                               // The rectangle is the shortest edge by the spin-box
-                                              // length, centred on the plane origin with no
-                                              // rotation.
-                                              Profile tenonProfile = new RectangleProfile(tenonTenonPlane, mintmpLength, TenonLength, default(PointUV), 0);
+                                              // length, with no rotation; the Qty tenons are spread
+                                              // evenly along the face, the first one centred here.
+                                              double step = TenonHeight / TenonMultipleQtySpinBox.Value;
+                                              PointUV first = PointUV.Create(0, (step - TenonHeight) / 2);
+                                              Profile tenonProfile = new RectangleProfile(tenonTenonPlane, mintmpLength, TenonLength, first, 0);
                                               // The gap is added on both sides. For example, a 20
                                               // mm edge with a 0.5 mm gap gives 21 mm, and a 40 mm
                                               // length with a 1 mm gap gives 42 mm.
-                                              Profile mortaiseProfile = new RectangleProfile(tenonTenonPlane, mintmpLength + GapTenonWidth * 2, TenonLength + GapTenonLength * 2, default(PointUV), 0);
+                                              Profile mortaiseProfile = new RectangleProfile(tenonTenonPlane, mintmpLength + GapTenonWidth * 2, TenonLength + GapTenonLength * 2, first, 0);
 
                                               // A negative depth extrudes against frame Z.
                                               Body tenonBody = Body.ExtrudeProfile(tenonProfile, tenonDepth);
                                               Body mortaiseBody = Body.ExtrudeProfile(mortaiseProfile, mortaiseDepth);
+
+                                              // Perçages : un trou à chaque coin de la mortaise
+                                              if (HoleDiameterCornerCheckBox.Command.IsChecked)
+                                                  foreach (PointUV corner in new[] { PointUV.Create(1, 1), PointUV.Create(1, -1), PointUV.Create(-1, 1), PointUV.Create(-1, -1) })
+                                                  {
+                                                      Point holeCenter = tenonTenonPlane.Evaluate(PointUV.Create(corner.U * (mintmpLength / 2 + GapTenonWidth), first.V + corner.V * (TenonLength / 2 + GapTenonLength))).Point;
+                                                      Circle hole = Circle.Create(Frame.Create(holeCenter, tenonFrame.DirX, tenonFrame.DirY), double.Parse(TenonMultipleHoleDiameterCornerTextBox.Command.Text) / 2000);
+                                                      mortaiseBody.Unite(new[] { Body.ExtrudeProfile(new Profile(tenonTenonPlane, new ITrimmedCurve[] { CurveSegment.Create(hole) }), mortaiseDepth) });
+                                                  }
+
+                                              // Les autres tenons et mortaises, un pas plus loin chacun
+                                              Body oneTenon = tenonBody.Copy(), oneMortaise = mortaiseBody.Copy();
+                                              for (int i = 1; i < TenonMultipleQtySpinBox.Value; i++)
+                                              {
+                                                  Body nextTenon = oneTenon.Copy(), nextMortaise = oneMortaise.Copy();
+                                                  nextTenon.Transform(Matrix.CreateTranslation(tenonFrame.DirY * (step * i)));
+                                                  nextMortaise.Transform(Matrix.CreateTranslation(tenonFrame.DirY * (step * i)));
+                                                  tenonBody.Unite(new[] { nextTenon });
+                                                  mortaiseBody.Unite(new[] { nextMortaise });
+                                              }
                                               #endregion
 
                                               // Corps et pièces des faces sélectionnées

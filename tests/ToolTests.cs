@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using SpaceClaim.Api.V22;
 using SpaceClaim.Api.V22.Examples;
+using SpaceClaim.Api.V22.Examples.Properties;
 using SpaceClaim.Api.V22.Geometry;
 using SpaceClaim.Api.V22.Modeler;
 using Xunit;
@@ -49,6 +50,47 @@ namespace Tests
             Assert.Equal(4, tube.Template.Bodies.Count(b => b.Name == "tenon"));
             Assert.Equal(4, plate.Template.Bodies.Count(b => b.Name == "mortaise"));
             Assert.True(tubeBody.Shape.IsClosed && plateBody.Shape.IsClosed);
+        }
+
+        [Fact]
+        public void TenonMultipleMatrixSetsItsToolWithTheCornerHoleOptionAndTheValidateButton()
+        {
+            NewDocument();
+            Settings.Default.CBOptionPercageMortaise = true;
+
+            Run(Id + "TenonMultipleMatrix");
+
+            Assert.True(HoleDiameterCornerCheckBox.Command.IsChecked);
+            Assert.Equal(Id + "TenonMultipleMatrixValidate", ActiveTool.ToolGuideLayout.Buttons.Single().Name);
+        }
+
+        [Fact]
+        public void TenonMultipleMatrixValidateMakesQtyTenonsAndMortisesWithCornerHoles()
+        {
+            Document doc = NewDocument();
+            // a 5 mm upright, 100 mm wide, standing on a 5 mm base plate
+            Matrix at = Matrix.CreateTranslation(Vector.Create(0.3, -0.1, 0.02));
+            Component upright = AddPart(doc.MainPart, "upright", Box(0.005, 0.1, 0.05), at);
+            Component basePlate = AddPart(doc.MainPart, "base", Box(0.1, 0.2, 0.005, Vector.Create(-0.05, -0.05, -0.005)), at);
+            CoordinateSystem.Create(upright.Template, "origin", Frame.World);
+            CoordinateSystem.Create(basePlate.Template, "origin", Frame.World);
+            DesignBody uprightBody = upright.Template.Bodies.First(), baseBody = basePlate.Template.Bodies.First();
+            double uprightVolume = uprightBody.Shape.Volume, baseVolume = baseBody.Shape.Volume;
+            Settings.Default.CBOptionPercageMortaise = true;
+
+            Run(Id + "TenonMultipleMatrix");
+            TenonMultipleQtySpinBox.Value = 3;
+            IDesignFace bottom = upright.Content.Bodies.First().Faces.First(f => f.Shape.Geometry is Plane p && p.Frame.DirZ == -Direction.DirZ);
+            IDesignFace top = basePlate.Content.Bodies.First().Faces.First(f => f.Shape.Geometry is Plane p && p.Frame.DirZ == Direction.DirZ);
+            ActiveTool.Pick(bottom);
+            ActiveTool.Pick(top);
+            ActiveTool.ToolGuideLayout.Buttons.Single().Execute();
+
+            // tenons 5 x 30 mm, mortises 0.2 mm wider each side, both 5 mm deep (the Height option);
+            // a 2 mm hole (16 sides) at each mortise corner, three quarters of it outside the mortise
+            double hole = 0.75 * 8 * 0.001 * 0.001 * Math.Sin(Math.PI / 8) * 0.005;
+            Assert.Equal(uprightVolume + 3 * 0.005 * 0.03 * 0.005, uprightBody.Shape.Volume, 12);
+            Assert.Equal(baseVolume - 3 * (0.0054 * 0.0304 * 0.005 + 4 * hole), baseBody.Shape.Volume, 12);
         }
     }
 }
