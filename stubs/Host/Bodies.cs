@@ -78,6 +78,9 @@ namespace SpaceClaim.Api.V22
             // faces and edges still there keep their design objects
             faces = shape.faceList.Select(f => oldFaces.FirstOrDefault(o => o.Shape == f) ?? new DesignFace(this, f)).ToList();
             edges = shape.Edges.Select(e => oldEdges.FirstOrDefault(o => o.Shape == e) ?? new DesignEdge(this, e)).ToList();
+            // the others are gone with the old shape
+            foreach (DocObject gone in oldFaces.Except(faces).Cast<DocObject>().Concat(oldEdges.Except(edges)))
+                gone.Delete();
             // face colours follow faces that are still there
             foreach (DesignFace nf in faces)
             {
