@@ -563,7 +563,12 @@ namespace SpaceClaim.Api.V22.Modeler
                     list.Add(pi);
                 }
             var group = Enumerable.Range(0, polys.Count).ToArray();
-            int Find(int i) => group[i] == i ? i : group[i] = Find(group[i]);
+            int Find(int i)
+            {
+                while (group[i] != i)
+                    i = group[i] = group[group[i]];
+                return i;
+            }
             for (int pi = 0; pi < polys.Count; pi++)
                 foreach (var s in Sides(polys[pi]))
                     if (sides.TryGetValue(Tuple.Create(s.Item2, s.Item1), out List<int> twins))
