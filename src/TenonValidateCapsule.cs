@@ -54,8 +54,8 @@ namespace SpaceClaim.Api.V22.Examples
 
         /// <summary>
         /// Builds Qty tenons on the first selected face and gap-enlarged mortises (with corner holes
-        /// when that box is ticked) on the second, then unites and subtracts them. Both must be planar design faces with straight edges, and
-        /// selection order decides which face gets which.
+        /// when that box is ticked) on the second, then unites and subtracts them. Both must be
+        /// planar design faces with straight edges, and selection order decides which face gets which.
         /// </summary>
         private static void TenonValidate()
         {
