@@ -307,11 +307,31 @@ namespace SpaceClaim.Api.V22.Modeler
             return new Body(faces);
         }
 
+        /// <summary>Moves the body's own faces and edges, which stay the same objects.</summary>
         public void Transform(Matrix m)
         {
-            Body t = CreateTransformed(m);
-            faceList = t.faceList;
+            foreach (Edge e in edgeList)
+            {
+                e.Points = e.Points.Select(p => m * p).ToList();
+                e.Geometry = e.Geometry.Transformed(m);
+            }
+            foreach (Face f in faceList)
+            {
+                f.Geometry = f.Geometry.Transformed(m);
+                f.Facets = f.Facets.Select(poly => poly.Select(p => m * p).ToList()).ToList();
+            }
             Rebuild();
+            Changed();
+        }
+
+        /// <summary>Counts changes made in place, and tells the design body that shows the body.</summary>
+        internal int version;
+        internal DesignBody owner;
+
+        internal void Changed()
+        {
+            version++;
+            owner?.ShapeChanged(this);
         }
 
         /// <summary>Groups the faces into connected pieces (faces sharing an edge).</summary>
