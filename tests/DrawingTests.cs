@@ -246,7 +246,7 @@ namespace Tests
             Assert.Equal(FlatNote, flat.DatumPlanes.Last().Notes.Single(n => n.Layer.Name == "Notes").Text);
         }
 
-        [Fact(Skip = "needs Body.Subtract, which the stand-in's modelling operations (issue 8) bring")]
+        [Fact]
         public void CreateGravureEngravesThePartNameIntoAPlacedComponent()
         {
             Document doc = NewDocument();
