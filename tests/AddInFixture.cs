@@ -39,6 +39,32 @@ namespace Tests
             AddIn.Initialize();
         }
 
+        /// <summary>A database made from src/Schema.sql (copied beside the add-in), with rows
+        /// inserted as parameters: a table, its columns and their values.</summary>
+        protected string Database(params (string Table, string Columns, object[] Values)[] rows)
+        {
+            string path = Path.Combine(Folder, "sheet.db");
+            using (var db = new System.Data.SQLite.SQLiteConnection("Data Source=" + path))
+            {
+                db.Open();
+                using (var schema = db.CreateCommand())
+                {
+                    schema.CommandText = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Schema.sql"));
+                    schema.ExecuteNonQuery();
+                }
+                foreach (var row in rows)
+                    using (var insert = db.CreateCommand())
+                    {
+                        var names = row.Values.Select((v, i) => "@p" + i).ToList();
+                        insert.CommandText = "INSERT INTO " + row.Table + " (" + row.Columns + ") VALUES (" + string.Join(", ", names) + ")";
+                        for (int i = 0; i < names.Count; i++)
+                            insert.Parameters.AddWithValue(names[i], row.Values[i]);
+                        insert.ExecuteNonQuery();
+                    }
+            }
+            return path;
+        }
+
         /// <summary>Starts a new session with the add-in in database mode, on the given database.</summary>
         protected void LoadAddInWithDatabase(string databasePath)
         {

@@ -57,7 +57,7 @@ namespace Tests
         public void StartsWithTheRibbonOfEachMode()
         {
             AssertStarted();
-            LoadAddInWithDatabase(Path.Combine(Folder, "none.db"));
+            LoadAddInWithDatabase(Database());
             AssertStarted();
             Assert.NotNull(Command.GetCommand("SheetWorks_v25r1.Vauto"));
         }

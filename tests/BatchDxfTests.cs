@@ -285,36 +285,12 @@ namespace Tests
             Near(0.2, dxf.Width);
         }
 
-        /// <summary>A database with the minimum flange lengths (mm): per bend table, and per
-        /// thickness (mm, as text).</summary>
-        string MinimumFlangeDatabase(string table, double byTable, string thickness, double byThickness)
-        {
-            string path = Path.Combine(Folder, "sheet.db");
-            using (var db = new SQLiteConnection("Data Source=" + path))
-            {
-                db.Open();
-                var create = db.CreateCommand();
-                create.CommandText = "CREATE TABLE MiniBendLengthTable (bendtableID TEXT NOT NULL, minibendlength REAL NOT NULL);"
-                    + "CREATE TABLE MiniBendLengthFactorK (epaisseurID TEXT NOT NULL, minibendlength REAL NOT NULL);";
-                create.ExecuteNonQuery();
-                foreach (var row in new[] { Tuple.Create("MiniBendLengthTable", "bendtableID", (object)table, byTable), Tuple.Create("MiniBendLengthFactorK", "epaisseurID", (object)thickness, byThickness) })
-                {
-                    var insert = db.CreateCommand();
-                    insert.CommandText = $"INSERT INTO {row.Item1} (minibendlength, {row.Item2}) VALUES (@length, @key)";
-                    insert.Parameters.AddWithValue("@length", row.Item4);
-                    insert.Parameters.AddWithValue("@key", row.Item3);
-                    insert.ExecuteNonQuery();
-                }
-            }
-            return path;
-        }
-
         [Fact]
         public void ShortbendAssemblyListsThePartsWithAFlangeShorterThanTheDatabaseMinimum()
         {
             // database mode: the add-in registers this command only then
-            new shortbend_assemblyCapsule().Initialize();
-            Settings.Default.textBoxDataBase = MinimumFlangeDatabase("V8", 30, "2", 10);
+            LoadAddInWithDatabase(Database(("MiniBendLengthTable", "bendtableID, minibendlength", new object[] { "V8", 30.0 }),
+                ("MiniBendLengthFactorK", "epaisseurID, minibendlength", new object[] { "2", 10.0 })));
             Document doc = NewDocument();
             Component byTable = SheetPart(doc, "narrow", 0.1, 0.02, 0.003);
             byTable.Template.SheetMetal.BendTable = "V8";

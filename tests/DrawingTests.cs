@@ -333,37 +333,18 @@ namespace Tests
             Assert.Null(OpenForm<FormMaterialSettings>());
         }
 
-        /// <summary>A database made from src/Schema.sql with the given bend-table rows, named in
-        /// the options.</summary>
-        void Database(params string[] bendTableRows)
+        /// <summary>The add-in in database mode, on a database made from src/Schema.sql with the
+        /// given bend-table rows (material, thickness, table).</summary>
+        void BendTables(params string[] rows)
         {
-            string path = Path.Combine(Folder, "sheet.db");
-            using (var db = new SQLiteConnection("Data Source=" + path))
-            {
-                db.Open();
-                using (var schema = db.CreateCommand())
-                {
-                    schema.CommandText = File.ReadAllText(Path.Combine(Path.GetDirectoryName(new Uri(typeof(DrawingTests).Assembly.CodeBase).LocalPath), "Schema.sql"));
-                    schema.ExecuteNonQuery();
-                }
-                for (int i = 0; i < bendTableRows.Length; i += 3)
-                    using (var insert = db.CreateCommand())
-                    {
-                        insert.CommandText = "INSERT INTO BendTableDefaut (matiereID, epaisseurID, bendtable) VALUES (@m, @e, @t)";
-                        insert.Parameters.AddWithValue("@m", bendTableRows[i]);
-                        insert.Parameters.AddWithValue("@e", bendTableRows[i + 1]);
-                        insert.Parameters.AddWithValue("@t", bendTableRows[i + 2]);
-                        insert.ExecuteNonQuery();
-                    }
-            }
-            Settings.Default.textBoxDataBase = path;
-            new VautoCapsule().Initialize();
+            LoadAddInWithDatabase(Database(Enumerable.Range(0, rows.Length / 3)
+                .Select(i => ("BendTableDefaut", "matiereID, epaisseurID, bendtable", new object[] { rows[3 * i], rows[3 * i + 1], rows[3 * i + 2] })).ToArray()));
         }
 
         [Fact]
         public void VautoSetsEachSheetPartsBendTableFromTheDatabase()
         {
-            Database("Steel", "2", "V16-steel", "Steel", "1.5", "V10-steel", "Alu", "2", "V16-alu");
+            BendTables("Steel", "2", "V16-steel", "Steel", "1.5", "V10-steel", "Alu", "2", "V16-alu");
             Document doc = NewDocument();
             DocumentMaterial steel = DocumentMaterial.Create(doc, "Steel", 7850);
             Component a = Plate(doc.MainPart, "a", 0.2, 0.1, 0.002);
@@ -389,7 +370,7 @@ namespace Tests
         [Fact]
         public void VautoAsksForAMaterialFirst()
         {
-            Database("Steel", "2", "V16-steel");
+            BendTables("Steel", "2", "V16-steel");
             Document doc = NewDocument();
             Component a = Plate(doc.MainPart, "a", 0.2, 0.1, 0.002);
 

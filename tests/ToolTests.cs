@@ -175,22 +175,8 @@ namespace Tests
         [Fact]
         public void MaterialAllSheetValidateSetsTheChosenDatabaseMaterialOnTheSheetParts()
         {
-            string db = System.IO.Path.Combine(Folder, "materials.db");
-            using (var cnx = new System.Data.SQLite.SQLiteConnection("Data Source=" + db))
-            {
-                cnx.Open();
-                using (var create = new System.Data.SQLite.SQLiteCommand("CREATE TABLE Matiere (matiere TEXT, density REAL)", cnx))
-                    create.ExecuteNonQuery();
-                foreach (var row in new[] { Tuple.Create("Acier", 7850.0), Tuple.Create("Inox", 7900.0), Tuple.Create("Alu", 2700.0) })
-                    using (var insert = new System.Data.SQLite.SQLiteCommand("INSERT INTO Matiere (matiere, density) VALUES (@matiere, @density)", cnx))
-                    {
-                        insert.Parameters.AddWithValue("@matiere", row.Item1);
-                        insert.Parameters.AddWithValue("@density", row.Item2);
-                        insert.ExecuteNonQuery();
-                    }
-            }
-            Settings.Default.textBoxDataBase = db;
-            new MaterialOptionsCapsule().Initialize();
+            LoadAddInWithDatabase(Database(("Matiere", "matiere, density", new object[] { "Acier", 7850.0 }),
+                ("Matiere", "matiere, density", new object[] { "Inox", 7900.0 }), ("Matiere", "matiere, density", new object[] { "Alu", 2700.0 })));
             Document doc = NewDocument();
             Component sheet = AddPart(doc.MainPart, "sheet", Box(0.1, 0.05, 0.002));
             Component other = AddPart(doc.MainPart, "block", Box(0.05, 0.05, 0.05));
