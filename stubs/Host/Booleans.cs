@@ -1,9 +1,10 @@
 // Part of the host stand-in: boolean and face operations on bodies, done plainly on the bodies'
 // planar facets. Unite and Subtract run a BSP-tree CSG on closed polyhedra; Imprint splits a
-// body's facets by another body's inside and outside. The resulting polygons are then made into
-// faces again: vertices are merged, T-junctions removed, and the polygons grouped per source face
-// (one face per connected piece), whose boundaries become loops of edges shared with the faces
-// next to them.
+// body's facets by another body's inside and outside; Fuse keeps the facets of both bodies, split
+// by each other's inside and outside (the tool's facets lying on the body's once). The resulting
+// polygons are then made into faces again: vertices are merged, T-junctions removed, and the
+// polygons grouped per source face (one face per connected piece), whose boundaries become loops
+// of edges shared with the faces next to them.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -21,8 +22,11 @@ namespace SpaceClaim.Api.V22.Modeler
         public void Unite(ICollection<Body> tools) => Replace(Csg.Combine(this, tools, false));
         public void Subtract(ICollection<Body> tools) => Replace(Csg.Combine(this, tools, true));
         public void Fuse(ICollection<Body> tools) => Fuse(tools, false, null);
-        /// <summary>Merges the tools into this body (their union).</summary>
-        public void Fuse(ICollection<Body> tools, bool keepTools, object tracker) => Unite(tools);
+        /// <summary>Merges the tools into this body: every face of both is kept, split where the
+        /// other's boundary crosses it, and the tool's faces lying on this body's own are kept
+        /// once. Coincident bodies give one closed manifold piece; bodies that partly overlap
+        /// give a non-manifold body (faces inside the other are kept).</summary>
+        public void Fuse(ICollection<Body> tools, bool keepTools, object tracker) => Replace(Csg.Merge(this, tools));
         /// <summary>Splits this body's faces where the tool's boundary crosses them.</summary>
         public void Imprint(Body tool) => Replace(Csg.Imprint(this, tool));
 
@@ -170,8 +174,9 @@ namespace SpaceClaim.Api.V22.Modeler
                 return f;
             }
 
-            /// <summary>Sorts polygons into those inside the solid and those outside.</summary>
-            public void Partition(List<Poly> ps, List<Poly> inside, List<Poly> outside)
+            /// <summary>Sorts polygons into those inside the solid and those outside; polygons on
+            /// the solid's boundary facing its way count as outside (or, if asked, as inside).</summary>
+            public void Partition(List<Poly> ps, List<Poly> inside, List<Poly> outside, bool onAsInside = false)
             {
                 if (!hasPlane)
                 {
@@ -181,13 +186,13 @@ namespace SpaceClaim.Api.V22.Modeler
                 var f = new List<Poly>();
                 var b = new List<Poly>();
                 foreach (Poly p in ps)
-                    Split(p, f, b, f, b);
+                    Split(p, onAsInside ? b : f, b, f, b);
                 if (front != null)
-                    front.Partition(f, inside, outside);
+                    front.Partition(f, inside, outside, onAsInside);
                 else
                     outside.AddRange(f);
                 if (back != null)
-                    back.Partition(b, inside, outside);
+                    back.Partition(b, inside, outside, onAsInside);
                 else
                     inside.AddRange(b);
             }
@@ -291,6 +296,31 @@ namespace SpaceClaim.Api.V22.Modeler
                 if (subtract)
                     a.Invert();
                 result = a.All();
+            }
+            return ToFaces(result);
+        }
+
+        /// <summary>The faces of the body and of each tool in turn, split where the other's
+        /// boundary crosses them (pieces inside the other become faces of their own); tool faces
+        /// lying on the body's boundary are dropped.</summary>
+        public static List<Face> Merge(Body body, ICollection<Body> tools)
+        {
+            List<Poly> result = PolysOf(body, 0);
+            foreach (Body tool in tools)
+            {
+                var inA = new List<Poly>();
+                var outA = new List<Poly>();
+                var inB = new List<Poly>();
+                var outB = new List<Poly>();
+                var onA = new List<Poly>();
+                var kept = new List<Poly>();
+                new Node(PolysOf(tool, 0)).Partition(result, inA, outA);
+                var a = new Node(result.Select(p => new Poly(p.P.ToList(), p.N, p.W, p.Key)).ToList());
+                a.Partition(PolysOf(tool, 0), inB, outB);
+                a.Partition(outB, onA, kept, true);
+                foreach (Poly p in inA.Concat(inB))
+                    p.Key = Tuple.Create(p.Key.Item1, p.Key.Item2, 1);
+                result = outA.Concat(inA).Concat(kept).Concat(inB).ToList();
             }
             return ToFaces(result);
         }
@@ -580,10 +610,24 @@ namespace SpaceClaim.Api.V22.Modeler
                 foreach (int pi in groups[g])
                     groupOf[pi] = g;
 
+            // the piece on the other side of a side (-1: none); where several pieces meet there
+            // (a non-manifold edge), a number for that set of pieces
+            var sets = new Dictionary<string, int>();
+            int Across(IEnumerable<int> others)
+            {
+                var gs = others.Distinct().OrderBy(x => x).ToList();
+                if (gs.Count < 2)
+                    return gs.Count == 0 ? -1 : gs[0];
+                string key = string.Join(",", gs);
+                if (!sets.TryGetValue(key, out int id))
+                    sets[key] = id = groups.Count + sets.Count;
+                return id;
+            }
+
             var faces = new List<Face>();
             for (int g = 0; g < groups.Count; g++)
             {
-                // boundary sides, each with the piece on its other side (-1: none)
+                // boundary sides, each with the piece on its other side
                 var boundary = new List<Tuple<int, int, int>>();
                 foreach (int pi in groups[g])
                     foreach (var s in Sides(polys[pi]))
@@ -592,7 +636,7 @@ namespace SpaceClaim.Api.V22.Modeler
                         twins = twins ?? new List<int>();
                         if (twins.Any(pj => groupOf[pj] == g))
                             continue;
-                        boundary.Add(Tuple.Create(s.Item1, s.Item2, twins.Count > 0 ? groupOf[twins[0]] : -1));
+                        boundary.Add(Tuple.Create(s.Item1, s.Item2, Across(twins.Select(pj => groupOf[pj]))));
                     }
                 var key = keys[groups[g][0]];
                 Surface surface = key.Item1.Geometry;
