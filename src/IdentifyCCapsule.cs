@@ -235,13 +235,18 @@ namespace SpaceClaim.Api.V22.Examples
                 Window.ActiveWindow.ActiveContext.Selection = objects;
 
                 //build script
-                PythonRunner.RunPythonFile(Path.Combine(path, @"centroid.scscript")); 
-                string v1 = File.ReadAllText(Path.Combine(path, "centroidX.txt"));
-                string v2 = File.ReadAllText(Path.Combine(path, "centroidY.txt"));
-                string v3 = File.ReadAllText(Path.Combine(path, "centroidZ.txt"));
                 // Reference frame: the origin is at the body's centroid, with the axes taken from
-                // the largest face.
-                Point tablePosOrigin = Point.Create(Convert.ToDouble(v1), Convert.ToDouble(v2), Convert.ToDouble(v3));
+                // the largest face. Without the script (and the files it writes), the centroid is
+                // read from the body's mass properties.
+                Point tablePosOrigin = body.MassProperties.Center;
+                string v1, v2, v3;
+                if (PythonRunner.RunPythonFile(Path.Combine(path, @"centroid.scscript")))
+                {
+                    v1 = File.ReadAllText(Path.Combine(path, "centroidX.txt"));
+                    v2 = File.ReadAllText(Path.Combine(path, "centroidY.txt"));
+                    v3 = File.ReadAllText(Path.Combine(path, "centroidZ.txt"));
+                    tablePosOrigin = Point.Create(Convert.ToDouble(v1), Convert.ToDouble(v2), Convert.ToDouble(v3));
+                }
                 Frame tablePos = Frame.Create(tablePosOrigin, tableDirX, tableDirZ);
 
                 //Step 3 im pos in initial part in order to compare sheets or components
@@ -250,9 +255,9 @@ namespace SpaceClaim.Api.V22.Examples
                 //loop for comparison
                 foreach (DesignBody body1st in CompBodies)
                 {
-                    // Bodies on the "divers" layer are left out of the comparison. The reference
-                    // body itself is not left out, so it matches itself.
-                    if (body1st.Layer.Name.ToString() == "divers")
+                    // Bodies on the "divers" layer and the reference body itself are left out of
+                    // the comparison.
+                    if (body1st.Layer.Name.ToString() == "divers" || body1st == body)
                     {
                         continue;
                     }
@@ -360,11 +365,14 @@ namespace SpaceClaim.Api.V22.Examples
                         Window.ActiveWindow.ActiveContext.Selection = objects;
 
                         //build script
-                        PythonRunner.RunPythonFile(Path.Combine(path, @"centroid.scscript"));
-                        v1 = File.ReadAllText(Path.Combine(path, "centroidX.txt"));
-                        v2 = File.ReadAllText(Path.Combine(path, "centroidY.txt"));
-                        v3 = File.ReadAllText(Path.Combine(path, "centroidZ.txt"));
-                        tablePosOrigin = Point.Create(Convert.ToDouble(v1), Convert.ToDouble(v2), Convert.ToDouble(v3));
+                        tablePosOrigin = body1st.MassProperties.Center;
+                        if (PythonRunner.RunPythonFile(Path.Combine(path, @"centroid.scscript")))
+                        {
+                            v1 = File.ReadAllText(Path.Combine(path, "centroidX.txt"));
+                            v2 = File.ReadAllText(Path.Combine(path, "centroidY.txt"));
+                            v3 = File.ReadAllText(Path.Combine(path, "centroidZ.txt"));
+                            tablePosOrigin = Point.Create(Convert.ToDouble(v1), Convert.ToDouble(v2), Convert.ToDouble(v3));
+                        }
                         Frame tablePos1 = Frame.Create(tablePosOrigin, tableDirX1, tableDirZ1);
 
                         //Step 4 : create reference Matrix of comparison
@@ -446,7 +454,7 @@ namespace SpaceClaim.Api.V22.Examples
                                         //// apply
                                         Body myTool1 = shapeForItSelf.Copy();
                                         //apply multiple transfromation to check for comp
-                                        myTool1.Transform(Matrix.CreateRotation(Line.Create(tablePosOrigin, tableDirX), (Math.PI / 180.0) * (90 * b)));
+                                        myTool1.Transform(Matrix.CreateRotation(Line.Create(tablePosOrigin, tableDirX1), (Math.PI / 180.0) * (90 * b)));
                                         myTool1.Fuse(subShape3, true, null);
                                         isSymmetric = myTool1.IsManifold;
                                     }
@@ -462,7 +470,7 @@ namespace SpaceClaim.Api.V22.Examples
                                     comp1.Transform(matComp); // new assy poisition
                                     // The extra rotation uses the same axis and quarter-turn count
                                     // that made the fuse manifold.
-                                    comp1.Transform(Matrix.CreateRotation(Line.Create(tablePosOrigin, tableDirX), (Math.PI / 180.0) * (90 * z)));// additional transformation for sym parts
+                                    comp1.Transform(Matrix.CreateRotation(Line.Create(tablePosOrigin, tableDirX1), (Math.PI / 180.0) * (90 * z)));// additional transformation for sym parts
                                     // This break ends the comparison loop for the current
                                     // reference body.
                                     break;
