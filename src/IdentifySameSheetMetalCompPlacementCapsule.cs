@@ -170,7 +170,7 @@ namespace SpaceClaim.Api.V22.Examples
 				Direction refV=Direction.Zero;
 				
 				// A reference whose longest edge is a circle gets no frame and is skipped.
-				if(maxEdge.Shape.Geometry.ToString()=="Circle")
+				if(maxEdge.Shape.Geometry.ToString()=="SpaceClaim.Api.V22.Geometry.Circle")
 				{
 					
 					continue;
@@ -266,16 +266,17 @@ namespace SpaceClaim.Api.V22.Examples
 					if(H1.SetEquals(li2))
 					{
 						// A matched body is marked so it is not matched again, and its component
-						// is queued for deletion.
+						// is queued for deletion; the branches that place no copy take it off the
+						// queue.
 						CustomPartProperty.Create(comp2.Content.Master, "done", "ok");
 						liste.Add(comp2);
 						
 						Direction direct2=Direction.DirX;
 						Direction refV2=Direction.DirY;
 						
-						if(longestEdge.Shape.Geometry.ToString()=="Circle")
+						if(longestEdge.Shape.Geometry.ToString()=="SpaceClaim.Api.V22.Geometry.Circle")
 						{
-							
+							liste.Remove(comp2);
 							continue;
 						}
 						
@@ -321,6 +322,7 @@ namespace SpaceClaim.Api.V22.Examples
 						if (isClosed && Body1.PieceCount > 1)
 						{
 							MessageBox.Show("le composant contient plusieurs pièces");
+							liste.Remove(comp2);
 						}
 						
 						if(isClosed && Body1.PieceCount == 1)
@@ -405,6 +407,7 @@ namespace SpaceClaim.Api.V22.Examples
 									// leaves the pair unplaced.
 									MessageBox.Show("composant mal aligné! - Pièce symétrique ? ");
 									bodies.Remove(body2.Master);
+									liste.Remove(comp2);
 									
 								}
 							}
