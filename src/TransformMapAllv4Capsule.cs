@@ -674,12 +674,9 @@ namespace SpaceClaim.Api.V22.Examples
                                 {
                                     if (moving_part_ori_matrix.Equals(Matrix.Identity))
                                     {
-                                        // When the fixed part has its own placement, alignmatrix
-                                        // is applied after the moving frame mapping rather than
-                                        // before it, unlike the identity case above.
                                         comp.Transform(calc_fix_fra_to_origin_fra.Inverse);
-                                        comp.Transform(calc_mov_fra_to_origin_fra);
                                         comp.Transform(alignmatrix);
+                                        comp.Transform(calc_mov_fra_to_origin_fra);
                                         comp.Transform(moving_part_ori_matrix);
 
                                     }
@@ -687,8 +684,8 @@ namespace SpaceClaim.Api.V22.Examples
                                     if (!moving_part_ori_matrix.Equals(Matrix.Identity))
                                     {
                                         comp.Transform(calc_fix_fra_to_origin_fra.Inverse);
-                                        comp.Transform(calc_mov_fra_to_origin_fra);
                                         comp.Transform(alignmatrix);
+                                        comp.Transform(calc_mov_fra_to_origin_fra);
                                         comp.Transform(moving_part_ori_matrix);
                                     }
 
