@@ -1,0 +1,159 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using SpaceClaim.Api.V22;
+using SpaceClaim.Api.V22.Geometry;
+using SpaceClaim.Api.V22.Modeler;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>Identifying identical sheet parts and placing them again as instances of one part,
+    /// and the tangent-chain check.</summary>
+    public class IdentifyTests : AddInTest
+    {
+        /// <summary>A plate 5 mm thick bent up at 90° round a 5 mm inner radius: flanges of 150 and
+        /// 60 mm, 100 mm wide.</summary>
+        static Body BentPlate()
+        {
+            const double t = 0.005, r = 0.005, a = 0.15, h = 0.06;
+            Point P(double x, double z) => Point.Create(x, 0, z);
+            Frame axis = Frame.Create(P(a, r + t), Direction.DirX, Direction.DirZ);
+            var profile = new ITrimmedCurve[]
+            {
+                CurveSegment.Create(P(0, 0), P(a, 0)),
+                CurveSegment.Create(Circle.Create(axis, r + t), Interval.Create(-Math.PI / 2, 0)),
+                CurveSegment.Create(P(a + r + t, r + t), P(a + r + t, h)), CurveSegment.Create(P(a + r + t, h), P(a + r, h)),
+                CurveSegment.Create(P(a + r, h), P(a + r, r + t)),
+                CurveSegment.Create(Circle.Create(axis, r), Interval.Create(-Math.PI / 2, 0)),
+                CurveSegment.Create(P(a, t), P(0, t)), CurveSegment.Create(P(0, t), P(0, 0)),
+            };
+            return Body.ExtrudeProfile(new Profile(Plane.Create(Frame.Create(Point.Origin, Direction.DirX, Direction.DirZ)), profile), 0.1);
+        }
+
+        static readonly Matrix Turned = Matrix.CreateTranslation(Vector.Create(0.5, 0.2, 0.1))
+            * Matrix.CreateRotation(Line.Create(Point.Origin, Direction.DirZ), Math.PI / 2)
+            * Matrix.CreateRotation(Line.Create(Point.Origin, Direction.DirX), 0.7);
+
+        /// <summary>Plates a and b, the same plate (b turned and moved), and a bent plate, each its
+        /// own part.</summary>
+        static List<Component> Plates(bool sheetMetal = false)
+        {
+            Document doc = NewDocument();
+            var parts = new List<Component>
+            {
+                AddPart(doc.MainPart, "a", Box(0.2, 0.1, 0.005)),
+                AddPart(doc.MainPart, "b", Box(0.2, 0.1, 0.005), Turned),
+                AddPart(doc.MainPart, "other", BentPlate(), Matrix.CreateTranslation(Vector.Create(0, 0.5, 0))),
+            };
+            if (sheetMetal)
+                parts.ForEach(c => c.Template.ConvertToSheetMetal());
+            return parts;
+        }
+
+        /// <summary>The world corners of a component's bodies.</summary>
+        static List<Point> Corners(IComponent c) => c.Content.Bodies.SelectMany(b => b.Shape.Vertices.Select(v => v.Position)).ToList();
+
+        static bool On(IComponent c, List<Point> corners) => Corners(c).Count == corners.Count && Corners(c).All(corners.Contains);
+
+        /// <summary>Runs the command on the plates: afterwards the main part holds one component on
+        /// each plate, those on a and b of one template, the other of its own. Returns them.</summary>
+        static List<Component> RunOnPlates(string id, List<Component> plates, params string[] messages)
+        {
+            Part main = plates[0].Parent;
+            var corners = plates.Select(Corners).ToList();
+
+            Assert.Equal(messages, Answering(() => Run(id)));
+
+            var placed = corners.Select(p => main.Components.Single(c => On(c, p))).ToList();
+            Assert.Equal(3, main.Components.Count);
+            Assert.Same(placed[0].Template, placed[1].Template);
+            Assert.NotSame(placed[0].Template, placed[2].Template);
+            return placed;
+        }
+
+        [Theory]
+        [InlineData("EvleNia.IdentifyC")]
+        [InlineData("SheetWorks_v25r1.IdentifySameSheetMetalComp")]
+        public void IdentifyCPlacesIdenticalBodiesAsComponentsOfOnePart(string id)
+        {
+            List<Component> placed = RunOnPlates(id, Plates(), " Attention : Cette fonction supprime la structure afin de récupérer des corps");
+
+            Assert.Equal(new[] { "a", "a", "other" }, placed.Select(c => c.Template.Name));
+        }
+
+        [Fact]
+        public void IdentifySameSheetMetalCompPlacementReplacesTheCopyAndCountsQty()
+        {
+            List<Component> plates = Plates(true);
+
+            List<Component> placed = RunOnPlates("SheetWorks_v25r1.IdentifySameSheetMetalCompPlacement", plates);
+
+            Assert.Same(plates[0], placed[0]);
+            Assert.Equal(new[] { "2", "2", "1" }, placed.Select(c => c.Template.CustomProperties["Qty"].Value.ToString()));
+        }
+
+        /// <summary>A body of the same signature that the fuse check does not place (its part's
+        /// body lies elsewhere), and parts whose longest edge is a circle, keep their components.</summary>
+        [Fact]
+        public void IdentifySameSheetMetalCompPlacementKeepsWhatItCannotPlace()
+        {
+            Document doc = NewDocument();
+            Body Disc() => Body.ExtrudeProfile(new Profile(Plane.PlaneXY, new ITrimmedCurve[] { CurveSegment.Create(Circle.Create(Frame.World, 0.05)) }), 0.005);
+            var parts = new List<Component>
+            {
+                AddPart(doc.MainPart, "a", Box(0.2, 0.1, 0.005)),
+                AddPart(doc.MainPart, "b", Box(0.2, 0.1, 0.005, Vector.Create(0.5, 0, 0))),
+                AddPart(doc.MainPart, "c", Disc()),
+                AddPart(doc.MainPart, "d", Disc(), Matrix.CreateTranslation(Vector.Create(0, 0.5, 0))),
+            };
+            parts.ForEach(c => c.Template.ConvertToSheetMetal());
+
+            Assert.Equal(new[] { "le composant contient plusieurs pièces" }, Answering(() => Run("SheetWorks_v25r1.IdentifySameSheetMetalCompPlacement")));
+
+            Assert.Equal(parts, doc.MainPart.Components);
+            Assert.Equal(Vector.Create(0, 0.5, 0), parts[3].Placement.Translation);
+            Assert.All(parts, c => Assert.Equal("1", c.Template.CustomProperties["Qty"].Value.ToString()));
+        }
+
+        [Theory]
+        [InlineData("SheetWorks_v25r1.TransformMapAllv4")]
+        [InlineData("SheetWorks_v25r1.TransformMapAllFramePointsPositionTest")]
+        public void TransformMapAllv4ReplacesTheCopyByAnInstanceOfTheFirst(string id)
+        {
+            List<Component> plates = Plates();
+
+            List<Component> placed = RunOnPlates(id, plates);
+
+            Assert.Same(plates[0], placed[0]);
+            Assert.Same(plates[2], placed[2]);
+        }
+
+        /// <summary>The first part placed by its component, the copy's bent plate turned and moved
+        /// in its own part: principal frames and the turn that makes them meet place the instance.</summary>
+        [Fact]
+        public void TransformMapAllv4PlacesThePlacedFirstPartOnACopyTurnedInItsPart()
+        {
+            Document doc = NewDocument();
+            Body turned = BentPlate();
+            turned.Transform(Turned);
+            Component first = AddPart(doc.MainPart, "first", BentPlate(), Matrix.CreateTranslation(Vector.Create(0, 0, 1)));
+            List<Point> spot = Corners(AddPart(doc.MainPart, "copy", turned));
+
+            Run("SheetWorks_v25r1.TransformMapAllv4");
+
+            Assert.Equal(new[] { first.Template, first.Template }, doc.MainPart.Components.Select(c => c.Template));
+            Assert.True(On(doc.MainPart.Components.Last(), spot));
+        }
+
+        [Fact]
+        public void TestTangentCountsTheLargestFaceThenItsTangentChain()
+        {
+            List<Component> plates = Plates();
+            IDesignFace flange = ((IComponent)plates[2]).Content.Bodies.Single().Faces.OrderByDescending(f => f.Area).First();
+            Select(flange);
+
+            Assert.Equal(new[] { "1", "3" }, Answering(() => Run("SheetWorks_v25r1.test_tangent")));
+        }
+    }
+}
