@@ -50,7 +50,7 @@ namespace Tests
         static readonly string[] UngatedIds =
         {
             "SheetWorks_v25r1.activation", "SheetWorks_v25r1.CreateStructure", "EvleNia.IdentifyC",
-            "SheetWorks_v25r1.IdentifySameSheetMetalCompPlacement", "SheetWorks_v25r1.test_tangent",
+            "SheetWorks_v25r1.IdentifySameSheetMetalCompPlacement", "SheetWorks_v25r1.IdentifySameSheetMetalComp", "SheetWorks_v25r1.test_tangent",
         };
 
         [Fact]
