@@ -1,7 +1,9 @@
+// Stand-in for the CAD host's command data (SpaceClaim.Api.V22.Extensibility.CommandData<T>),
+// written from the add-in's calls only.
 using System.IO;
 using System.Xml.Serialization;
 
-namespace SpaceClaim.Api.V22.Examples
+namespace SpaceClaim.Api.V22.Extensibility
 {
     /// <summary>
     /// Data that a command keeps in its execution context (for example in a journal), written as
