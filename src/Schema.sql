@@ -12,7 +12,7 @@ CREATE TABLE Matiere (
 -- Default bend table by material and thickness (Vauto reads the name, column 2).
 CREATE TABLE BendTableDefaut (
     matiereID TEXT NOT NULL,         -- material name
-    epaisseurID TEXT NOT NULL,       -- thickness in mm as the add-in writes it: '2', '1.5'
+    epaisseurID TEXT NOT NULL,       -- thickness in mm as the add-in writes it with the machine's number format: '2', '1.5' (or '1,5')
     bendtable TEXT NOT NULL          -- bend table name
 );
 

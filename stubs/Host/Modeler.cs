@@ -273,8 +273,10 @@ namespace SpaceClaim.Api.V22.Modeler
         public double Volume => Math.Abs(MeshMath.Volume(AllFacets));
         public double SurfaceArea => faceList.Sum(f => f.Area);
         public MassProperties MassProperties => new MassProperties(AllFacets);
-        public bool IsClosed => edgeList.All(e => e.faces.Count == 2);
-        public bool IsManifold => edgeList.All(e => e.faces.Count <= 2);
+        /// <summary>How many fins use each edge: two on a closed body (a seam twice in one face).</summary>
+        Dictionary<Edge, int> FinCounts => faceList.SelectMany(f => f.loopList).SelectMany(l => l.Fins).GroupBy(fin => fin.Edge).ToDictionary(g => g.Key, g => g.Count());
+        public bool IsClosed => FinCounts.Values.All(n => n == 2);
+        public bool IsManifold => FinCounts.Values.All(n => n <= 2);
         public int PieceCount => Pieces().Count;
 
         public Box GetBoundingBox(Matrix trans)
