@@ -85,9 +85,10 @@ static class Program
             using (var dialog = new Form { Text = page.Command.Text, Width = 900, Height = 700 })
             {
                 Control control = page.CreateControl();
-                control.Dock = DockStyle.Fill;
+                var scroll = new Panel { Dock = DockStyle.Fill, AutoScroll = true };
                 var ok = new Button { Text = "OK", DialogResult = DialogResult.OK, Dock = DockStyle.Bottom };
-                dialog.Controls.Add(control);
+                scroll.Controls.Add(control);
+                dialog.Controls.Add(scroll);
                 dialog.Controls.Add(ok);
                 dialog.AcceptButton = ok;
                 page.OnLoad(control);
