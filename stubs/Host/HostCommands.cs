@@ -40,13 +40,13 @@ namespace SpaceClaim.Api.V22
                 doc.Save();
         }
 
-        /// <summary>Makes the parts of the selected objects sheet metal.</summary>
+        /// <summary>Makes the parts of the selected objects (or of the selected components) sheet metal.</summary>
         static void ConvertSelection()
         {
             Window window = Window.ActiveWindow;
             if (window == null)
                 return;
-            foreach (Part part in window.ActiveContext.Selection.Select(o => o.GetAncestor<IPart>()?.Master).Where(p => p != null).Distinct())
+            foreach (Part part in window.ActiveContext.Selection.Select(o => o is IComponent c ? c.Content.Master : o.GetAncestor<IPart>()?.Master).Where(p => p != null).Distinct())
                 if (part.Type != PartType.SheetMetal && part.Bodies.Count > 0)
                     part.ConvertToSheetMetal();
         }
