@@ -105,11 +105,6 @@ namespace SpaceClaim.Api.V22
             Document.Touch();
         }
 
-        internal override void OnDeleted()
-        {
-            ((Part)ParentMaster).annotations.Remove(this);
-        }
-
         internal override DocObjectGeneral CreateGeneral(ComponentGeneral context) => new DatumPlaneGeneral(this, context);
     }
 
@@ -214,11 +209,6 @@ namespace SpaceClaim.Api.V22
         {
             CharacterSpacing = spacing;
         }
-
-        internal override void OnDeleted()
-        {
-            Owner.Annotations.Remove(this);
-        }
     }
 
     public interface ICoordinateSystem : IDocObject
@@ -243,11 +233,6 @@ namespace SpaceClaim.Api.V22
 
         public string Name { get; set; }
         public Frame Frame { get; private set; }
-
-        internal override void OnDeleted()
-        {
-            ((Part)ParentMaster).annotations.Remove(this);
-        }
 
         internal override DocObjectGeneral CreateGeneral(ComponentGeneral context) => new CoordinateSystemGeneral(this, context);
     }
@@ -288,11 +273,6 @@ namespace SpaceClaim.Api.V22
             Line = Line.Create(trans * Line.Origin, trans * Line.Direction);
             Document.Touch();
         }
-
-        internal override void OnDeleted()
-        {
-            ((Part)ParentMaster).annotations.Remove(this);
-        }
     }
 
     public class Table : DocObject
@@ -324,11 +304,6 @@ namespace SpaceClaim.Api.V22
         internal void MakeColumns()
         {
             Columns = Enumerable.Range(0, ColumnCount).Select(i => new TableColumn { Width = ColumnWidth }).ToList();
-        }
-
-        internal override void OnDeleted()
-        {
-            ((IAnnotationParentMaster)ParentMaster).Annotations.Remove(this);
         }
     }
 

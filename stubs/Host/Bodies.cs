@@ -208,14 +208,6 @@ namespace SpaceClaim.Api.V22
         public string Name { get; set; }
         public DesignCurve Master => this;
 
-        internal override void OnDeleted()
-        {
-            if (ParentMaster is DatumPlane plane)
-                plane.Annotations.Remove(this);
-            else
-                ((Part)ParentMaster).annotations.Remove(this);
-        }
-
         internal override DocObjectGeneral CreateGeneral(ComponentGeneral context) => new DesignCurveGeneral(this, context);
     }
 

@@ -120,8 +120,14 @@ namespace SpaceClaim.Api.V22
             doc?.Touch();
         }
 
+        /// <summary>Takes the object off its owner's list; by default the annotations of its part
+        /// or of its annotation owner (datum plane, drawing sheet).</summary>
         internal virtual void OnDeleted()
         {
+            if (ParentMaster is Part part)
+                part.annotations.Remove(this);
+            else if (ParentMaster is IAnnotationParentMaster owner)
+                owner.Annotations.Remove(this);
         }
 
         /// <summary>This master as seen through a component occurrence.</summary>
