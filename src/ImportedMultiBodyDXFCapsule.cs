@@ -405,9 +405,9 @@ namespace SpaceClaim.Api.V22.Examples
                     }
                     if (Properties.Settings.Default.nameDXF_Combo1Text.Equals(Resources.FileNameNameText))
                     {
-                        // Slots 1, 4 and 5 take the name of the folded part behind the flat
-                        // pattern, while slots 2 and 3 use item.Master.DisplayName.
-                        inputMaterialCourant = item.Master.FlatPattern.FoldedPart.DisplayName;
+                        // Slots 1, 4 and 5 take the name of the folded part behind the unfold
+                        // window's flat pattern, while slots 2 and 3 use item.Master.DisplayName.
+                        inputMaterialCourant = activeDocument_unfold.Master.FlatPattern.FoldedPart.DisplayName;
                     }
                     if (Properties.Settings.Default.nameDXF_Combo1Text.Equals(Resources.FileNameQtyText))
                     {
@@ -630,7 +630,7 @@ namespace SpaceClaim.Api.V22.Examples
                     }
                     if (Properties.Settings.Default.nameDXF_Combo4Text.Equals(Resources.FileNameNameText))
                     {
-                        inputMaterial4 = item.Master.FlatPattern.FoldedPart.DisplayName;
+                        inputMaterial4 = activeDocument_unfold.Master.FlatPattern.FoldedPart.DisplayName;
                     }
                     if (Properties.Settings.Default.nameDXF_Combo4Text.Equals(Resources.FileNameQtyText))
                     {                        
@@ -703,7 +703,7 @@ namespace SpaceClaim.Api.V22.Examples
                     }
                     if (Properties.Settings.Default.nameDXF_Combo5Text.Equals(Resources.FileNameNameText))
                     {
-                        inputMaterial5 = item.Master.FlatPattern.FoldedPart.DisplayName;
+                        inputMaterial5 = activeDocument_unfold.Master.FlatPattern.FoldedPart.DisplayName;
                     }
                     if (Properties.Settings.Default.nameDXF_Combo5Text.Equals(Resources.FileNameQtyText))
                     {                       

@@ -169,7 +169,7 @@ namespace SpaceClaim.Api.V22.Examples
           
                     // A minimum looked up by bend table takes priority; the lookup by thickness
                     // only runs when this one yields 0.
-                    if (part.Master.SheetMetal.BendTable != "")
+                    if (!string.IsNullOrEmpty(part.Master.SheetMetal.BendTable))
                     {
                         string bendtableID = (string)part.Master.SheetMetal.BendTable;
                         SQLiteConnection database = new SQLiteConnection("Data Source=" + SpaceClaim.Api.V22.Examples.Properties.Settings.Default.textBoxDataBase);

@@ -221,26 +221,22 @@ namespace Tests
         public void ImportedMultiBodyDXFWritesTheFlatOutlineOfEachSheetMetalPartAndReopensIt()
         {
             Document doc = NewDocument();
-            Component a = SheetPart(doc, "qty2", 0.1, 0.05, 0.002);
-            a.Template.Material = DocumentMaterial.Create(doc, "S235", 7850);
-            CustomPartProperty.Create(a.Template, "Qty", 2);
-            SheetPart(doc, "qty1", 0.2, 0.1, 0.0015, Vector.Create(0, 0.3, 0));
+            SheetPart(doc, "plate", 0.1, 0.05, 0.002);
+            SheetPart(doc, "cover", 0.2, 0.1, 0.0015, Vector.Create(0, 0.3, 0));
             AddPart(doc.MainPart, "block", Box(0.02, 0.02, 0.02));
             doc.SaveAs(Path.Combine(Folder, "asm.scdoc"));
-            Settings.Default.nameDXF_Combo1Text = Resources.FileNameMaterialText;
-            Settings.Default.nameDXF_Combo2Text = Resources.FileNameThicknessText;
-            Settings.Default.nameDXF_Combo3Text = Resources.FileNameQtyText;
             Settings.Default.OuvertureAutoDXF = true;
 
+            // the default name slots: the part's name, then its thickness
             Run("SheetWorks_v25r1.ImportedMultiBodyDXF");
 
             string t = Resources.ThicknessAbreviationText;
-            Assert.Equal(new[] { $"S235_{t}2_{Resources.QtyText}2.dxf", $"{t}1,5.dxf" }, DxfFiles());
-            Dxf dxf = ReadDxf(Path.Combine(Folder, $"S235_{t}2_{Resources.QtyText}2.dxf"));
+            Assert.Equal(new[] { $"cover_{t}1,5.dxf", $"plate_{t}2.dxf" }, DxfFiles());
+            Dxf dxf = ReadDxf(Path.Combine(Folder, $"plate_{t}2.dxf"));
             Assert.Equal(4, dxf.Entities.Count(e => e[0] == "LINE"));
             Near(0.1, dxf.Length);
             Near(0.05, dxf.Width);
-            Assert.Single(Document.AllDocuments, d => d.Path.EndsWith($"{t}1,5.dxf"));
+            Assert.Single(Document.AllDocuments, d => d.Path.EndsWith($"cover_{t}1,5.dxf"));
         }
 
         [Fact]
@@ -294,10 +290,8 @@ namespace Tests
             Document doc = NewDocument();
             Component byTable = SheetPart(doc, "narrow", 0.1, 0.02, 0.003);
             byTable.Template.SheetMetal.BendTable = "V8";
-            Component byThickness = SheetPart(doc, "strip", 0.1, 0.008, 0.002, Vector.Create(0, 0.3, 0));
-            Component wide = SheetPart(doc, "wide", 0.1, 0.05, 0.002, Vector.Create(0, 0.6, 0));
-            foreach (Component c in new[] { byThickness, wide })
-                c.Template.SheetMetal.BendTable = "";
+            SheetPart(doc, "strip", 0.1, 0.008, 0.002, Vector.Create(0, 0.3, 0));
+            SheetPart(doc, "wide", 0.1, 0.05, 0.002, Vector.Create(0, 0.6, 0));
 
             Answering(() => Run("SheetWorks_v25r1.shortbend_assembly"));
 
