@@ -40,6 +40,9 @@ namespace SpaceClaim.Api.V22.Examples
                 switch (ret)
                 {
                     case LexActivator.LA_OK:
+                    case LexActivator.LA_EXPIRED:
+                    case LexActivator.LA_SUSPENDED:
+                    case LexActivator.LA_GRACE_PERIOD_OVER:
                         string ok = "License is activated: " + ret.ToString();
                         command.IsEnabled = true;
                         break;
