@@ -2538,7 +2538,7 @@ namespace SpaceClaim.Api.V22.Examples
 
         /// <summary>
         /// This sets the layer, then writes "classification" = "tube" and "ProfilName" on the
-        /// master of the part behind the body's component. Existing values are overwritten and
+        /// master of the body's part. Existing values are overwritten and
         /// missing ones are created. The tags live on the part master, so every body of that part
         /// shares them, and a later body of the same part overwrites ProfilName.
         /// </summary>
@@ -2546,22 +2546,22 @@ namespace SpaceClaim.Api.V22.Examples
         {
             mybody.Master.Layer = layerTube;
 
-            if (mybody.GetAncestor<IComponent>().Content.Master.CustomProperties.ContainsKey("classification"))
+            if (mybody.GetAncestor<IPart>().Master.CustomProperties.ContainsKey("classification"))
             {
-                mybody.GetAncestor<IComponent>().Content.Master.CustomProperties["classification"].Value = "tube";
+                mybody.GetAncestor<IPart>().Master.CustomProperties["classification"].Value = "tube";
             }
             else
             {
-                CustomPartProperty.Create(mybody.GetAncestor<IComponent>().Content.Master, "classification", "tube");
+                CustomPartProperty.Create(mybody.GetAncestor<IPart>().Master, "classification", "tube");
             }
 
-            if (mybody.GetAncestor<IComponent>().Content.Master.CustomProperties.ContainsKey("ProfilName"))
+            if (mybody.GetAncestor<IPart>().Master.CustomProperties.ContainsKey("ProfilName"))
             {
-                mybody.GetAncestor<IComponent>().Content.Master.CustomProperties["ProfilName"].Value = profilName;
+                mybody.GetAncestor<IPart>().Master.CustomProperties["ProfilName"].Value = profilName;
             }
             else
             {
-                CustomPartProperty.Create(mybody.GetAncestor<IComponent>().Content.Master, "ProfilName", profilName);
+                CustomPartProperty.Create(mybody.GetAncestor<IPart>().Master, "ProfilName", profilName);
             }
         }
 
@@ -2573,13 +2573,13 @@ namespace SpaceClaim.Api.V22.Examples
         {
             mybody.Master.Layer = layerSheet;
 
-            if (mybody.GetAncestor<IComponent>().Content.Master.CustomProperties.ContainsKey("classification"))
+            if (mybody.GetAncestor<IPart>().Master.CustomProperties.ContainsKey("classification"))
             {
-                mybody.GetAncestor<IComponent>().Content.Master.CustomProperties["classification"].Value = "sheet";
+                mybody.GetAncestor<IPart>().Master.CustomProperties["classification"].Value = "sheet";
             }
             else
             {
-                CustomPartProperty.Create(mybody.GetAncestor<IComponent>().Content.Master, "classification", "sheet");
+                CustomPartProperty.Create(mybody.GetAncestor<IPart>().Master, "classification", "sheet");
             }
         }
 

@@ -54,9 +54,12 @@ namespace Tests
             Component plate = AddPart(doc.MainPart, "plate", Box(0.3, 0.2, 0.005));
             Component tube = AddPart(doc.MainPart, "tube", Tube(0.08, 0.04, 0.003, 0.006, 1.0), Matrix.CreateTranslation(Vector.Create(0.5, 0, 0)));
             Component small = AddPart(doc.MainPart, "small", Box(0.01, 0.01, 0.01));
+            DesignBody loose = DesignBody.Create(doc.MainPart, "loose", Box(0.2, 0.1, 0.004, Vector.Create(0, 0.5, 0)));
 
             Run("SheetWorks_v25r1.ClassifyScriptSheet");
 
+            Assert.Equal("sheet", loose.Layer.Name);
+            Assert.Equal("sheet", Property(doc.MainPart, "classification"));
             Assert.Equal("sheet", plate.Template.Bodies.First().Layer.Name);
             Assert.Equal("sheet", Property(plate.Template, "classification"));
             Assert.Equal("tube", tube.Template.Bodies.First().Layer.Name);
