@@ -66,7 +66,7 @@ namespace SpaceClaim.Api.V22.Examples
             Document doc = Window.ActiveWindow.Document;
             Layer layerTube = doc.GetLayer("tube");
             Layer layerSheet = doc.GetLayer("sheet");
-            Layer layerCouldBeSheetMetal = doc.GetLayer("CouldBeSheetMetal");
+            Layer layerCouldBeSheetMetal = doc.GetLayer("CouldBeSheetMetalet");
             Layer layerDivers = doc.GetLayer("divers");
             Layer layerMulti = doc.GetLayer("multi");
             Color colorSheet = Settings.Default.CB_color_sheetText;

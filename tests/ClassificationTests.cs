@@ -45,6 +45,26 @@ namespace Tests
             return Body.ExtrudeProfile(new Profile(Plane.PlaneXY, curves), l);
         }
 
+        /// <summary>A plate 5 mm thick bent up at 90° round a 5 mm inner radius, flanges of 150 and
+        /// 60 mm, 100 mm wide; the free end of the long flange is chamfered, so one side of it is
+        /// the largest face.</summary>
+        static Body ChamferedBentPlate()
+        {
+            const double t = 0.005, r = 0.005, a = 0.15, h = 0.06;
+            Point P(double x, double z) => Point.Create(x, 0, z);
+            Frame axis = Frame.Create(P(a, r + t), Direction.DirX, Direction.DirZ);
+            var profile = new ITrimmedCurve[]
+            {
+                CurveSegment.Create(P(0, 0), P(a, 0)),
+                CurveSegment.Create(Circle.Create(axis, r + t), Interval.Create(-Math.PI / 2, 0)),
+                CurveSegment.Create(P(a + r + t, r + t), P(a + r + t, h)), CurveSegment.Create(P(a + r + t, h), P(a + r, h)),
+                CurveSegment.Create(P(a + r, h), P(a + r, r + t)),
+                CurveSegment.Create(Circle.Create(axis, r), Interval.Create(-Math.PI / 2, 0)),
+                CurveSegment.Create(P(a, t), P(t, t)), CurveSegment.Create(P(t, t), P(0, 0)),
+            };
+            return Body.ExtrudeProfile(new Profile(Plane.Create(Frame.Create(Point.Origin, Direction.DirX, Direction.DirZ)), profile), 0.1);
+        }
+
         static string Property(Part part, string key) => part.CustomProperties.ContainsKey(key) ? part.CustomProperties[key].Value.ToString() : null;
 
         [Fact]
@@ -90,9 +110,15 @@ namespace Tests
             Component.Create(doc.MainPart, assembly);
             Component plate = AddPart(assembly, "plate", Box(0.3, 0.2, 0.004));
             Component block = AddPart(assembly, "block", Box(0.1, 0.1, 0.1));
+            Component bent = AddPart(assembly, "bent", ChamferedBentPlate(), Matrix.CreateTranslation(Vector.Create(0, 0.5, 0)));
 
             Run("SheetWorks_v25r1.ImportedMultiBodyClassifySheetMetalPart");
+            // a second run keeps the layer (and what the user set on it)
+            Layer couldBe = bent.Template.Bodies.First().Layer;
+            Run("SheetWorks_v25r1.ImportedMultiBodyClassifySheetMetalPart");
 
+            Assert.Equal("CouldBeSheetMetal", Property(bent.Template, "classification"));
+            Assert.Same(couldBe, bent.Template.Bodies.First().Layer);
             Assert.Equal("sheet", plate.Template.Bodies.First().Layer.Name);
             Assert.Equal("sheet", Property(plate.Template, "classification"));
             Assert.Equal("divers", block.Template.Bodies.First().Layer.Name);
