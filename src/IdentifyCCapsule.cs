@@ -471,9 +471,6 @@ namespace SpaceClaim.Api.V22.Examples
                                     // The extra rotation uses the same axis and quarter-turn count
                                     // that made the fuse manifold.
                                     comp1.Transform(Matrix.CreateRotation(Line.Create(tablePosOrigin, tableDirX1), (Math.PI / 180.0) * (90 * z)));// additional transformation for sym parts
-                                    // This break ends the comparison loop for the current
-                                    // reference body.
-                                    break;
                                     //end finding position
                                 }
                                 else

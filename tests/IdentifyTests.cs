@@ -83,6 +83,21 @@ namespace Tests
         }
 
         [Fact]
+        public void IdentifyCPlacesThreeIdenticalBentPartsOnceEach()
+        {
+            Document doc = NewDocument();
+            var corners = new[] { Matrix.Identity, Matrix.CreateRotation(Line.Create(Point.Origin, Direction.DirY), Math.PI / 2),
+                Matrix.CreateTranslation(Vector.Create(0, 0.5, 0)) }
+                .Select((m, i) => Corners(AddPart(doc.MainPart, "L" + (i + 1), BentPlate(), m))).ToList();
+
+            Answering(() => Run("EvleNia.IdentifyC"));
+
+            Assert.Equal(3, doc.MainPart.Components.Count);
+            Assert.Single(doc.MainPart.Components.Select(c => c.Template).Distinct());
+            Assert.All(corners, p => Assert.Single(doc.MainPart.Components, c => On(c, p)));
+        }
+
+        [Fact]
         public void IdentifySameSheetMetalCompPlacementReplacesTheCopyAndCountsQty()
         {
             List<Component> plates = Plates(true);
