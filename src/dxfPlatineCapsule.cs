@@ -7,8 +7,8 @@ namespace SpaceClaim.Api.V22.Examples
 {
     /// <summary>
     /// Sets the selected structure up as a sheet-metal part file for the DXF commands: runs
-    /// convertirCompPart on the selected items whose part is not sheet metal yet (it would turn
-    /// the others back).
+    /// convertirCompPart on the parts of the structure that hold bodies (or on the selected items)
+    /// whose part is not sheet metal yet (it would turn the others back).
     /// </summary>
     class dxfPlatineCapsule : CommandCapsule
     {
@@ -46,7 +46,8 @@ namespace SpaceClaim.Api.V22.Examples
         protected override void OnExecute(Command command, ExecutionContext context, Rectangle buttonRect)
         {
             SelectionContext selection = Window.ActiveWindow.ActiveContext;
-            selection.Selection = selection.Selection.Where(o => ((o as IComponent)?.Content ?? o as IPart ?? o.GetAncestor<IPart>())?.Type != PartType.SheetMetal).ToList();
+            selection.Selection = selection.Selection.SelectMany(o => o is IComponent c && c.Content.Bodies.Count == 0
+                ? c.Content.GetDescendants<IComponent>().Where(d => d.Content.Bodies.Count != 0).Cast<IDocObject>() : new[] { o }).Where(o => ((o as IComponent)?.Content ?? o as IPart ?? o.GetAncestor<IPart>())?.Type != PartType.SheetMetal).ToList();
             Command.Execute(convertirCompPartCapsule.CommandName);
         }
     }

@@ -397,18 +397,21 @@ namespace Tests
         }
 
         [Fact]
-        public void DxfPlatineMakesTheSelectedPartsSheetMetalAndLeavesThoseThatAre()
+        public void DxfPlatineMakesThePartsOfTheSelectedStructureSheetMetalAndLeavesThoseThatAre()
         {
             Document doc = NewDocument();
-            Component plain = AddPart(doc.MainPart, "Plate", Box(0.1, 0.05, T));
-            Component sheet = SheetPart(doc.MainPart, "Bracket", SharpBracket(0.1, 0.05, 0.08));
-            Select(plain, sheet);
+            Part structure = Part.Create(doc, "Structure");
+            Component selected = Component.Create(doc.MainPart, structure);
+            Component plain = AddPart(structure, "Plate", Box(0.1, 0.05, T));
+            Component sheet = SheetPart(structure, "Bracket", SharpBracket(0.1, 0.05, 0.08));
+            Select(selected);
 
             Run("SheetWorks_v25r1.dxfPlatine");
 
             Assert.Equal(PartType.SheetMetal, plain.Template.Type);
             Assert.Equal(T, plain.Template.SheetMetal.Thickness, 9);
             Assert.Equal(PartType.SheetMetal, sheet.Template.Type);
+            Assert.NotEqual(PartType.SheetMetal, structure.Type);
         }
     }
 }
