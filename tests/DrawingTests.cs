@@ -257,8 +257,12 @@ namespace Tests
 
             Run("SheetWorks_v25r1.CreateGravure");
 
-            Assert.True(plate.Template.Bodies.Sum(b => b.Shape.Volume) < volume);
             Assert.Empty(doc.MainPart.DatumPlanes);
+            // the letters' outline (the part name, 3 mm high, 6 mm apart, as the command writes it) cut through the 4 mm plate
+            Note letters = Note.Create(DatumPlane.Create(doc.MainPart, "letters", Plane.PlaneXY), PointUV.Origin, LocationPoint.Center, 0.003, "P1");
+            letters.SetCharacterSpacing(0.006);
+            double area = letters.TextOutline.Aggregate(Vector.Zero, (s, c) => s + Vector.Cross(c.StartPoint.Vector, c.EndPoint.Vector)).Magnitude / 2;
+            Assert.Equal(area * 0.004, volume - plate.Template.Bodies.Sum(b => b.Shape.Volume), 12);
         }
 
         [Fact]

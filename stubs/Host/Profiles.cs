@@ -38,10 +38,14 @@ namespace SpaceClaim.Api.V22.Modeler
 
     public partial class Body
     {
-        /// <summary>Extrudes a profile along its plane's normal.</summary>
+        /// <summary>Extrudes a profile along its plane's normal: each outer loop (a loop no other
+        /// loop encloses) is a solid of its own, the loops it encloses its holes.</summary>
         public static Body ExtrudeProfile(Profile profile, double height)
         {
-            return BodyBuilder.Prism(BodyBuilder.Loops(profile.Boundary), profile.Plane.Frame.DirZ * height);
+            var faces = new List<Face>();
+            foreach (var region in BodyBuilder.Regions(BodyBuilder.Loops(profile.Boundary), profile.Plane))
+                faces.AddRange(BodyBuilder.Prism(region, profile.Plane.Frame.DirZ * height).faceList);
+            return new Body(faces);
         }
 
         /// <summary>Sweeps a profile along a path: one prism per straight stretch of the path.</summary>
@@ -109,6 +113,29 @@ namespace SpaceClaim.Api.V22.Modeler
                 loops.Add(loop);
             }
             return loops;
+        }
+
+        /// <summary>Groups the loops of a plane into regions: an outer loop followed by the loops it
+        /// encloses. A loop is a hole only when another loop encloses it.</summary>
+        public static List<List<List<List<Point>>>> Regions(List<List<List<Point>>> loops, Plane plane)
+        {
+            bool Inside(List<List<Point>> inner, List<List<Point>> outer) => inner != outer && Encloses(Flatten(outer), inner[0][0], plane);
+            return loops.Where(l => !loops.Any(o => Inside(l, o))).Select(o => new[] { o }.Concat(loops.Where(h => Inside(h, o))).ToList()).ToList();
+        }
+
+        /// <summary>Whether a point of the plane lies inside a polygon: a ray from it along U
+        /// crosses the polygon's sides an odd number of times.</summary>
+        static bool Encloses(List<Point> poly, Point p, Plane plane)
+        {
+            PointUV o = plane.ProjectPoint(p).Param;
+            bool inside = false;
+            for (int i = 0, j = poly.Count - 1; i < poly.Count; j = i++)
+            {
+                PointUV a = plane.ProjectPoint(poly[i]).Param, b = plane.ProjectPoint(poly[j]).Param;
+                if ((a.V > o.V) != (b.V > o.V) && o.U < a.U + (o.V - a.V) * (b.U - a.U) / (b.V - a.V))
+                    inside = !inside;
+            }
+            return inside;
         }
 
         public static List<Point> Polyline(ITrimmedCurve c)
