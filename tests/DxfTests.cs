@@ -278,6 +278,17 @@ namespace Tests
         }
 
         [Fact]
+        public void SaveAsDXFWritesNothingWhenItsDialogIsCancelled()
+        {
+            Document doc = NewDocument();
+            OpenFlatPattern(SheetPart(doc.MainPart, "Bracket", SharpBracket(0.1, 0.05, 0.08)));
+
+            Assert.Single(Answering(() => Run("SheetWorks_v25r1.SaveAsDXF"), DialogResult.Cancel));
+
+            Assert.Empty(Directory.GetFiles(Folder, "*", SearchOption.AllDirectories));
+        }
+
+        [Fact]
         public void PerimeterUnfoldWritesTheFlatPatternsCutLengthSheetSizeAndBends()
         {
             Document doc = NewDocument();

@@ -22,7 +22,9 @@ namespace SpaceClaim.Api.V22
         // One value, several spellings.
         Dxf = 0, DXF = 0, dxf = 0,
         // The flat pattern's outline only.
-        DxfFlat = 1
+        DxfFlat = 1,
+        // No format chosen: what the add-in keeps when its export dialog is cancelled.
+        None = 2
     }
 
     /// <summary>The active part and selection of a window.</summary>
