@@ -147,6 +147,7 @@ namespace Tests
             Component.Create(doc.MainPart, a.Template);
             Component b = AddPart(doc.MainPart, "b", Box(0.2, 0.1, 0.0015));
             Component counted = AddPart(doc.MainPart, "b2", Box(0.2, 0.1, 0.0015));
+            Component cube = AddPart(doc.MainPart, "cube", Box(0.02, 0.02, 0.02));
             // as a quantity command leaves them: every master done, the counted copy Occ
             foreach (Component c in new[] { a, b, counted })
                 CustomPartProperty.Create(c.Template, "done", "ok");
@@ -157,12 +158,14 @@ namespace Tests
             Answering(() => Run("SheetWorks_v25r1.DXFAuto"));
 
             string b15 = $"b_{1.5}.dxf";
-            Assert.Equal(new[] { "a_2.dxf", b15 }, DxfFiles());
+            // the cube too is converted (20 mm thick) and written, its flat being itself
+            Assert.Equal(new[] { "a_2.dxf", b15, "cube_20.dxf" }, DxfFiles());
             Assert.Equal(PartType.SheetMetal, a.Template.Type);
+            Assert.Equal(PartType.SheetMetal, cube.Template.Type);
             Dxf dxf = ReadDxf(Path.Combine(Folder, b15));
             Near(0.2, dxf.Length);
             Near(0.1, dxf.Width);
-            Assert.Single(Document.AllDocuments, d => d.Path.EndsWith(b15));
+            Assert.All(DxfFiles(), f => Assert.Single(Document.AllDocuments, d => d.Path.EndsWith(f)));
         }
 
         [Fact]
