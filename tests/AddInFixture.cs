@@ -100,6 +100,36 @@ namespace Tests
             return body;
         }
 
+        /// <summary>An L-shaped bracket with a sharp fold (no bend radius), profile in XY extruded
+        /// along Z: a leg a along X (outer face y = 0), a leg b along Y (outer face x = 0), wall t,
+        /// length l.</summary>
+        protected static Body SharpBracket(double a, double b, double t, double l)
+        {
+            var p = new[] { Point.Create(0, 0, 0), Point.Create(a, 0, 0), Point.Create(a, t, 0), Point.Create(t, t, 0), Point.Create(t, b, 0), Point.Create(0, b, 0) };
+            var curves = Enumerable.Range(0, 6).Select(i => (ITrimmedCurve)CurveSegment.Create(p[i], p[(i + 1) % 6])).ToList();
+            return Body.ExtrudeProfile(new Profile(Plane.PlaneXY, curves), l);
+        }
+
+        /// <summary>A plate 5 mm thick bent up at 90° round a 5 mm inner radius: flanges of 150 and
+        /// 60 mm, 100 mm wide. A chamfer cuts the free end of the long flange, so that one side of
+        /// it is the largest face.</summary>
+        protected static Body BentPlate(double chamfer = 0)
+        {
+            const double t = 0.005, r = 0.005, a = 0.15, h = 0.06;
+            Point P(double x, double z) => Point.Create(x, 0, z);
+            Frame axis = Frame.Create(P(a, r + t), Direction.DirX, Direction.DirZ);
+            var profile = new ITrimmedCurve[]
+            {
+                CurveSegment.Create(P(0, 0), P(a, 0)),
+                CurveSegment.Create(Circle.Create(axis, r + t), Interval.Create(-Math.PI / 2, 0)),
+                CurveSegment.Create(P(a + r + t, r + t), P(a + r + t, h)), CurveSegment.Create(P(a + r + t, h), P(a + r, h)),
+                CurveSegment.Create(P(a + r, h), P(a + r, r + t)),
+                CurveSegment.Create(Circle.Create(axis, r), Interval.Create(-Math.PI / 2, 0)),
+                CurveSegment.Create(P(a, t), P(chamfer, t)), CurveSegment.Create(P(chamfer, t), P(0, 0)),
+            };
+            return Body.ExtrudeProfile(new Profile(Plane.Create(Frame.Create(Point.Origin, Direction.DirX, Direction.DirZ)), profile), 0.1);
+        }
+
         /// <summary>A part holding one body, placed as a component of the parent part.</summary>
         protected static Component AddPart(Part parent, string name, Body shape, Matrix placement = default(Matrix))
         {

@@ -36,35 +36,6 @@ namespace Tests
             }
         }
 
-        /// <summary>An L-shaped bracket with a sharp fold (no bend radius): legs a and b, wall t,
-        /// length l.</summary>
-        static Body SharpBracket(double a, double b, double t, double l)
-        {
-            var p = new[] { Point.Create(0, 0, 0), Point.Create(a, 0, 0), Point.Create(a, t, 0), Point.Create(t, t, 0), Point.Create(t, b, 0), Point.Create(0, b, 0) };
-            var curves = Enumerable.Range(0, 6).Select(i => (ITrimmedCurve)CurveSegment.Create(p[i], p[(i + 1) % 6])).ToList();
-            return Body.ExtrudeProfile(new Profile(Plane.PlaneXY, curves), l);
-        }
-
-        /// <summary>A plate 5 mm thick bent up at 90° round a 5 mm inner radius, flanges of 150 and
-        /// 60 mm, 100 mm wide; the free end of the long flange is chamfered, so one side of it is
-        /// the largest face.</summary>
-        static Body ChamferedBentPlate()
-        {
-            const double t = 0.005, r = 0.005, a = 0.15, h = 0.06;
-            Point P(double x, double z) => Point.Create(x, 0, z);
-            Frame axis = Frame.Create(P(a, r + t), Direction.DirX, Direction.DirZ);
-            var profile = new ITrimmedCurve[]
-            {
-                CurveSegment.Create(P(0, 0), P(a, 0)),
-                CurveSegment.Create(Circle.Create(axis, r + t), Interval.Create(-Math.PI / 2, 0)),
-                CurveSegment.Create(P(a + r + t, r + t), P(a + r + t, h)), CurveSegment.Create(P(a + r + t, h), P(a + r, h)),
-                CurveSegment.Create(P(a + r, h), P(a + r, r + t)),
-                CurveSegment.Create(Circle.Create(axis, r), Interval.Create(-Math.PI / 2, 0)),
-                CurveSegment.Create(P(a, t), P(t, t)), CurveSegment.Create(P(t, t), P(0, 0)),
-            };
-            return Body.ExtrudeProfile(new Profile(Plane.Create(Frame.Create(Point.Origin, Direction.DirX, Direction.DirZ)), profile), 0.1);
-        }
-
         static string Property(Part part, string key) => part.CustomProperties.ContainsKey(key) ? part.CustomProperties[key].Value.ToString() : null;
 
         [Fact]
@@ -110,7 +81,7 @@ namespace Tests
             Component.Create(doc.MainPart, assembly);
             Component plate = AddPart(assembly, "plate", Box(0.3, 0.2, 0.004));
             Component block = AddPart(assembly, "block", Box(0.1, 0.1, 0.1));
-            Component bent = AddPart(assembly, "bent", ChamferedBentPlate(), Matrix.CreateTranslation(Vector.Create(0, 0.5, 0)));
+            Component bent = AddPart(assembly, "bent", BentPlate(chamfer: 0.005), Matrix.CreateTranslation(Vector.Create(0, 0.5, 0)));
 
             Run("SheetWorks_v25r1.ImportedMultiBodyClassifySheetMetalPart");
             // a second run keeps the layer (and what the user set on it)

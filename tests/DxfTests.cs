@@ -18,16 +18,8 @@ namespace Tests
     {
         const double T = 0.002;
 
-        /// <summary>A sheet bent at a sharp 90° fold, profile in XY extruded along Z by the width:
-        /// a leg of length a along X (outer face y = 0), a leg of length b along Y (outer face x = 0).</summary>
-        static Body SharpBracket(double a, double b, double width)
-        {
-            var p = new[] { (0.0, 0.0), (a, 0.0), (a, T), (T, T), (T, b), (0.0, b) }.Select(q => Point.Create(q.Item1, q.Item2, 0)).ToList();
-            var curves = p.Select((q, i) => (ITrimmedCurve)CurveSegment.Create(q, p[(i + 1) % p.Count])).ToList();
-            return Body.ExtrudeProfile(new Profile(Plane.PlaneXY, curves), width);
-        }
-
-        /// <summary>The same bracket bent round a cylinder: inner radius r, outer radius r + T.</summary>
+        /// <summary>An L-shaped bracket of wall T bent round a cylinder (legs a along X and b along Y, outer
+        /// faces on the axes): inner radius r, outer radius r + T.</summary>
         static Body RoundBracket(double a, double b, double width, double r)
         {
             double R = r + T;
@@ -128,7 +120,7 @@ namespace Tests
         public void DXFSelectionWritesTheDevelopedPartOfTheSelectedFaceWithItsNote()
         {
             Document doc = SavedDocument();
-            Component c = SheetPart(doc.MainPart, "Bracket", SharpBracket(0.1, 0.05, 0.08));
+            Component c = SheetPart(doc.MainPart, "Bracket", SharpBracket(0.1, 0.05, T, 0.08));
             Settings.Default.SousDossierDXF = true;
             Settings.Default.comboBoxSeparator = "-";
             Settings.Default.notesUnfold = true;
@@ -188,7 +180,7 @@ namespace Tests
         public void DXFUnfoldWritesTheOpenFlatPatternIntoTheAssemblyDxfFolderAndClosesIt()
         {
             Document doc = SavedDocument();
-            Component c = SheetPart(doc.MainPart, "Bracket", SharpBracket(0.1, 0.05, 0.08));
+            Component c = SheetPart(doc.MainPart, "Bracket", SharpBracket(0.1, 0.05, T, 0.08));
             Part flat = OpenFlatPattern(c);
             Settings.Default.SousDossierDXF = true;
             Settings.Default.add_name_assembly = true;
@@ -206,7 +198,7 @@ namespace Tests
         public void DXFUnfoldWithoutCloseForOpenWritesIntoTheChosenFolderWithTheChosenSlotsAndKeepsTheWindow()
         {
             Document doc = NewDocument();
-            Component c = SheetPart(doc.MainPart, "Bracket", SharpBracket(0.1, 0.05, 0.08));
+            Component c = SheetPart(doc.MainPart, "Bracket", SharpBracket(0.1, 0.05, T, 0.08));
             CustomPartProperty.Create(c.Template, "Qty", "3");
             Part flat = OpenFlatPattern(c);
             Settings.Default.radioPathSpaceClaim = false;
@@ -227,7 +219,7 @@ namespace Tests
         public void DXFUnfoldOpenOpensTheDxfItWroteAsADocument()
         {
             Document doc = SavedDocument();
-            Component c = SheetPart(doc.MainPart, "Bracket", SharpBracket(0.1, 0.05, 0.08));
+            Component c = SheetPart(doc.MainPart, "Bracket", SharpBracket(0.1, 0.05, T, 0.08));
             OpenFlatPattern(c);
             Settings.Default.folderNomAsmDXF = true;
 
@@ -269,7 +261,7 @@ namespace Tests
         public void SaveAsDXFWritesTheActiveWindowToTheFileChosen()
         {
             Document doc = NewDocument();
-            OpenFlatPattern(SheetPart(doc.MainPart, "Bracket", SharpBracket(0.1, 0.05, 0.08)));
+            OpenFlatPattern(SheetPart(doc.MainPart, "Bracket", SharpBracket(0.1, 0.05, T, 0.08)));
             string dxf = Path.Combine(Folder, "saved.dxf");
 
             Answering(() => Run("SheetWorks_v25r1.SaveAsDXF"), dxf);
@@ -281,7 +273,7 @@ namespace Tests
         public void SaveAsDXFWritesNothingWhenItsDialogIsCancelled()
         {
             Document doc = NewDocument();
-            OpenFlatPattern(SheetPart(doc.MainPart, "Bracket", SharpBracket(0.1, 0.05, 0.08)));
+            OpenFlatPattern(SheetPart(doc.MainPart, "Bracket", SharpBracket(0.1, 0.05, T, 0.08)));
 
             Assert.Single(Answering(() => Run("SheetWorks_v25r1.SaveAsDXF"), DialogResult.Cancel));
 
@@ -292,7 +284,7 @@ namespace Tests
         public void PerimeterUnfoldWritesTheFlatPatternsCutLengthSheetSizeAndBends()
         {
             Document doc = NewDocument();
-            Part flat = OpenFlatPattern(SheetPart(doc.MainPart, "Bracket", SharpBracket(0.1, 0.05, 0.08)));
+            Part flat = OpenFlatPattern(SheetPart(doc.MainPart, "Bracket", SharpBracket(0.1, 0.05, T, 0.08)));
 
             Run("SheetWorks_v25r1.perimeter_unfold");
 
@@ -324,7 +316,7 @@ namespace Tests
         public void ApplyBendMakesOneBendPerSharpFoldOfEachSheetPart()
         {
             Document doc = NewDocument();
-            Component c = AddPart(doc.MainPart, "Bracket", SharpBracket(0.1, 0.05, 0.08));
+            Component c = AddPart(doc.MainPart, "Bracket", SharpBracket(0.1, 0.05, T, 0.08));
             c.Template.ConvertToSheetMetal();
 
             Run("SheetWorks_v25r1.ApplyBend");
@@ -348,7 +340,7 @@ namespace Tests
         public void FeatureMakesTheMissingBendsOfTheSelectedFacesBodyAndShowsWhatThePartHolds()
         {
             Document doc = NewDocument();
-            DesignBody body = DesignBody.Create(doc.MainPart, "Bracket", SharpBracket(0.1, 0.05, 0.08));
+            DesignBody body = DesignBody.Create(doc.MainPart, "Bracket", SharpBracket(0.1, 0.05, T, 0.08));
             doc.MainPart.ConvertToSheetMetal();
             Select(Bottom(body));
 
@@ -397,7 +389,7 @@ namespace Tests
         public void SaveAsDXF2DWritesTheActiveWindowIntoTheExport2DFolderUnderThePartsName()
         {
             Document doc = NewDocument();
-            OpenFlatPattern(SheetPart(doc.MainPart, "Bracket", SharpBracket(0.1, 0.05, 0.08)));
+            OpenFlatPattern(SheetPart(doc.MainPart, "Bracket", SharpBracket(0.1, 0.05, T, 0.08)));
             Settings.Default.Radio5 = false;
             Settings.Default.Radio4 = true;
             Settings.Default.Test = Folder;
@@ -414,7 +406,7 @@ namespace Tests
             Part structure = Part.Create(doc, "Structure");
             Component selected = Component.Create(doc.MainPart, structure);
             Component plain = AddPart(structure, "Plate", Box(0.1, 0.05, T));
-            Component sheet = SheetPart(structure, "Bracket", SharpBracket(0.1, 0.05, 0.08));
+            Component sheet = SheetPart(structure, "Bracket", SharpBracket(0.1, 0.05, T, 0.08));
             Select(selected);
 
             Run("SheetWorks_v25r1.dxfPlatine");

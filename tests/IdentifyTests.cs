@@ -12,25 +12,6 @@ namespace Tests
     /// and the tangent-chain check.</summary>
     public class IdentifyTests : AddInTest
     {
-        /// <summary>A plate 5 mm thick bent up at 90° round a 5 mm inner radius: flanges of 150 and
-        /// 60 mm, 100 mm wide.</summary>
-        static Body BentPlate()
-        {
-            const double t = 0.005, r = 0.005, a = 0.15, h = 0.06;
-            Point P(double x, double z) => Point.Create(x, 0, z);
-            Frame axis = Frame.Create(P(a, r + t), Direction.DirX, Direction.DirZ);
-            var profile = new ITrimmedCurve[]
-            {
-                CurveSegment.Create(P(0, 0), P(a, 0)),
-                CurveSegment.Create(Circle.Create(axis, r + t), Interval.Create(-Math.PI / 2, 0)),
-                CurveSegment.Create(P(a + r + t, r + t), P(a + r + t, h)), CurveSegment.Create(P(a + r + t, h), P(a + r, h)),
-                CurveSegment.Create(P(a + r, h), P(a + r, r + t)),
-                CurveSegment.Create(Circle.Create(axis, r), Interval.Create(-Math.PI / 2, 0)),
-                CurveSegment.Create(P(a, t), P(0, t)), CurveSegment.Create(P(0, t), P(0, 0)),
-            };
-            return Body.ExtrudeProfile(new Profile(Plane.Create(Frame.Create(Point.Origin, Direction.DirX, Direction.DirZ)), profile), 0.1);
-        }
-
         static readonly Matrix Turned = Matrix.CreateTranslation(Vector.Create(0.5, 0.2, 0.1))
             * Matrix.CreateRotation(Line.Create(Point.Origin, Direction.DirZ), Math.PI / 2)
             * Matrix.CreateRotation(Line.Create(Point.Origin, Direction.DirX), 0.7);
