@@ -54,6 +54,8 @@ namespace SpaceClaim.Api.V22.Examples
 
         protected override void OnExecute(SpaceClaim.Api.V22.Command command, SpaceClaim.Api.V22.ExecutionContext context, Rectangle buttonRect)
         {
+            if (Window.ActiveWindow == null)
+                return;
             Document doc = Window.ActiveWindow.Document;
 
             Window doc2 = Window.ActiveWindow;
