@@ -35,7 +35,7 @@ namespace SpaceClaim.Api.V22.Examples
                 {
                     // For example, a radius of 0.005 gives PI * 0.005 * 0.005, about 7.85e-5.
                     double area = System.Math.PI * circle.Radius * circle.Radius;
-                    return Window.ActiveWindow.Units.Length.Format(area);
+                    return Window.ActiveWindow.Units.Area.Format(area);
                 }
             }
 

@@ -83,6 +83,13 @@ namespace SpaceClaim.Api.V22
     public class WindowUnits
     {
         public LengthUnit Length { get; } = new LengthUnit();
+        public AreaUnit Area { get; } = new AreaUnit();
+    }
+
+    public class AreaUnit
+    {
+        /// <summary>A model area (square metres) as the user reads it.</summary>
+        public string Format(double squareMetres) => (squareMetres * 1e6).ToString("0.###", System.Globalization.CultureInfo.CurrentCulture) + "mm²";
     }
 
     public class LengthUnit
