@@ -162,6 +162,9 @@ namespace SpaceClaim.Api.V22.Examples
                 {
                     IDesignFace FACE = z as IDesignFace;
                     IPart part = FACE.GetAncestor<IPart>();
+                    // A face of a body lying directly in the main part has no owning component to break.
+                    if (FACE.GetAncestor<IComponent>() == null)
+                        continue;
 
                     ICollection<IDesignBody> i = part.Bodies;
                     int k = 0;
