@@ -51,6 +51,7 @@ namespace SpaceClaim.Api.V22.Examples
                 {
                     //Définiton du document
                     Window window = Window.ActiveWindow;
+                    if (window == null) return;
                     Part part = window.Document.MainPart;
                     ICollection<IDesignBody> designbodies = part.GetDescendants<IDesignBody>();
                     // The command is only offered when the main part has at least one design body
@@ -166,7 +167,7 @@ namespace SpaceClaim.Api.V22.Examples
                         foreach (ICylindricalBend cylindricalbend in bend)
                         {
                             //pour chaque congé ajouter le congé dans une liste
-                            if (Math.Round(cylindricalbend.InnerRadius, 4).ToString() != part.SheetMetal.Thickness.ToString())
+                            if (Math.Round(cylindricalbend.InnerRadius, 4).ToString() != Math.Round(part.SheetMetal.Thickness, 4).ToString())
                             {
                                 listbend.Add(cylindricalbend);
                                 cmp = cmp + 1;
@@ -260,7 +261,7 @@ namespace SpaceClaim.Api.V22.Examples
                             ICollection<ICylindricalBend> bend = part.GetChildren<ICylindricalBend>();
                             foreach (ICylindricalBend cylindricalbend in bend)
                             {
-                                if (Math.Round(cylindricalbend.InnerRadius, 4).ToString() != part.SheetMetal.Thickness.ToString())
+                                if (Math.Round(cylindricalbend.InnerRadius, 4).ToString() != Math.Round(part.SheetMetal.Thickness, 4).ToString())
                                 {
                                     listbend.Add(cylindricalbend);
                                     cmp = cmp + 1;
