@@ -72,7 +72,8 @@ namespace SpaceClaim.Api.V22.Examples
         private static void CloseAll()
         {
             Window window = Window.ActiveWindow;
-            window.Close();
+            if (window != null)
+                window.Close();
 
         }
 
