@@ -95,13 +95,12 @@ namespace SpaceClaim.Api.V22.Examples
                     if (ds == DialogResult.No)
                     {
                         Window.ActiveWindow = win;
-                        Command.Execute("Save");
+                        win.Document.Save();
                        
 
                     }
                 }
-                // Reached for every window in the list, including modified ones after either
-                // dialog answer.
+                // Reached for every window in the list: No saves the document before it closes.
                 win.Close();
                
             }
