@@ -94,8 +94,10 @@ namespace SpaceClaim.Api.V22.Examples
         protected override void OnExecute(Command command, ExecutionContext context, System.Drawing.Rectangle buttonRect)
         {
            
-            // Assumes an active window exists when the command runs.
+            // Does nothing when no window is active.
             Window window = Window.ActiveWindow;         
+            if (window == null)
+                return;
             window.SetTool(new GrugeageEdge());
 
 
