@@ -319,11 +319,15 @@ namespace SpaceClaim.Api.V22.Examples
                             IPart activePart = activeWindow.ActiveContext.ActivePart;
                             ICollection<IDatumPlane> datumPlanes = activePart.DatumPlanes;
                             IDatumPlane datum = null;
-                            // Only the last datum plane is kept; a part without one leaves datum
-                            // null and the casts below fail.
+                            // Only the last datum plane is kept; a part without one is skipped.
                             foreach (IDatumPlane datumPlane in datumPlanes)
                             {
                                 datum = datumPlane;
+                            }
+                            if (datum == null)
+                            {
+                                activeWindow.Close();
+                                continue;
                             }
 
                             Layer myLayer = null;
@@ -356,8 +360,13 @@ namespace SpaceClaim.Api.V22.Examples
                             }
                             // Only notes on the dimension layer are collected, and the first two
                             // are read as the part's extents; the trailing 'm' of a unit suffix is
-                            // trimmed before parsing. Fewer than two such notes makes this index
-                            // throw.
+                            // trimmed before parsing. A part with fewer than two such notes is
+                            // skipped.
+                            if (xyz.Count < 2)
+                            {
+                                activeWindow.Close();
+                                continue;
+                            }
                             xyz[0] = xyz[0].TrimEnd(new char[] { 'm' });
                             xyz[1] = xyz[1].TrimEnd(new char[] { 'm' });
                             xyzOrd.Clear();
@@ -400,9 +409,8 @@ namespace SpaceClaim.Api.V22.Examples
                                 DecimalViewScale DVS = new DecimalViewScale(0.1);
                                 viewscale = DVS;
                             }
-                            // A larger extent of exactly 300 mm matches none of these tests and
-                            // leaves the scale null.
-                            if (xyzOrd[1] * 0.001 < 0.3)
+                            // A larger extent up to and including 300 mm keeps full scale.
+                            if (xyzOrd[1] * 0.001 <= 0.3)
                             {
                                 DecimalViewScale DVS = new DecimalViewScale(1);
                                 viewscale = DVS;
