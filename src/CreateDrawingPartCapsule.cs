@@ -188,12 +188,13 @@ namespace SpaceClaim.Api.V22.Examples
                             var Datums0 = activePart0.DatumPlanes;
                             IDatumPlane datumPlane0 = null;
                             // Keeps the last datum plane in the collection. If the part has none,
-                            // datumPlane0 stays null and the Notes access below throws.
+                            // datumPlane0 stays null and the part is skipped.
                             foreach (IDatumPlane datum in Datums0)
                             {
                                 datumPlane0 = datum;
                             }
                             var layerName0 = part.Master.Document.GetLayer("Dimension");
+                            if (datumPlane0 == null) { window0.Close(); continue; }
                             var notes0 = datumPlane0.Notes;
                             List<string> texts0 = new List<string>();
                             List<double> Dims = new List<double>();
@@ -206,6 +207,7 @@ namespace SpaceClaim.Api.V22.Examples
                                     texts0.Add(truc.Text);
                                 }
                             }
+                            if (texts0.Count < 2) { window0.Close(); continue; }
                             texts0[0] = texts0[0].TrimEnd('m');
                             texts0[1] = texts0[1].TrimEnd('m');
                             Dims.Clear();
