@@ -77,6 +77,11 @@ namespace SpaceClaim.Api.V22.Examples
         {
 
             Debug.Assert(parent != null, "parent != null");
+            if (!double.TryParse(HeightPoliceTextBox.Command.Text, out _))
+            {
+                MessageBox.Show("Veuillez saisir une hauteur valide");
+                return;
+            }
 
             if (ImprintCheckBox.Command.IsChecked)
             {
@@ -131,6 +136,10 @@ namespace SpaceClaim.Api.V22.Examples
 
                     Note note = Note.Create(parent, p0, LocationPoint.Center, NoteHeight, Text);
                     note.SetFontName(fontName);
+
+                    string p = @"C:\ProgramData\SpaceClaim\AddIns\SpaceClaimTools\" + "SheetWorks_v25r1" + @"\zh-Hans\";
+                    string sn = "CreateImprintMulti.scscript";
+                    PythonRunner.RunPythonFile(Path.Combine(p, sn));
 
                 }
 
