@@ -354,7 +354,7 @@ namespace SpaceClaim.Api.V22.Examples
                         // A dot in the material name ends the whole command, not just this body.
                         // Files already exported in earlier iterations are kept and the remaining
                         // bodies are not processed.
-                        if (Window.ActiveWindow.ActiveContext.ActivePart.Master.Material.Name.Contains("."))
+                        if (val2.Master.FlatPattern.FoldedPart.Material.Name.Contains("."))
                         {
                             MessageBox.Show(nomMatiereContainsPoint);
                             return;
