@@ -667,7 +667,7 @@ namespace SpaceClaim.Api.V22.Examples
 
                                 {
                                     //On vérifie que le nom du matériaux ne présente pas un point
-                                    if (Window.ActiveWindow.ActiveContext.ActivePart.Master.Material.Name.Contains(".") )
+                                    if (win2.ActiveContext.ActivePart.Master.FlatPattern.FoldedPart.Material.Name.Contains(".") )
                                     {
                                         // A material name containing a point stops the whole
                                         // command. DXF files already exported stay on disk, and
@@ -1553,7 +1553,7 @@ namespace SpaceClaim.Api.V22.Examples
                                 if (win2part.Master.FlatPattern.FoldedPart.Material != null)
                                 {
                                     //On vérifie que le nom du matériaux ne présente pas un point
-                                    if (Window.ActiveWindow.ActiveContext.ActivePart.Master.Material.Name.Contains("."))
+                                    if (win2part.Master.FlatPattern.FoldedPart.Material.Name.Contains("."))
                                     {
                                         MessageBox.Show(txt_notes_message);
                                         return;
