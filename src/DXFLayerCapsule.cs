@@ -529,7 +529,7 @@ namespace SpaceClaim.Api.V22.Examples
                                 // check reads the material of the active part instead.
                                 if (activePart2.Master.FlatPattern.FoldedPart.Material != null)
                                 {
-                                    if (Window.ActiveWindow.ActiveContext.ActivePart.Master.Material.Name.Contains("."))
+                                    if (Window.ActiveWindow.ActiveContext.ActivePart.Master.Material != null && Window.ActiveWindow.ActiveContext.ActivePart.Master.Material.Name.Contains("."))
                                     {
                                         // A dot in a material name stops the whole command, not
                                         // just this part. DXF files already written stay on disk,
@@ -1125,7 +1125,7 @@ namespace SpaceClaim.Api.V22.Examples
                             {
                                 if (activePart2.Master.FlatPattern.FoldedPart.Material != null)
                                 {
-                                    if (Window.ActiveWindow.ActiveContext.ActivePart.Master.Material.Name.Contains("."))
+                                    if (Window.ActiveWindow.ActiveContext.ActivePart.Master.Material != null && Window.ActiveWindow.ActiveContext.ActivePart.Master.Material.Name.Contains("."))
                                     {
                                         MessageBox.Show(stringQtyText);
                                         return;
