@@ -222,6 +222,10 @@ namespace SpaceClaim.Api.V22.Examples
 
 				// Get the component
 				comp1 = designBody.GetAncestor<IComponent>();
+				if (comp1 == null)
+				{
+					continue;
+				}
 
 				// Get the part
 				Part part1 = comp1.Content.Master;
@@ -289,7 +293,7 @@ namespace SpaceClaim.Api.V22.Examples
 					// Get the component and part verification
 					comp2 = otherDesignBody.GetAncestor<IComponent>();
 					// Only sheet-metal bodies are compared as clones.
-					if (comp2.Content.Type != PartType.Sheet)
+					if (comp2 == null || comp2.Content.Type != PartType.Sheet)
 					{
 						continue;
 					}
