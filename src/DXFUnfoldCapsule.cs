@@ -129,11 +129,19 @@ namespace SpaceClaim.Api.V22.Examples
 
                 IDesignFace idesignFace = Window.ActiveWindow.ActiveContext.SingleSelection as IDesignFace;
 
-                // The selected face must be a planar face with a trimmed surface. The casts and
-                // GetGeometry<Plane> assume both.
+                // The selected face must be a planar face with a trimmed surface. Otherwise the
+                // command stops here.
+                if (idesignFace == null)
+                {
+                    return;
+                }
                 ITrimmedSurface surfaceMarquage = ((IHasTrimmedSurface)idesignFace).Shape;
 
                 global::SpaceClaim.Api.V22.Geometry.Plane planeMarquage = ((IShape)surfaceMarquage).GetGeometry<global::SpaceClaim.Api.V22.Geometry.Plane>();
+                if (planeMarquage == null)
+                {
+                    return;
+                }
 
                 // First pass: every other planar face that lies on the same plane as the selected
                 // face is painted black. Black is used as a temporary marker, and the later passes
