@@ -148,8 +148,8 @@ namespace SpaceClaim.Api.V22.Examples
                 var face_selected = Window.ActiveWindow.ActiveContext.SingleSelection as IDesignFace;
                 // The reference plane comes from the face selected before the command was
                 // launched. Every face coincident with this plane is compared against it below.
-                var trimSurface_sel = face_selected.Shape;
-                var plane_sel = trimSurface_sel.GetGeometry<Plane>();
+                var trimSurface_sel = face_selected != null ? face_selected.Shape : null;
+                var plane_sel = trimSurface_sel != null ? trimSurface_sel.GetGeometry<Plane>() : null;
 
 
                 //For all the flats faces that are not black and that are at the same alltitude than the face selected, we make them black
@@ -186,7 +186,7 @@ namespace SpaceClaim.Api.V22.Examples
                         var trimFace = face.Shape;
                         var plane = trimFace.GetGeometry<Plane>();
 
-                        cooincident = AddInHelper.isCooincident(plane_sel, plane);
+                        cooincident = plane_sel != null && AddInHelper.isCooincident(plane_sel, plane);
 
                         if(cooincident == true)
                         {
@@ -251,7 +251,7 @@ namespace SpaceClaim.Api.V22.Examples
 
                         //From all the faces that are black, coincidents to the face_selected and not the biggest, we copy their edges
                         //They should be the flats faces that are having custom text marking on.
-                        if (AddInHelper.isCooincident(plane_sel, plane))
+                        if (plane_sel != null && AddInHelper.isCooincident(plane_sel, plane))
                         {
                             //from to find edges that are in contact with the text, we will need them to built the layer in the dxf
 
