@@ -58,9 +58,9 @@ namespace SpaceClaim.Api.V22.Examples
 
                     if (Properties.Settings.Default.CheckB_marquage.Equals(true))
                     {
-                        // This reads Window.ActiveWindow directly, so it assumes a window exists
-                        // while this setting is on.
-                        command.IsEnabled = Window.ActiveWindow.ActiveContext.Selection.Count == 1 && partType == PartType.Tolerance;
+                        // This reads the active window's selection once a window is known to
+                        // exist.
+                        command.IsEnabled = window != null && window.ActiveContext.Selection.Count == 1 && partType == PartType.Tolerance;
                     }
 
 
