@@ -168,7 +168,7 @@ namespace SpaceClaim.Api.V22.Examples
                     return;
                 }
 
-                if (!partQty.Key.CustomProperties.ContainsKey("sheet") || !partQty.Key.CustomProperties.ContainsKey("perimeter"))
+                if (!partQty.Key.CustomProperties.ContainsKey("sheet") || !partQty.Key.CustomProperties.ContainsKey("perimeter") || !partQty.Key.CustomProperties.ContainsKey("decoupe"))
                 {
                     MessageBox.Show("Veuillez au préalable ajouter les infos");
                     return;
