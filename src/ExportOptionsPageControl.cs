@@ -172,8 +172,8 @@ namespace SpaceClaim.Api.V22.Examples
         {
             FolderBrowserDialog openFileDialog1 = new FolderBrowserDialog();
             openFileDialog1.RootFolder = Environment.SpecialFolder.MyComputer;
-            openFileDialog1.ShowDialog();
-            TextBoxPathFolder.Text = openFileDialog1.SelectedPath;
+            if (openFileDialog1.ShowDialog() == DialogResult.OK)
+                TextBoxPathFolder.Text = openFileDialog1.SelectedPath;
         }
 
         /// <summary>
@@ -219,8 +219,8 @@ namespace SpaceClaim.Api.V22.Examples
         {
             FolderBrowserDialog openFileDialog1 = new FolderBrowserDialog();
             openFileDialog1.RootFolder = Environment.SpecialFolder.MyComputer;
-            openFileDialog1.ShowDialog();
-            textBox1.Text = openFileDialog1.SelectedPath;
+            if (openFileDialog1.ShowDialog() == DialogResult.OK)
+                textBox1.Text = openFileDialog1.SelectedPath;
         }
 
         /// <summary>
@@ -332,8 +332,8 @@ namespace SpaceClaim.Api.V22.Examples
         {
             FolderBrowserDialog openFileDialog1 = new FolderBrowserDialog();
             openFileDialog1.RootFolder = Environment.SpecialFolder.MyComputer;
-            openFileDialog1.ShowDialog();
-            textBox2.Text = openFileDialog1.SelectedPath;
+            if (openFileDialog1.ShowDialog() == DialogResult.OK)
+                textBox2.Text = openFileDialog1.SelectedPath;
         }
 
         /// <summary>
@@ -407,8 +407,8 @@ namespace SpaceClaim.Api.V22.Examples
         private void button3_Click(object sender, EventArgs e)
         {
             OpenFileDialog openFileDialog1 = new OpenFileDialog();
-            openFileDialog1.ShowDialog();
-            txt_drawing_template.Text = openFileDialog1.FileName;
+            if (openFileDialog1.ShowDialog() == DialogResult.OK)
+                txt_drawing_template.Text = openFileDialog1.FileName;
         }
 
         /// <summary>
@@ -418,8 +418,8 @@ namespace SpaceClaim.Api.V22.Examples
         {
             FolderBrowserDialog openFileDialog1 = new FolderBrowserDialog();
             openFileDialog1.RootFolder = Environment.SpecialFolder.MyComputer;
-            openFileDialog1.ShowDialog();
-            textBoxCheminTable.Text = openFileDialog1.SelectedPath;
+            if (openFileDialog1.ShowDialog() == DialogResult.OK)
+                textBoxCheminTable.Text = openFileDialog1.SelectedPath;
         }
 
         /// <summary>
@@ -444,8 +444,9 @@ namespace SpaceClaim.Api.V22.Examples
                     filePath = openFileDialog.FileName;
                 }
             }
-            // Runs whatever the dialog result was, so the text box always receives filePath.
-            textBoxDataBase.Text = filePath;
+            // The text box receives filePath only when a file was chosen.
+            if (!string.IsNullOrEmpty(filePath))
+                textBoxDataBase.Text = filePath;
         }
 
         
@@ -457,8 +458,8 @@ namespace SpaceClaim.Api.V22.Examples
         {
             FolderBrowserDialog openFileDialog1 = new FolderBrowserDialog();
             openFileDialog1.RootFolder = Environment.SpecialFolder.MyComputer;
-            openFileDialog1.ShowDialog();
-            textBoxFolderImage.Text = openFileDialog1.SelectedPath;
+            if (openFileDialog1.ShowDialog() == DialogResult.OK)
+                textBoxFolderImage.Text = openFileDialog1.SelectedPath;
         }
 
         /// <summary>
