@@ -68,6 +68,8 @@ namespace SpaceClaim.Api.V22.Examples
 
 
             DesignFace faceFois = Window.ActiveWindow.ActiveContext.SingleSelection as DesignFace;
+            if (faceFois == null)
+                return;
             DesignBody body = ((DocObject)faceFois).GetAncestor<DesignBody>();
             // Crease edges of the selected body become bends; 0.001 is the value passed to
             // CreateMissingBends.
