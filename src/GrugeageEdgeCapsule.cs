@@ -70,6 +70,8 @@ namespace SpaceClaim.Api.V22.Examples
         protected override void OnExecute(Command command, ExecutionContext context, Rectangle buttonRect)
         {
             Window window = Window.ActiveWindow;
+            if (window == null)
+                return;
             // Running the command only switches the active window to the edge tool; the work
             // happens inside the tool.
             window.SetTool(new GrugeageEdge());
