@@ -59,8 +59,13 @@ namespace SpaceClaim.Api.V22.Examples
                     System.Windows.Forms.MessageBox.Show("Veuillez sélectinner des arêtes");
                     return;
                 }
+                if (!selection.All(o => o is IDesignEdge))
+                {
+                    System.Windows.Forms.MessageBox.Show("Veuillez sélectinner des arêtes");
+                    return;
+                }
             // Only the first selected item drives face, body and part lookup. The later steps
-            // assume it is an edge; anything else gives null here.
+            // assume it is an edge, which the check above ensures.
             IDesignEdge designEdge = selection.ToArray()[0] as IDesignEdge;
 
                 List<ITrimmedCurve> listCurves = new List<ITrimmedCurve>();
@@ -73,6 +78,7 @@ namespace SpaceClaim.Api.V22.Examples
 
             IDesignBody dBody = (IDesignBody)(designFace.GetAncestor<IDesignBody>());
             Part maPart_origine = designEdge.GetAncestor<Part>();
+            DesignBody copiedBody = null;
             
             
             // A closed body is a solid. It is only accepted from a sheet-metal part, and for that
@@ -92,8 +98,15 @@ namespace SpaceClaim.Api.V22.Examples
                     maPart_origine.IsSheetMetalSuspended = true;
                     Window.ActiveWindow.ActiveContext.SingleSelection = designFace;
 
+                    List<DesignBody> bodiesBefore = mainPart.Bodies.Concat(maPart_origine.Bodies).ToList();
                     ScriptEnvironment env = ScriptEnvironment.GetOrCreate(false);
                         bool result = env.RunCommand("result = Copy.Execute(PowerSelection.Faces.ThinAdjacent(Selection.Create(Window.ActiveWindow.ActiveContext.SingleSelection)))");			
+                    copiedBody = mainPart.Bodies.Concat(maPart_origine.Bodies).FirstOrDefault(b => !bodiesBefore.Contains(b));
+                    if (!result || copiedBody == null)
+                    {
+                        System.Windows.Forms.MessageBox.Show("La copie des faces a échoué");
+                        return;
+                    }
                 }
             }
 
@@ -134,6 +147,18 @@ namespace SpaceClaim.Api.V22.Examples
             Profile face2 = new Profile(planEnd, curve_List);
             Body ext_bod = null;
 
+            // The sphere centre is the edge end nearest the pick point. If both ends are
+            // equally far away, it stays at the origin.
+            Point centerpoint = Window.ActiveWindow.ActiveContext.GetSelectionPoint(de).Value;
+            if ((de.Shape.StartPoint - centerpoint).Magnitude < (de.Shape.EndPoint - centerpoint).Magnitude)
+            {
+                centPoint = de.Shape.StartPoint;
+            }
+            if ((de.Shape.StartPoint - centerpoint).Magnitude > (de.Shape.EndPoint - centerpoint).Magnitude)
+            {
+                centPoint = de.Shape.EndPoint;
+            }
+
             // With the box ticked, the selected curves are chained into arcs within the tolerance
             // Plsfit, using the first curve as the start. Otherwise the raw curves are swept as
             // they are.
@@ -155,17 +180,6 @@ namespace SpaceClaim.Api.V22.Examples
 
             if (GrugeageEdgeSplineCB.Command.IsChecked.Equals(false))
             {
-                // The sphere centre is the edge end nearest the pick point. If both ends are
-                // equally far away, it stays at the origin.
-                Point centerpoint = Window.ActiveWindow.ActiveContext.GetSelectionPoint(de).Value;
-                    if ((de.Shape.StartPoint - centerpoint).Magnitude < (de.Shape.EndPoint - centerpoint).Magnitude)
-                    {
-                        centPoint = de.Shape.StartPoint;
-                    }
-                    if ((de.Shape.StartPoint - centerpoint).Magnitude > (de.Shape.EndPoint - centerpoint).Magnitude)
-                    {
-                        centPoint = de.Shape.EndPoint;
-                    }
                 ext_bod = Body.SweepProfile(face2, listCurves);
             }
             ICollection<Face> face_dec = ext_bod.Faces;
@@ -206,10 +220,9 @@ namespace SpaceClaim.Api.V22.Examples
 
             if (maPart_origine.IsSheetMetalSuspended && dBody.Master.Shape.IsClosed)
             {
-                // The second body of the main part is taken to be the face copy made by the script
-                // above. It is copied, then removed from the part.
-                body1 = Enumerable.ToArray(mainPart.Bodies)[1].Shape.Copy();
-                Enumerable.ToArray(mainPart.Bodies)[1].Delete();
+                // The body created by the script copy above is copied, then removed from its part.
+                body1 = copiedBody.Shape.Copy();
+                copiedBody.Delete();
             }
             if (!dBody.Master.Shape.IsClosed)
             {
