@@ -112,12 +112,13 @@ namespace SpaceClaim.Api.V22.Examples
                 }
                 indexList.Add(kp);
                 // The new part takes its name from the seed's component master.
-                Part P1 = Part.Create(doc, CompParent.Content.Master.Name);
+                Part P1 = Part.Create(doc, CompParent != null ? CompParent.Content.Master.Name : rootPart.Name);
                 Component Cp3 = Component.Create(rootPart, P1);
                 DesignBody DbodyDude = DesignBody.Create(P1, kp.Name, kp.Master.Shape.Copy());
                 // Applying the parent placement keeps the copy at the same world position the body
                 // had inside its component.
-                DbodyDude.Transform(CompParent.Master.Placement);
+                if (CompParent != null)
+                    DbodyDude.Transform(CompParent.Master.Placement);
                 // One colour is drawn per group and reused for every matching body below, so the
                 // members of a group share a colour.
                 Random rnd = new System.Random();
@@ -228,11 +229,12 @@ namespace SpaceClaim.Api.V22.Examples
 
                         // The matched copy is named after its own component's master and lands in
                         // the seed's new part, with its own placement and the group colour.
-                        DesignBody Dbody = DesignBody.Create(Cp3.Content.Master, CompParent2.Content.Master.Name, kp2.Master.Shape.Copy());
-                        Dbody.Transform(CompParent2.Master.Placement);
+                        DesignBody Dbody = DesignBody.Create(Cp3.Content.Master, CompParent2 != null ? CompParent2.Content.Master.Name : rootPart.Name, kp2.Master.Shape.Copy());
+                        if (CompParent2 != null)
+                            Dbody.Transform(CompParent2.Master.Placement);
                         Dbody.SetColor(null, colorBD);
                     }
-                    if (isEqual == false)
+                    if (isEqual == false && CompParent != null)
                     {
                         // On every non-matching candidate, the seed's original component receives
                         // the running N. The value it ends up with is the count at the last
