@@ -202,7 +202,7 @@ namespace SpaceClaim.Api.V22.Examples
                     if (window.ActiveContext.SingleSelection.GetType().Name == "DesignEdgeGeneral")
                     {
                         IComponent component = window.ActiveContext.SingleSelection.GetAncestor<IComponent>();
-                        mat_selected = component.Content.Master.Material.Name;
+                        mat_selected = component.Content.Master.Material == null ? "-" : component.Content.Master.Material.Name;
                     }
                 }
                 return mat_selected;
