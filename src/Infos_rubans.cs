@@ -102,18 +102,18 @@ namespace SpaceClaim.Api.V22.Examples
                 if ( status == 0 | status1 == 0 )//tester la license et si validé lancer le code de lactivté
                 {
                     //prevent appel de la command
-                    command.IsEnabled = false; System.Windows.Forms.MessageBox.Show("1");
+                    command.IsEnabled = false;
 
 
 
                     // When exactly one object is selected, the boxes show its material and bend
                     // table; with no single selection they show "-".
-                    if (Window.ActiveWindow.ActiveContext.SingleSelection != null)
+                    if (Window.ActiveWindow != null && Window.ActiveWindow.ActiveContext.SingleSelection != null)
                     {
                         MatTextBox.Command.Text = material_selected;
                         TableTextBox.Command.Text = table_selected;
                     }
-                    if (Window.ActiveWindow.ActiveContext.SingleSelection == null)
+                    if (Window.ActiveWindow == null || Window.ActiveWindow.ActiveContext.SingleSelection == null)
                     {
                         MatTextBox.Command.Text = "-";
                         TableTextBox.Command.Text = "-";
@@ -206,7 +206,7 @@ namespace SpaceClaim.Api.V22.Examples
         }
         /// <summary>
         /// Material name of the single selection. It is "-" when the master has no material, and ""
-        /// for unlisted types. The edge branch has no null check for the material.
+        /// for unlisted types.
         /// </summary>
         private static string material_selected
         {
@@ -247,7 +247,14 @@ namespace SpaceClaim.Api.V22.Examples
                     if (window.ActiveContext.SingleSelection.GetType().Name == "DesignEdgeGeneral")
                     {
                         IComponent iC = window.ActiveContext.SingleSelection.GetAncestor<IComponent>();
-                        mat = iC.Content.Master.Material.Name;
+                        if (iC.Content.Master.Material == null)
+                        {
+                            mat = "-";
+                        }
+                        else
+                        {
+                            mat = iC.Content.Master.Material.Name;
+                        }
                     }
                 }
 
