@@ -57,10 +57,10 @@ namespace SpaceClaim.Api.V22.Examples
                 if (licensed == LexActivator.LA_OK || licensedTrial == LexActivator.LA_OK)
                 {
                     //Enable the command if appropriate modes are active
-                    IPart activePart = Window.ActiveWindow.ActiveContext.ActivePart;
+                    IPart activePart = Window.ActiveWindow == null ? null : Window.ActiveWindow.ActiveContext.ActivePart;
                     // Exactly one selected object is required because OnExecute reads
                     // SingleSelection and treats it as the top face.
-                    command.IsEnabled = (Window.ActiveWindow.ActiveContext.Selection.Count == 1 && activePart.Type == PartType.Body);
+                    command.IsEnabled = (activePart != null && Window.ActiveWindow.ActiveContext.Selection.Count == 1 && activePart.Type == PartType.Body);
                 }
             }
 
@@ -92,6 +92,10 @@ namespace SpaceClaim.Api.V22.Examples
             var bodies = activePart.Bodies;
 
             IDesignFace df = Window.ActiveWindow.ActiveContext.SingleSelection as IDesignFace;
+            if (df == null)
+            {
+                return;
+            }
             df.Master.SetColor(null, System.Drawing.Color.Black);
 
             ITrimmedSurface tsTopFace = (df as IHasTrimmedSurface).Shape;
