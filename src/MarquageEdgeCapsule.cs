@@ -50,8 +50,8 @@ namespace SpaceClaim.Api.V22.Examples
                 // enabled only with a non-empty selection inside a component-type part.
                 if (status == 0 | status1 == 0)
                 {
-                    IPart part = Window.ActiveWindow.ActiveContext.ActivePart;
-                    command.IsEnabled = ((Window.ActiveWindow.ActiveContext.Selection.Count != 0) & part.Type == PartType.Component);
+                    IPart part = Window.ActiveWindow == null ? null : Window.ActiveWindow.ActiveContext.ActivePart;
+                    command.IsEnabled = part != null && ((Window.ActiveWindow.ActiveContext.Selection.Count != 0) & part.Type == PartType.Component);
                 }
             }
             catch (Cryptlex.LexActivatorException) { }
@@ -78,6 +78,8 @@ namespace SpaceClaim.Api.V22.Examples
                 // Each selected item is cast to an edge. A non-edge in the selection gives null at
                 // the next line.
                 IDesignEdge mon_edge = edge as IDesignEdge;
+                if (mon_edge == null)
+                    continue;
                 ITrimmedCurve maligne = mon_edge.Shape;
                 IDesignCurve skech1 = DesignCurve.Create(part_origine, maligne);
                 skech1.Master.Layer = marquage_layer;
