@@ -62,15 +62,15 @@ namespace SpaceClaim.Api.V22.Examples.Properties
 
 			Document doc = Window.ActiveWindow.Document;
 			Part mainPart = doc.MainPart;
-            // With nothing selected on opening, the delete, break and external-select buttons
-            // start disabled; the Select handlers enable delete and break again once a selection
-            // exists.
+            // With nothing selected on opening, the delete and break buttons start disabled
+            // while external-select stays enabled; the Select handlers enable delete and break
+            // again once a selection exists.
             ICollection<IDocObject> selection = Window.ActiveWindow.ActiveContext.Selection;
             if (selection.Count==0)
             {
 			buttonDeleteSurface.Enabled = false;
 			buttonBodyToComp.Enabled = false;
-			buttonExternal.Enabled = false;
+			buttonExternal.Enabled = true;
             }
 			
 			IPart part = Window.ActiveWindow.ActiveContext.ActivePart;
