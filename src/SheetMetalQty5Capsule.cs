@@ -102,12 +102,12 @@ namespace SpaceClaim.Api.V22.Examples
             Document part_Doc = Window.ActiveWindow.Document;
             Part mainPart = part_Doc.MainPart;
             var components = mainPart.Components;
-            // Clears every "done" marker left by an earlier run on top-level components, so each
+            // Clears every "done" marker left by an earlier run on components at any depth, so each
             // run reconsiders all parts. Without this, parts marked before would be skipped for
             // good.
             if (components.Count != 0)
             {
-                foreach (IComponent icomponent in components)
+                foreach (IComponent icomponent in mainPart.GetDescendants<IComponent>())
                 {
                     string NameIn2 = icomponent.Content.Master.Name;
                     if ((icomponent.Content.Master.CustomProperties.ContainsKey("done")))
@@ -146,6 +146,7 @@ namespace SpaceClaim.Api.V22.Examples
                 string qty_name_flag = "";
                 //因為加了太多功能變得很慢，要加入功能選取。
                 IComponent component = body.GetAncestor<IComponent>();
+                if (component == null) continue;
                 // When the tube option is off, bodies on the layer named "tube" take no part as
                 // reference bodies. They can still be picked as candidates if the candidate loop
                 // reaches them.
@@ -192,6 +193,7 @@ namespace SpaceClaim.Api.V22.Examples
                 foreach (IDesignBody designbody in resultList)
                 {
                     component_with_size = designbody.GetAncestor<IComponent>();
+                    if (component_with_size == null) continue;
                     // Only bodies on the same layer as the reference body are compared.
                     if (body.Master.Layer.Name.ToString() != designbody.Master.Layer.Name.ToString())
                     {
@@ -459,21 +461,23 @@ namespace SpaceClaim.Api.V22.Examples
                                     child1_sketchbody.Transform(transMatrix1);
                                 }
                                 // In the retries, a component with a non-identity placement gets
-                                // only its inverse placement. It is not then moved into its local
-                                // frame as in the first attempt.
+                                // its placement and then its local-frame transform, as in the
+                                // first attempt.
                                 if (l_component_mat != GTensorMatrix000)
                                 {
-                                    child1_sketchbody.Transform(l_inverse_component_mat);
+                                    child1_sketchbody.Transform(l_component_mat);
+                                    child1_sketchbody.Transform(transMatrix1);
                                 }
                                 if (component_with_size_mat == GTensorMatrix000)
                                 {
                                     output_child1_sketchbody1.Transform(transMatrix2);
                                 }
                                 // In the retries, the candidate with a non-identity placement gets
-                                // only its placement. It is not then moved into its local frame.
+                                // its placement and is then moved into its local frame.
                                 if (component_with_size_mat != GTensorMatrix000)
                                 {
                                     output_child1_sketchbody1.Transform(component_with_size_mat);
+                                    output_child1_sketchbody1.Transform(transMatrix2);
                                 }
                                 var faces_out_child1_sketch1 = child1_sketchbody.Faces;
                                 foreach (Face face_out_child_in in faces_out_child1_sketch1)
@@ -523,7 +527,8 @@ namespace SpaceClaim.Api.V22.Examples
                                     }
                                     if (l_component_mat != GTensorMatrix000)
                                     {
-                                        child1_sketchbody.Transform(l_inverse_component_mat);
+                                        child1_sketchbody.Transform(l_component_mat);
+                                        child1_sketchbody.Transform(transMatrix1);
                                     }
                                     if (component_with_size_mat == GTensorMatrix000)
                                     {
@@ -532,6 +537,7 @@ namespace SpaceClaim.Api.V22.Examples
                                     if (component_with_size_mat != GTensorMatrix000)
                                     {
                                         output_child1_sketchbody1.Transform(component_with_size_mat);
+                                        output_child1_sketchbody1.Transform(transMatrix2);
                                     }
                                     var faces_out_child1_sketch2 = child1_sketchbody.Faces;
                                     foreach (Face face_out_child_in in faces_out_child1_sketch2)
@@ -584,7 +590,8 @@ namespace SpaceClaim.Api.V22.Examples
                                         }
                                         if (l_component_mat != GTensorMatrix000)
                                         {
-                                            child1_sketchbody.Transform(l_inverse_component_mat);
+                                            child1_sketchbody.Transform(l_component_mat);
+                                            child1_sketchbody.Transform(transMatrix1);
                                         }
                                         if (component_with_size_mat == GTensorMatrix000)
                                         {
@@ -593,6 +600,7 @@ namespace SpaceClaim.Api.V22.Examples
                                         if (component_with_size_mat != GTensorMatrix000)
                                         {
                                             output_child1_sketchbody1.Transform(component_with_size_mat);
+                                            output_child1_sketchbody1.Transform(transMatrix2);
                                         }
                                         var faces_out_child1_sketch3 = child1_sketchbody.Faces;
                                         foreach (Face face_out_child_in in faces_out_child1_sketch3)
