@@ -106,7 +106,7 @@ namespace SpaceClaim.Api.V22.Examples
             {
 
 
-                foreach (var item in subassemblies)
+                foreach (var item in mainPart.GetDescendants<IComponent>())
                 {
                     string partname = item.Content.Master.Name;
                     if (item.Content.Master.CustomProperties.ContainsKey("done"))
@@ -146,12 +146,17 @@ namespace SpaceClaim.Api.V22.Examples
                 List<IComponent> IChandle = new List<IComponent>();
                 List<IDocObject> ido = new List<IDocObject>();
                 IComponent ivhandle = null;
+                var userbodies = mainPart.Bodies.ToList();
                 
                 foreach (var ibody in allBodies)
                 {
                     int qty = 1;
                     bool goon = false;
                     var acomponent1 = ibody.GetAncestor<IComponent>();
+                    if (acomponent1 == null)
+                    {
+                        continue;
+                    }
                     // When the tube option is off, tube-layer bodies are skipped entirely and get
                     // no "Qty" at all.
                     if (SpaceClaim.Api.V22.Examples.Properties.Settings.Default.CB_tube_qtyText.Equals(false))
@@ -229,6 +234,10 @@ namespace SpaceClaim.Api.V22.Examples
                                         }
                                     }
                                 }
+                            }
+                            if (ivhandle == null)
+                            {
+                                continue;
                             }
                             // A candidate whose component is already marked "ok" belongs to an
                             // earlier group and is skipped. This keeps a duplicate from landing in
@@ -499,11 +508,15 @@ namespace SpaceClaim.Api.V22.Examples
                                                                         // orientation-dependent inertia values that can be
                                                                         // compared across parts.
                                                                         var point = ibody.MassProperties.PrincipleAxes.Origin;
+                                                                        if (directionX2.IsPerpendicular(directionY2) == false)
+                                                                        {
+                                                                            continue;
+                                                                        }
                                                                         fracopy = Frame.Create(point, directionX2, directionY2);
                                                                         Matrix matrix = Matrix.CreateMapping(fracopy).Inverse;
                                                                         Body bodycopy = ibody.Master.Shape.Copy();
                                                                         // The temporary body is created in the main part so
-                                                                        // it can be measured. All main-part bodies are
+                                                                        // it can be measured. Such temporary bodies are
                                                                         // deleted at the end of each reference iteration.
                                                                         DesignBody bodydesigncopy = DesignBody.Create(mainPart, "copy draw direct", bodycopy);
                                                                         bodydesigncopy.Transform(matrix);
@@ -831,12 +844,15 @@ namespace SpaceClaim.Api.V22.Examples
                             {
                                 {
                                     // Removes the temporary measurement copies created in the main
-                                    // part. Any other bodies sitting directly in the main part are
-                                    // deleted too, and this runs after every reference body.
+                                    // part. Bodies that sat directly in the main part before the loop
+                                    // are kept, and this runs after every reference body.
                                     var allpartbodies = mainPart.Bodies;
                                     foreach (var allpartbody in allpartbodies)
                                     {
-                                        allpartbody.Delete();
+                                        if (!userbodies.Contains(allpartbody))
+                                        {
+                                            allpartbody.Delete();
+                                        }
                                     }
                                 }
                             }
