@@ -122,7 +122,7 @@ namespace SpaceClaim.Api.V22.Examples
                 IComponent componentzz = dbList.GetAncestor<IComponent>();
                 // Only bodies on the layer named exactly "sheet" take part; every other body is
                 // ignored in both passes.
-                if (dbList.Master.Layer.Name.ToString() != "sheet")
+                if (dbList.Master.Layer.Name.ToString() != "sheet" || componentzz == null)
                 {
                     continue;
                 }
@@ -214,7 +214,7 @@ namespace SpaceClaim.Api.V22.Examples
                     foreach (IDesignBody bdList in AllBodyList)
                     {
                         componentz = bdList.GetAncestor<IComponent>();
-                        if (bdList.Master.Layer.Name.ToString() != "sheet")
+                        if (bdList.Master.Layer.Name.ToString() != "sheet" || componentz == null)
                         {
                             continue;
                         }
@@ -380,6 +380,11 @@ namespace SpaceClaim.Api.V22.Examples
                                         {
                                             v4 = v3.ArbitraryPerpendicular;
                                         }
+                                        if (!v3.IsPerpendicular(v4))
+                                        {
+                                            MessageBox.Show("pas perpendiculaire");
+                                            continue;
+                                        }
                                     }
 
                                     if (maxFaceCopy.Shape.Geometry.ToString() == "SpaceClaim.Api.V22.Geometry.Plane")
@@ -394,6 +399,11 @@ namespace SpaceClaim.Api.V22.Examples
                                         if (minArretCopy.Shape.Geometry.ToString() != "SpaceClaim.Api.V22.Geometry.Line")
                                         {
                                             v6 = v5.ArbitraryPerpendicular;
+                                        }
+                                        if (!v5.IsPerpendicular(v6))
+                                        {
+                                            MessageBox.Show("pas perpendiculaire");
+                                            continue;
                                         }
                                     }
 
@@ -416,6 +426,7 @@ namespace SpaceClaim.Api.V22.Examples
                                         // measuring. These copies are removed only by the cleanup
                                         // at the end, and only while the moment option is on.
                                         DesignBody db = DesignBody.Create(App, "copy draw direct", bdy);
+                                        designBody1.Add(db);
                                         db.Transform(mapi);
                                         Line lineX = Line.Create(Point.Origin, Frame.World.DirX);
                                         Line lineY = Line.Create(Point.Origin, Frame.World.DirY);
@@ -456,6 +467,7 @@ namespace SpaceClaim.Api.V22.Examples
                                         Matrix mapiCopy = Matrix.CreateMapping(axisCopy).Inverse;
                                         Body bdyCopy = bdList.Master.Shape.Copy();
                                         DesignBody dbCopy = DesignBody.Create(App, "copyref draw direct", bdyCopy);
+                                        designBody1.Add(dbCopy);
                                         dbCopy.Transform(mapiCopy);
                                         Line lineXM = Line.Create(Point.Origin, Frame.World.DirX);
                                         Line lineYm = Line.Create(Point.Origin, Frame.World.DirY);
@@ -496,6 +508,7 @@ namespace SpaceClaim.Api.V22.Examples
                                         Matrix mapi = Matrix.CreateMapping(axis).Inverse;
                                         Body bdy = dbList.Master.Shape.Copy();
                                         DesignBody db = DesignBody.Create(App, "copy draw placement", bdy);
+                                        designBody1.Add(db);
                                         db.Transform(mdPlacement);
                                         db.Transform(mapi);
                                         Line lineX = Line.Create(Point.Origin, Frame.World.DirX);
@@ -550,6 +563,7 @@ namespace SpaceClaim.Api.V22.Examples
                                         Matrix extMatrix1 = Matrix.CreateMapping(axis).Inverse;
                                         Body bdyCopy = bdList.Master.Shape.Copy();
                                         DesignBody dbCopy = DesignBody.Create(App, "copyref placement", bdyCopy);
+                                        designBody1.Add(dbCopy);
                                         dbCopy.Transform(mdPlacementCopy);
                                         dbCopy.Transform(extMatrix);
                                         Line lineXm = Line.Create(Point.Origin, Frame.World.DirX);
@@ -682,12 +696,12 @@ namespace SpaceClaim.Api.V22.Examples
                 com.Delete();
                 }
 
-                // With the moment option on, every body directly on the main part is deleted; the
-                // temporary measuring copies are created there. Bodies inside components are not
+                // With the moment option on, the temporary measuring copies created directly on
+                // the main part are deleted. Bodies inside components are not
                 // touched.
                 if (Properties.Settings.Default.CB_analyse_qtyText.Equals(true))
                 {
-                ICollection<DesignBody> designBody_ = doc.MainPart.Bodies;
+                ICollection<DesignBody> designBody_ = designBody1;
                 foreach (IDesignBody db in designBody_)
                 {
                     db.Delete();
