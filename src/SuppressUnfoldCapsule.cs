@@ -47,6 +47,8 @@ namespace SpaceClaim.Api.V22.Examples
       Rectangle buttonRect)
     {
       Window activeWindow = Window.ActiveWindow;
+      if (activeWindow == null)
+        return;
             // Only descendants of top-level components are visited; parts placed directly in the
             // main part are not examined.
             foreach (var c in activeWindow.Document.MainPart.Components)
