@@ -75,6 +75,8 @@ namespace SpaceClaim.Api.V22.Examples
       Rectangle buttonRect)
     {
       Window activeWindow = Window.ActiveWindow;
+      if (activeWindow == null)
+        return;
       // The tool is set before the check box is synced, so the options panel reflects the saved
       // corner-hole setting.
       activeWindow.SetTool((Tool) new TenonMultipleMatrixCapsule.TenonMultiple());
