@@ -98,8 +98,8 @@ namespace SpaceClaim.Api.V22.Examples
     
                                               // The list makes the selection indexable. Index 0 is
                                               // the tenon face and index 1 the mortise face. Fewer
-                                              // than two items throws, and a non-face item becomes
-                                              // null through the as-casts.
+                                              // than two items, or a non-face item, ends the task
+                                              // without changes.
                                               foreach (var docObject in selections) 
                                                   {
                                                    selectionsConvertedList.Add(docObject);
@@ -108,8 +108,12 @@ namespace SpaceClaim.Api.V22.Examples
                                               // à partir de la liste des différents docObjets on récupère les différentes faces du modele
                                               // attention l' ordre de selection des objets a un effet direct sur le calcul des dirs
                                               
+                                              if (selectionsConvertedList.Count < 2)
+                                                  return;
                                               IDesignFace tenonFace = selectionsConvertedList[0] as IDesignFace; // c'est l'element qui sera usiné
                                               IDesignFace mortaiseFace = selectionsConvertedList[1] as IDesignFace; // c'est l'element qui executera usinage 
+                                              if (tenonFace == null || mortaiseFace == null)
+                                                  return;
 
                                               // Épaisseur traversée par le tenon : l'option Hauteur (H = t)
                                               double TenonWidth = double.Parse(TenonMultipleHeightTextBox.Command.Text)/1000;
@@ -297,8 +301,8 @@ namespace SpaceClaim.Api.V22.Examples
 
                                               // Frames are listed with the tenon component's
                                               // systems first and then the mortise component's.
-                                              // Index 0 and index 1 are taken in that order, so at
-                                              // least two are needed in total.
+                                              // The tenon frame is the first entry and the mortise
+                                              // frame the first after the tenon component's systems.
                                               List<Frame> coordinateFrames = new List<Frame>();
                                               foreach (var coordinateSystem in tenonCoordinateSystems)
                                               {
@@ -310,7 +314,7 @@ namespace SpaceClaim.Api.V22.Examples
                                               }
 
                                               Matrix tenonMapping = Matrix.CreateMapping(coordinateFrames[0]);
-                                              Matrix mortaiseMapping = Matrix.CreateMapping(coordinateFrames[1]);
+                                              Matrix mortaiseMapping = Matrix.CreateMapping(coordinateFrames[tenonCoordinateSystems.Count]);
 
                                               // The inverse of a frame mapping turns world
                                               // coordinates into that frame's coordinates.
