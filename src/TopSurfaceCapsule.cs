@@ -56,8 +56,8 @@ namespace SpaceClaim.Api.V22.Examples
 
 
         /// <summary>
-        /// Assumes every selected object is a face within a design body; anything else leaves
-        /// desBody or face null.
+        /// Expects every selected object to be a face within a design body; anything else leaves
+        /// desBody or face null and is skipped.
         /// </summary>
         protected override void OnExecute(Command command, ExecutionContext context, Rectangle buttonRect)
         {
@@ -72,6 +72,8 @@ namespace SpaceClaim.Api.V22.Examples
             {
                 IDesignBody desBody = selIter.GetAncestor<IDesignBody>();
                 IDesignFace face = selIter as IDesignFace;
+                if (desBody == null || face == null)
+                    continue;
 
                 var faces = desBody.Faces;
                 // Colours of the whole body are cleared first, so each body keeps only one blue
