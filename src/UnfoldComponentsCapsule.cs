@@ -433,6 +433,7 @@ namespace SpaceClaim.Api.V22.Examples
                                 ICollection<IPart> body = ((IDocObject)part01).GetDescendants<IPart>();
                                 foreach (IPart botest in body)
                                 {
+                                    if (botest.Master == part01.Master) continue;
 
                                     Window.Create(botest.Master, true);
                                     Window activeWindow2 = Window.ActiveWindow;
@@ -748,6 +749,7 @@ namespace SpaceClaim.Api.V22.Examples
                             ICollection<IPart> body = ((IDocObject)part03).GetDescendants<IPart>();
                             foreach (IPart botest in body)
                             {
+                                if (botest.Master == part03.Master) continue;
                                 Window.Create(botest.Master, true);
                                 Window activeWindow2 = Window.ActiveWindow;
                                 var part02 = activeWindow2.ActiveContext.ActivePart;
@@ -949,6 +951,7 @@ namespace SpaceClaim.Api.V22.Examples
                             ICollection<IPart> body = ((IDocObject)part04).GetDescendants<IPart>();
                             foreach (IPart botest in body)
                             {
+                                if (botest.Master == part04.Master) continue;
                                 Window.Create(botest.Master, true);
                                 Window activeWindow2 = Window.ActiveWindow;
                                 var part05 = activeWindow2.ActiveContext.ActivePart;
