@@ -60,7 +60,9 @@ namespace SpaceClaim.Api.V22.Examples
         protected override void OnExecute(Command command, ExecutionContext context, System.Drawing.Rectangle buttonRect)
         {
             // Document, window and main part all come from the active window, so running the
-            // command with no open window fails here before anything is changed.
+            // command with no open window returns here before anything is changed.
+            if (Window.ActiveWindow == null)
+                return;
             Document doc = Window.ActiveWindow.Document;
             Window window = Window.ActiveWindow;
             Part part = doc.MainPart;
@@ -103,7 +105,7 @@ namespace SpaceClaim.Api.V22.Examples
                 if (docobjType == "DesignFaceGeneral")
                 {
                     IComponent component1 = docobj.GetAncestor<IComponent>();
-                    if (!(component1.Content.Master.Type == PartType.SheetMetal))
+                    if (component1 == null || !(component1.Content.Master.Type == PartType.SheetMetal))
                         continue;
                     // Thickness is multiplied by 1000 and rounded to two places before lookup,
                     // e.g. 0.0015 becomes "1.5", so the database must store thickness in that same
@@ -152,7 +154,7 @@ namespace SpaceClaim.Api.V22.Examples
                 if (docobjType == "DesignBodyGeneral")
                 {
                     IComponent component = docobj.GetAncestor<IComponent>();
-                    if (!(component.Content.Master.Type == PartType.SheetMetal))
+                    if (component == null || !(component.Content.Master.Type == PartType.SheetMetal))
                         continue;
                     string ep = Math.Round(component.Content.Master.SheetMetal.Thickness * 1000, 2).ToString();
                     string tableName = "";
