@@ -3,6 +3,7 @@ namespace SpaceClaim.Api.V22.Examples
     using System;
     using System.Collections.Generic;
     using System.Drawing;
+    using System.Globalization;
     using Cryptlex;
     using SpaceClaim.Api.V22.Extensibility;
     using SpaceClaim.Api.V22.Geometry;
@@ -134,7 +135,7 @@ namespace SpaceClaim.Api.V22.Examples
                         // For example 0.0015 m gives 1.5 and the text "1.5", and 0.002 m gives 2
                         // and the text "2", with no trailing ".0". The comparisons below depend on
                         // this exact text format.
-                        string thick = Math.Round(comp5.Content.Master.SheetMetal.Thickness * 1000, 2).ToString();
+                        string thick = Math.Round(comp5.Content.Master.SheetMetal.Thickness * 1000, 2).ToString(CultureInfo.InvariantCulture);
                         // Only the listed thicknesses (0.5, 1, 1.5, 2, 2.5, 3, 4, 5, 6, 8, 10, 12,
                         // 15 and 20 mm) match. Any other value, such as 0.8 or 1.25, leaves the
                         // existing bend table unchanged.
@@ -393,7 +394,7 @@ namespace SpaceClaim.Api.V22.Examples
                         // 0.0025 m gives the text "2.5". Both branches must keep the same format
                         // and the same list of thicknesses or they will assign different tables to
                         // the same part.
-                        string thick = Math.Round(comp6.Content.Master.SheetMetal.Thickness * 1000, 2).ToString();
+                        string thick = Math.Round(comp6.Content.Master.SheetMetal.Thickness * 1000, 2).ToString(CultureInfo.InvariantCulture);
                         // The rules are the same as for faces: a null material gives "V", steel
                         // uses the setting for that thickness, and aluminium uses the fixed table
                         // up to 1.5 mm.
