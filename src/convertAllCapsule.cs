@@ -165,7 +165,17 @@ namespace SpaceClaim.Api.V22.Examples
                     Part p = Part.Create(doc, bodyElem.Name);
                     Component c = Component.Create(mainPart, p);
                     DesignBody db = DesignBody.Create(p, bodyElem.Name, bodyElem.Master.Shape.Copy());
-                    p.ConvertToSheetMetal();
+                    try
+                    {
+                        p.ConvertToSheetMetal();
+                    }
+                    catch (InvalidOperationException e)
+                    {
+                        MessageBox.Show(e.Message);
+                        c.Delete();
+                        p.Delete();
+                        continue;
+                    }
                     bodyElem.Delete();
                 }
 
