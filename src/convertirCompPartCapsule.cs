@@ -83,6 +83,7 @@ namespace SpaceClaim.Api.V22.Examples
             var doc = window.Document;
 
             var selection = window.ActiveContext.Selection;
+            var movedBodies = new HashSet<DesignBody>();
 
 
             foreach (var docObject in selection)
@@ -90,6 +91,8 @@ namespace SpaceClaim.Api.V22.Examples
                 Part part1 = docObject.Document.MainPart;
                 var component1 = part1.Components;
                 var body1 = part1.Bodies;
+                if (docObject.GetType().Name == "DesignFace" && movedBodies.Contains(docObject.GetAncestor<DesignBody>()))
+                    continue;
 
                 IDesignBody body = null;
                 DesignBody body2 = null;
@@ -158,6 +161,7 @@ namespace SpaceClaim.Api.V22.Examples
                     IComponent c3 = Component.Create(part1, Part.Create(doc, face.Name));
                     Body body4 = face.Shape;
                     DesignBody newBody = DesignBody.Create(c3.Content.Master, face.Name, body4.Copy());
+                    movedBodies.Add(face);
                     ((DocObject)face).Delete();
                     c3.Content.Master.ConvertToSheetMetal();
                 }
