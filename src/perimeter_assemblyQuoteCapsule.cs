@@ -337,7 +337,8 @@ namespace SpaceClaim.Api.V22.Examples
 										CustomPartProperty.Create(descendantcomp.Content.Master, "perimeter", perim);
 									}
 
-									if (descendantcomp.Content.Master.CustomProperties.ContainsKey("time"))
+									if (result.Length == 0) { }
+									else if (descendantcomp.Content.Master.CustomProperties.ContainsKey("time"))
 									{
 										descendantcomp.Content.Master.CustomProperties["time"].Value = time;
 
