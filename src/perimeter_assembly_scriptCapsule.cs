@@ -265,6 +265,7 @@ namespace SpaceClaim.Api.V22.Examples
                                 // document's main part, and the cut-count script then selects and
                                 // counts those curves.
                                 DesignCurve curve = DesignCurve.Create(Window.ActiveWindow.Document.MainPart, shape);
+                                physicalEntities.Add(curve);
 
 
                             }
@@ -280,11 +281,20 @@ namespace SpaceClaim.Api.V22.Examples
                                 curveBodySelection.Add(curve);
                             }
 
-                            Window.ActiveWindow.ActiveContext.Selection = curveBodySelection;
+                            Window.ActiveWindow.ActiveContext.Selection = physicalEntities;
 
                             string scriptPath1 = "script_nb_decoupe.scscript";
 
                             PythonRunner.RunPythonFile(Path.Combine(path, scriptPath1));
+
+                            foreach (IDocObject created in physicalEntities)
+                            {
+                                DesignCurve createdCurve = created as DesignCurve;
+                                if (createdCurve != null && !createdCurve.IsDeleted)
+                                {
+                                    createdCurve.Delete();
+                                }
+                            }
 
                             // After this window closes, ActiveWindow is the previously opened
                             // window, and the datum plane and notes are read from it.
