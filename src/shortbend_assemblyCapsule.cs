@@ -15,6 +15,7 @@ using SpaceClaim.Api.V22.Graphics;
 using System.Data.SQLite;
 using System.IO;
 using System.Data;
+using System.Globalization;
 using Cryptlex;
 
 namespace SpaceClaim.Api.V22.Examples
@@ -95,7 +96,7 @@ namespace SpaceClaim.Api.V22.Examples
                 {
                     // Enabled only when the main part holds at least one design body anywhere in
                     // its tree.
-                    command.IsEnabled = Window.ActiveWindow.Document.MainPart.GetDescendants<IDesignBody>().Count != 0;
+                    command.IsEnabled = window != null && window.Document.MainPart.GetDescendants<IDesignBody>().Count != 0;
                 }
             }
             catch (LexActivatorException)
@@ -198,9 +199,9 @@ namespace SpaceClaim.Api.V22.Examples
                     if (minbendlengthtemp == 0)
                     {
                         // Thickness is given in metres and turned into millimetres to match
-                        // epaisseurID as text; for example, 0.0015 m gives "1.5". The text follows
-                        // the current culture, so a decimal comma would not match.
-                        string epaisseur = (part.Master.SheetMetal.Thickness * 1000).ToString();
+                        // epaisseurID as text; for example, 0.0015 m gives "1.5". The text is
+                        // rounded to 15 significant digits and always uses a decimal point.
+                        string epaisseur = (part.Master.SheetMetal.Thickness * 1000).ToString("G15", CultureInfo.InvariantCulture);
                         SQLiteConnection database = new SQLiteConnection("Data Source=" + SpaceClaim.Api.V22.Examples.Properties.Settings.Default.textBoxDataBase);
                         database.Open();
                         SQLiteDataAdapter reader = new SQLiteDataAdapter("SELECT * FROM MiniBendLengthFactorK", database);
