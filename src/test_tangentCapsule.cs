@@ -47,7 +47,7 @@ namespace SpaceClaim.Api.V22.Examples
             if (faces.Count == 0)
                 return;
             IDesignFace DF = faces[0]as IDesignFace;
-            IDesignBody DB = DF.GetAncestor<IDesignBody>();
+            IDesignBody DB = DF != null ? DF.GetAncestor<IDesignBody>() : null;
             Window.ActiveWindow.ActiveContext.SingleSelection = faces[0];
 
             SpaceClaim.Api.V22.Unsupported.ScriptEnvironment env = SpaceClaim.Api.V22.Unsupported.ScriptEnvironment.GetOrCreate(false);
