@@ -47,11 +47,13 @@ namespace Tests
         public void SheetMetalQtyCountsPartsOfEqualVolume()
         {
             List<Component> parts = Plates();
+            DesignBody loose = DesignBody.Create(Window.ActiveWindow.Document.MainPart, "loose", Box(0.05, 0.05, 0.05));
             Settings.Default.txtBoxVolume = "7";
 
             Run("SheetWorks_v25r1.SheetMetalQty");
 
             AssertQuantities(parts, "a", "b", "c", "other");
+            Assert.False(loose.IsDeleted);
         }
 
         [Fact]
@@ -68,11 +70,13 @@ namespace Tests
         public void SheetMetalQtyOkCountsIdenticalPartsWithTheMomentCheck()
         {
             List<Component> parts = Plates();
+            DesignBody loose = DesignBody.Create(Window.ActiveWindow.Document.MainPart, "loose", Box(0.05, 0.05, 0.05));
             Settings.Default.CB_analyse_qtyText = true;
 
             Run("SheetWorks_v25r1.SheetMetalQtyOk");
 
             AssertQuantities(parts, "a", "b", "c", "other");
+            Assert.False(loose.IsDeleted);
         }
 
         [Fact]
