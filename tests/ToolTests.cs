@@ -73,6 +73,8 @@ namespace Tests
             Component upright = AddPart(doc.MainPart, "upright", Box(0.005, 0.1, 0.05), at);
             Component basePlate = AddPart(doc.MainPart, "base", Box(0.1, 0.2, 0.005, Vector.Create(-0.05, -0.05, -0.005)), at);
             CoordinateSystem.Create(upright.Template, "origin", Frame.World);
+            // a second system on the tenon part: the mortise is placed by the base's own system
+            CoordinateSystem.Create(upright.Template, "side", Frame.Create(Point.Create(0.1, 0, 0), Direction.DirY, Direction.DirZ));
             CoordinateSystem.Create(basePlate.Template, "origin", Frame.World);
             DesignBody uprightBody = upright.Template.Bodies.First(), baseBody = basePlate.Template.Bodies.First();
             double uprightVolume = uprightBody.Shape.Volume, baseVolume = baseBody.Shape.Volume;
