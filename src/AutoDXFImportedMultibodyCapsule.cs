@@ -63,6 +63,8 @@ namespace SpaceClaim.Api.V22.Examples
         }
         protected override void OnExecute(Command command, ExecutionContext context, Rectangle buttonRect)
         {
+            if (Window.ActiveWindow == null)
+                return;
             Document partDoc = Window.ActiveWindow.Document;
 
             // Answering No runs nothing, and any answer other than No runs the whole chain.

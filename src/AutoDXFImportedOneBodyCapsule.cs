@@ -76,6 +76,8 @@ namespace SpaceClaim.Api.V22.Examples
 
         protected override void OnExecute(Command command, ExecutionContext context, Rectangle buttonRect)
         {
+            if (Window.ActiveWindow == null)
+                return;
             Document partDoc = Window.ActiveWindow.Document;
             // Order matters: each later step works on the result of the one before it, so
             // classification runs first and DXF export runs last.

@@ -76,6 +76,8 @@ namespace SpaceClaim.Api.V22.Examples
         /// </summary>
         protected override void OnExecute(Command command, ExecutionContext context, Rectangle buttonRect)
         {
+            if (Window.ActiveWindow == null)
+                return;
             ClassifyTube();
         }
 

@@ -58,6 +58,8 @@ namespace SpaceClaim.Api.V22.Examples
 		#endregion ///
 		protected override void OnExecute(Command command, ExecutionContext context, Rectangle buttonRect)
 		{
+			if (Window.ActiveWindow == null)
+				return;
 			Document doc = Window.ActiveWindow.Document;
 			Part mainPart = doc.MainPart;
 			Dictionary<Part, int> dict = new Dictionary<Part, int>();

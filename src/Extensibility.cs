@@ -67,11 +67,6 @@ namespace SpaceClaim.Api.V22.Examples
         // What to do when command execution occurs
         protected override void OnExecute(Command command, ExecutionContext context, System.Drawing.Rectangle buttonRect)
         {
-            // Assumes an active window exists; with no document open this dereference throws.
-            Document doc = Window.ActiveWindow.Document;
-            Part rootPart = doc.MainPart;
-
-
             //Check if a SheetMetal table path has been specified in the SheetWorks settings.
             string cheminTable = Settings.Default.textBoxCheminTable;
             // Only the empty string is rejected here; any other text, even one naming no real
@@ -133,6 +128,8 @@ namespace SpaceClaim.Api.V22.Examples
         protected override void OnExecute(Command command, ExecutionContext context, System.Drawing.Rectangle buttonRect)
 
         {
+            if (Window.ActiveWindow == null)
+                return;
             Document doc = Window.ActiveWindow.Document;
             Window window = Window.ActiveWindow;
             Part rootPart = doc.MainPart;
@@ -250,6 +247,8 @@ namespace SpaceClaim.Api.V22.Examples
         protected override void OnExecute(Command command, ExecutionContext context, System.Drawing.Rectangle buttonRect)
 
         {
+            if (Window.ActiveWindow == null)
+                return;
             Document doc = Window.ActiveWindow.Document;
             Window window = Window.ActiveWindow;
             Part rootPart = doc.MainPart;
@@ -360,6 +359,8 @@ namespace SpaceClaim.Api.V22.Examples
         protected override void OnExecute(Command command, ExecutionContext context, System.Drawing.Rectangle buttonRect)
 
         {
+            if (Window.ActiveWindow == null)
+                return;
             Document doc = Window.ActiveWindow.Document;
             Window window = Window.ActiveWindow;
             Part rootPart = doc.MainPart;

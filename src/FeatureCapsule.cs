@@ -58,6 +58,8 @@ namespace SpaceClaim.Api.V22.Examples
         /// </summary>
         protected override void OnExecute(Command command, ExecutionContext context, System.Drawing.Rectangle buttonRect)
         {
+            if (Window.ActiveWindow == null)
+                return;
             
             Document doc = Window.ActiveWindow.Document;
             Window w = Window.ActiveWindow;

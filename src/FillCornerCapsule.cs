@@ -46,6 +46,8 @@ namespace SpaceClaim.Api.V22.Examples
 
         protected override void OnExecute(Command command, ExecutionContext context, Rectangle buttonRect)
         {
+            if (Window.ActiveWindow == null)
+                return;
             Window.ActiveWindow.SetTool(new FillCorner());
         }
 

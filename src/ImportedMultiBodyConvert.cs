@@ -76,6 +76,8 @@ namespace SpaceClaim.Api.V22.Examples
           Rectangle buttonRect)
         {
             Window window = Window.ActiveWindow;
+            if (window == null)
+                return;
 
             // Switches to solid mode before the conversion.
             window.InteractionMode = InteractionMode.Solid;

@@ -65,6 +65,8 @@ namespace SpaceClaim.Api.V22.Examples
             // Selects every sheet-metal component in the main part, then hands over to the
             // material tool so the validate button applies to that selection.
             var window = SpaceClaim.Api.V22.Window.ActiveWindow;
+            if (window == null)
+                return;
             window.InteractionMode = InteractionMode.Solid;
             var document = window.Document;
             var part = document.MainPart;

@@ -87,6 +87,8 @@ namespace SpaceClaim.Api.V22.Examples
 
         protected override void OnExecute(Command command, ExecutionContext context, Rectangle buttonRect)
         {
+            if (Window.ActiveWindow == null)
+                return;
             IEnumerable<IPart> parts;
             {
                 // Falls back to the document's main part when the window has no active part.

@@ -80,6 +80,8 @@ namespace SpaceClaim.Api.V22.Examples
         /// </summary>
         protected override void OnExecute(Command command, ExecutionContext context, Rectangle buttonRect)
         {
+            if (Window.ActiveWindow == null)
+                return;
             SheetMetalQty5();
         }
 

@@ -52,6 +52,8 @@ namespace SpaceClaim.Api.V22.Examples
 
         protected override void OnExecute(Command command, ExecutionContext context, System.Drawing.Rectangle buttonRect)
         {
+            if (Window.ActiveWindow == null)
+                return;
             SheetMetalQty();
         }
 

@@ -56,7 +56,8 @@ namespace SpaceClaim.Api.V22.Examples
         // Command execution
         protected override void OnExecute(Command command, ExecutionContext context, Rectangle buttonRect)
         {
-            // Fails if there is no active window, because OnUpdate does not check for one.
+            if (Window.ActiveWindow == null)
+                return;
             ICollection<IDocObject> SelectedItems = Window.ActiveWindow.ActiveContext.Selection;
 
 

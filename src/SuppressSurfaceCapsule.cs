@@ -83,6 +83,8 @@ namespace SpaceClaim.Api.V22.Examples
         /// </param>
         protected override void OnExecute(Command command, ExecutionContext context, Rectangle buttonRect)
         {
+            if (Window.ActiveWindow == null)
+                return;
             // Only the current selection is processed. With an empty selection the loop does
             // nothing and nothing is deleted.
             ICollection<IDocObject> containers = Window.ActiveWindow.ActiveContext.Selection;

@@ -81,6 +81,8 @@ namespace SpaceClaim.Api.V22.Examples
         protected override void OnExecute(Command command, ExecutionContext context, System.Drawing.Rectangle buttonRect)
         {
             Window window = Window.ActiveWindow;
+            if (window == null)
+                return;
             window.SetTool(new TenonTubeMultiple());
 
         }

@@ -82,6 +82,8 @@ namespace SpaceClaim.Api.V22.Examples
         /// </param>
         protected override void OnExecute(Command command, ExecutionContext context, Rectangle buttonRect)
         {
+            if (Window.ActiveWindow == null)
+                return;
             // Everything below works on the active window, so the command acts on whichever
             // document is in front when it runs.
             Document doc = Window.ActiveWindow.Document;

@@ -70,6 +70,8 @@ namespace SpaceClaim.Api.V22.Examples
         protected override void OnExecute(Command command, ExecutionContext context, Rectangle buttonRect)
         {
             Window window = Window.ActiveWindow;
+            if (window == null)
+                return;
             window.InteractionMode = InteractionMode.Solid;
             Document doc = window.Document;
             Part mainPart = doc.MainPart;

@@ -66,6 +66,8 @@ namespace SpaceClaim.Api.V22.Examples
         protected override void OnExecute(Command command, ExecutionContext context, Rectangle buttonRect)
         {
             Window window = Window.ActiveWindow;
+            if (window == null)
+                return;
 
             // Switches to solid mode before the conversion.
             window.InteractionMode = InteractionMode.Solid;
