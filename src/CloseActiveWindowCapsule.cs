@@ -62,14 +62,14 @@ namespace SpaceClaim.Api.V22.Examples
 
         protected override void OnExecute(Command command, ExecutionContext context, Rectangle buttonRect)
         {
-            CloseAll();
+            CloseActiveWindow();
         }
 
         /// <summary>
         /// Only the active window is closed, whatever the method name says; other open windows are
         /// left alone.
         /// </summary>
-        private static void CloseAll()
+        private static void CloseActiveWindow()
         {
             Window window = Window.ActiveWindow;
             if (window != null)

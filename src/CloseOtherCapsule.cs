@@ -62,14 +62,14 @@ namespace SpaceClaim.Api.V22.Examples
         }
         protected override void OnExecute(Command command, ExecutionContext context, System.Drawing.Rectangle buttonRect)
         {
-            CloseAll();
+            CloseOther();
         }
 
         /// <summary>
         /// Collects the windows into a separate list first, so closing them does not alter the
         /// collection being enumerated.
         /// </summary>
-        static void CloseAll()
+        static void CloseOther()
         {
             List<Window> test = new List<Window>();
             Window activeWindow = Window.ActiveWindow;

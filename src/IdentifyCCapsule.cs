@@ -43,11 +43,11 @@ namespace SpaceClaim.Api.V22.Examples
         protected override void OnExecute(SpaceClaim.Api.V22.Command command, ExecutionContext context, Rectangle buttonRect)
         {
             // All work runs synchronously inside the command click.
-            test();
+            IdentifyC();
             
         }
         
-        private static void test()
+        private static void IdentifyC()
         {
             Window win = Window.ActiveWindow;
             // Folder holding the helper scripts and the text files they write. Every script call

@@ -33,9 +33,9 @@ namespace SpaceClaim.Api.V22.Examples
 
 		protected override void OnExecute(Command command, ExecutionContext context, Drawing.Rectangle buttonRect)
 		{
-			test();
+			IdentifySameSheetMetalCompPlacement();
 		}
-		static void test()
+		static void IdentifySameSheetMetalCompPlacement()
 		{
 			//**************************************
 			//Checker si le document courrant posséde déjà des composants dont la marque est "done:ok" si oui, on applique l'algo sans génerer de nouveaux composants, sinon on génére des nouveaux composants

@@ -49,10 +49,10 @@ namespace SpaceClaim.Api.V22.Examples
         {
             if (Window.ActiveWindow == null)
                 return;
-            test();
+            TransformMapAll();
         }
 
-        private static void test()
+        private static void TransformMapAll()
         {
  
                         // Needs an active window with a document. The whole search runs on the
