@@ -337,15 +337,18 @@ namespace SpaceClaim.Api.V22.Examples
 										CustomPartProperty.Create(descendantcomp.Content.Master, "perimeter", perim);
 									}
 
-									if (result.Length == 0) { }
-									else if (descendantcomp.Content.Master.CustomProperties.ContainsKey("time"))
+									// With no matching rate row, the time is not written.
+									if (result.Length != 0)
 									{
-										descendantcomp.Content.Master.CustomProperties["time"].Value = time;
+										if (descendantcomp.Content.Master.CustomProperties.ContainsKey("time"))
+										{
+											descendantcomp.Content.Master.CustomProperties["time"].Value = time;
 
-									}
-									else
-									{
-										CustomPartProperty.Create(descendantcomp.Content.Master, "time", time);
+										}
+										else
+										{
+											CustomPartProperty.Create(descendantcomp.Content.Master, "time", time);
+										}
 									}
 
 
