@@ -272,15 +272,6 @@ namespace SpaceClaim.Api.V22.Examples
 
                             //select curves to script quantity
 
-                            //select part to do (add to select in python visualisation)
-                            ICollection<DesignCurve> curves = Window.ActiveWindow.Document.MainPart.Curves;
-
-                            List<IDocObject> curveBodySelection = new List<IDocObject>();
-                            foreach (DesignCurve curve in curves)
-                            {
-                                curveBodySelection.Add(curve);
-                            }
-
                             Window.ActiveWindow.ActiveContext.Selection = physicalEntities;
 
                             string scriptPath1 = "script_nb_decoupe.scscript";
