@@ -222,7 +222,7 @@ namespace SpaceClaim.Api.V22.Examples
                         ICollection<IDesignBody> bodies = cmp2.Content.Bodies;
                         // Only components whose content is a sheet-metal part are scanned. Other
                         // component types are skipped entirely.
-                        if (cmp2.Content.Type == PartType.Sheet)
+                        if (cmp2.Content.Type == PartType.SheetMetal)
                         {    
                             // The bend list is taken from the component content, not from the
                             // body. Content with several bodies therefore adds the same bends once
@@ -252,7 +252,7 @@ namespace SpaceClaim.Api.V22.Examples
 
                 if (components.Count == 0)
                 {
-                    if (part.Type == PartType.Sheet)
+                    if (part.Type == PartType.SheetMetal)
                     {
                         ICollection<DesignBody> bodies = part.Bodies;
                         // The same repetition per body applies here for the main part.

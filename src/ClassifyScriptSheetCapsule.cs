@@ -217,7 +217,7 @@ namespace SpaceClaim.Api.V22.Examples
 
                     // A part of type Sheet puts all its bodies on the sheet layer. There is no
                     // continue, so the layer checks below then decide what happens to this body.
-                    if (myPart.Master.Type == PartType.Sheet)
+                    if (myPart.Master.Type == PartType.SheetMetal)
                     {
                         ICollection<IDesignBody> desBodies2 = myPart.GetDescendants<IDesignBody>();
                         foreach (IDesignBody one in desBodies2)

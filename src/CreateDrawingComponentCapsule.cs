@@ -240,7 +240,7 @@ namespace SpaceClaim.Api.V22.Examples
                     }
                     CustomPartProperty.Create(ipart.Master, "drawing", "yes");
                     // Plain solids get the marker but no sheet.
-                    if (ipart.Master.Type == PartType.Solid)
+                    if (ipart.Master.Type == PartType.Normal)
                     {
                         continue;
                     }

@@ -33,7 +33,7 @@ namespace SpaceClaim.Api.V22.Examples
                 // Enabled where CreateNotes is: a design part or a drawing sheet.
                 if ((licenseresult == 0) | (trialresult == 0))
                 {
-                    command.IsEnabled = (window != null) && (window.ActiveContext.ActivePart.Type == PartType.Design || window.Scene is DrawingSheet);
+                    command.IsEnabled = (window != null) && (window.ActiveContext.ActivePart.Type == PartType.Normal || window.Scene is DrawingSheet);
                 }
             }
             catch (LexActivatorException ex)

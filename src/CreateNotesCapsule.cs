@@ -56,7 +56,7 @@ namespace SpaceClaim.Api.V22.Examples
 
                     // Enabled in a design part or when a drawing sheet is shown in the active
                     // window.
-                    command.IsEnabled = (window != null) && (partType == PartType.Design || DS != null);
+                    command.IsEnabled = (window != null) && (partType == PartType.Normal || DS != null);
                 }
             }
             catch (LexActivatorException ex)
@@ -86,7 +86,7 @@ namespace SpaceClaim.Api.V22.Examples
                 CreateNoteDrawing(DS, center);
 
             }
-            else if (mastPart.Type == PartType.Sheetmetal)
+            else if (mastPart.Type == PartType.SheetMetal)
             {
 
                 ICollection<IDatumPlane> datumColl = Window.ActiveWindow.ActiveContext.ActivePart.DatumPlanes;
@@ -102,7 +102,7 @@ namespace SpaceClaim.Api.V22.Examples
                 CreateNoteUnfold(newdat.Master, center);
             }
 
-            else if (mastPart.Type != PartType.Sheetmetal)
+            else if (mastPart.Type != PartType.SheetMetal)
             {
 
                 PointUV center = PointUV.Origin;

@@ -251,7 +251,7 @@ namespace SpaceClaim.Api.V22.Examples
             {
                 // Only sheet-metal parts are listed on the drawing. Parts marked with "Occ" are
                 // skipped.
-                if (!(kv.Key.Type == PartType.Sheet)) continue;
+                if (!(kv.Key.Type == PartType.SheetMetal)) continue;
                 {
                     if (kv.Key.CustomProperties.ContainsKey("Occ"))
                     {
@@ -290,7 +290,7 @@ namespace SpaceClaim.Api.V22.Examples
                     {
                         list.Add("?");
                     }
-                    if (kv.Key.Type == PartType.Sheet)
+                    if (kv.Key.Type == PartType.SheetMetal)
                     {
                         // Thickness is in metres and is shown in millimetres to one decimal, for
                         // example 0.0015 becomes 1.5.
@@ -343,7 +343,7 @@ namespace SpaceClaim.Api.V22.Examples
             int line_ = 0;
             foreach (KeyValuePair<Part, int> kv in bom)
             {
-                if (kv.Key.Type == PartType.Sheet & !kv.Key.CustomProperties.ContainsKey("Occ") & kv.Key.CustomProperties.ContainsKey("Qty"))
+                if (kv.Key.Type == PartType.SheetMetal & !kv.Key.CustomProperties.ContainsKey("Occ") & kv.Key.CustomProperties.ContainsKey("Qty"))
                 {
                     line_ = line_ + 1;
                 }
@@ -457,7 +457,7 @@ namespace SpaceClaim.Api.V22.Examples
                 {
                     list.Add("?");
                 }
-                if (kv.Key.Type == PartType.Sheet)
+                if (kv.Key.Type == PartType.SheetMetal)
                 {
                     // Metres to millimetres to one decimal, as on the drawing.
                     list.Add(Math.Round(kv.Key.SheetMetal.Thickness * 1000, 1).ToString());

@@ -150,7 +150,7 @@ namespace SpaceClaim.Api.V22.Examples
             Debug.Assert(part != null);
             yield return part;
             foreach (var descendant in part.GetDescendants<IPart>())
-                if (descendant.Type == PartType.Sheet)
+                if (descendant.Type == PartType.SheetMetal)
                     yield return descendant;
         }
         /// <summary>
@@ -231,7 +231,7 @@ namespace SpaceClaim.Api.V22.Examples
 
                 // The root part is always yielded by WalkParts whatever its type, so non-sheet
                 // parts are dropped here.
-                if (part.Key.Type != PartType.Sheet)
+                if (part.Key.Type != PartType.SheetMetal)
                 {
                     continue;
                 }
@@ -253,7 +253,7 @@ namespace SpaceClaim.Api.V22.Examples
                     list.Add("?");
                 }
 
-                if (part.Key.Type == PartType.Sheet)
+                if (part.Key.Type == PartType.SheetMetal)
                 {
                     // The API gives thickness in meters, so it is scaled to millimeters and
                     // rounded to one decimal; 0.0015 becomes 1.5.
@@ -371,7 +371,7 @@ namespace SpaceClaim.Api.V22.Examples
                 {
                     continue;
                 }
-                if (part.Key.Type != PartType.Sheet)
+                if (part.Key.Type != PartType.SheetMetal)
                 {
                     continue;
                 }
@@ -390,7 +390,7 @@ namespace SpaceClaim.Api.V22.Examples
                     list.Add("?");
                 }
 
-                if (part.Key.Type == PartType.Sheet)
+                if (part.Key.Type == PartType.SheetMetal)
                 {
                     list.Add(Math.Round(part.Key.SheetMetal.Thickness * 1000, 1).ToString());
                 }
@@ -419,7 +419,7 @@ namespace SpaceClaim.Api.V22.Examples
             {
                 if (matches.Key.CustomProperties.ContainsKey("Occ") == false)
                 {
-                    if (matches.Key.Type == PartType.Sheet)
+                    if (matches.Key.Type == PartType.SheetMetal)
                     {
                         rows_to_Total++;
                     }
@@ -479,7 +479,7 @@ namespace SpaceClaim.Api.V22.Examples
                 var win = Window.ActiveWindow;
                 // Falls back to Body when no window is open.
                 if (win != null) return win.ActiveContext.ActivePart.Type;
-                return PartType.Body;
+                return PartType.Normal;
             }
         }
     }

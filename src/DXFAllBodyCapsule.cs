@@ -214,7 +214,7 @@ namespace SpaceClaim.Api.V22.Examples
                 // deleting one parent does not cause a second Delete on it.
                 foreach (IPart rubbishPart in (bodyList))
                 {
-                    if (rubbishPart.Type is PartType.Flat)
+                    if (rubbishPart.Type is PartType.FlatPattern)
                     {
                         if (rubbishPart.IsDeleted) continue;
                         rubbishPart.Parent.Delete();
@@ -248,7 +248,7 @@ namespace SpaceClaim.Api.V22.Examples
                     continue;
                 }
                 Part master = detectPart.Content.Master;
-                if (detectPart.Content.Type != PartType.Sheet)
+                if (detectPart.Content.Type != PartType.SheetMetal)
                 {
                     continue;
                 }
@@ -382,7 +382,7 @@ namespace SpaceClaim.Api.V22.Examples
                 {
                     // val is the part that was active before the flat window opened. Its type only
                     // decides which path the thickness is read from.
-                    if (val.Type is PartType.Sheet)
+                    if (val.Type is PartType.SheetMetal)
                     {
                         thickness = detectPart.Content.Master.SheetMetal.Thickness * 1000;
                         int val5;
@@ -399,7 +399,7 @@ namespace SpaceClaim.Api.V22.Examples
                             materialWrite = Properties.Resources.ThicknessAbreviationText + thickness.ToString("0.#");
                         }
                     }
-                    if (val.Type != PartType.Sheet)
+                    if (val.Type != PartType.SheetMetal)
                     {
                         thickness = detectPart.Content.Master.FlatPattern.FoldedPart.SheetMetal.Thickness * 1000;
                         int val5;
@@ -473,7 +473,7 @@ namespace SpaceClaim.Api.V22.Examples
 
                 if (Properties.Settings.Default.nameDXF_Combo2Text.Equals(Properties.Resources.FileNameThicknessText))
                 {
-                    if (val.Type is PartType.Sheet)
+                    if (val.Type is PartType.SheetMetal)
                     {
                         thickness = detectPart.Content.Master.SheetMetal.Thickness * 1000;
                         int val5;
@@ -486,7 +486,7 @@ namespace SpaceClaim.Api.V22.Examples
                             combo2Write = Properties.Resources.ThicknessAbreviationText + thickness.ToString("0.#");
                         }
                     }
-                    if (val.Type != PartType.Sheet)
+                    if (val.Type != PartType.SheetMetal)
                     {
                         thickness = detectPart.Content.Master.SheetMetal.Thickness * 1000;
                         int val5;
@@ -558,7 +558,7 @@ namespace SpaceClaim.Api.V22.Examples
 
                 if (Properties.Settings.Default.nameDXF_Combo3Text.Equals(Properties.Resources.FileNameThicknessText))
                 {
-                    if (val.Type is PartType.Sheet)
+                    if (val.Type is PartType.SheetMetal)
                     {
                         thickness = detectPart.Content.Master.SheetMetal.Thickness * 1000;
                         int val5;
@@ -571,7 +571,7 @@ namespace SpaceClaim.Api.V22.Examples
                             combo3Write = Properties.Resources.ThicknessAbreviationText + thickness.ToString("0.#");
                         }
                     }
-                    if (val.Type != PartType.Sheet)
+                    if (val.Type != PartType.SheetMetal)
                     {
                         thickness = detectPart.Content.Master.FlatPattern.FoldedPart.SheetMetal.Thickness * 1000;
                         int val5;
@@ -643,7 +643,7 @@ namespace SpaceClaim.Api.V22.Examples
 
                 if (Properties.Settings.Default.nameDXF_Combo4Text.Equals(Properties.Resources.FileNameThicknessText))
                 {
-                    if (val.Type is PartType.Sheet)
+                    if (val.Type is PartType.SheetMetal)
                     {
                         thickness = detectPart.Content.Master.SheetMetal.Thickness * 1000;
                         int val5;
@@ -656,7 +656,7 @@ namespace SpaceClaim.Api.V22.Examples
                             nomWrite = Properties.Resources.ThicknessAbreviationText + thickness.ToString("0.#");
                         }
                     }
-                    if (val.Type != PartType.Sheet)
+                    if (val.Type != PartType.SheetMetal)
                     {
                         thickness = detectPart.Content.Master.FlatPattern.FoldedPart.SheetMetal.Thickness * 1000;
                         int val5;
@@ -728,7 +728,7 @@ namespace SpaceClaim.Api.V22.Examples
 
                 if (Properties.Settings.Default.nameDXF_Combo5Text.Equals(Properties.Resources.FileNameThicknessText))
                 {
-                    if (val.Type is PartType.Sheet)
+                    if (val.Type is PartType.SheetMetal)
                     {
                         thickness = detectPart.Content.Master.SheetMetal.Thickness * 1000;
                         int val5;
@@ -741,7 +741,7 @@ namespace SpaceClaim.Api.V22.Examples
                             qtyWrite = Properties.Resources.ThicknessAbreviationText + thickness.ToString("0.#");
                         }
                     }
-                    if (val.Type != PartType.Sheet)
+                    if (val.Type != PartType.SheetMetal)
                     {
                         thickness = detectPart.Content.Master.FlatPattern.FoldedPart.SheetMetal.Thickness * 1000;
                         int val5;
@@ -907,7 +907,7 @@ namespace SpaceClaim.Api.V22.Examples
                 // The window is exported first and then closed, so the next body's Window.Create
                 // again makes its own flat window the active one. ol collects every exported file
                 // name.
-                window2.Export(WindowExportFormat.DXF, fileName2);
+                window2.Export(WindowExportFormat.Dxf, fileName2);
                 ol.Add(fileName2);
                 window2.Close();
             }

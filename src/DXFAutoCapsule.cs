@@ -358,7 +358,7 @@ namespace SpaceClaim.Api.V22.Examples
                     }
 
 
-                    if (part.Type == PartType.Rigid)
+                    if (part.Type == PartType.Normal)
                     {
                         ICollection<IDesignBody> bodyDescendant = part.GetDescendants<IDesignBody>();
                         foreach (IDesignBody dbdDes in bodyDescendant)
@@ -524,7 +524,7 @@ namespace SpaceClaim.Api.V22.Examples
                             }
                         }
                         //exporte DXF 2D
-                        Window.ActiveWindow.Export(SpaceClaim.Api.V22.WindowExportFormat.DXF, nomCompletDXF);
+                        Window.ActiveWindow.Export(SpaceClaim.Api.V22.WindowExportFormat.Dxf, nomCompletDXF);
                         // The stored path has no extension, because the reopen step below appends
                         // ".dxf" to each entry.
                         clmDxfFiles.Add(nomCompletDXF);

@@ -1447,7 +1447,7 @@ namespace SpaceClaim.Api.V22.Examples
                             }
 
                             //On exporte en DXF dans le dossier renseigné.
-                            Window.ActiveWindow.Export(WindowExportFormat.DXF, filename_total);
+                            Window.ActiveWindow.Export(WindowExportFormat.Dxf, filename_total);
 
                             //on met le dxf dans la liste pour l'ouverture auto au besoin
                             listParts.Add(filename_total);
@@ -2278,7 +2278,7 @@ namespace SpaceClaim.Api.V22.Examples
                             }
 
                             //On export
-                            Window.ActiveWindow.Export(WindowExportFormat.DXF, filename_total);
+                            Window.ActiveWindow.Export(WindowExportFormat.Dxf, filename_total);
 
                             //on met le dxf dans la liste pour l'ouverture auto au besoin
                             listParts.Add(filename_total);

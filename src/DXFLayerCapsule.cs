@@ -556,7 +556,7 @@ namespace SpaceClaim.Api.V22.Examples
                             }
                             if (Settings.Default.nameDXF_Combo1Text.Equals(Resources.FileNameThicknessText))
                             {
-                                if (Part.Type == PartType.Sheetmetal)
+                                if (Part.Type == PartType.SheetMetal)
                                 {
                                     double ep1 = (double)p.Master.SheetMetal.Thickness * 1000;
                                     int ep2;
@@ -573,7 +573,7 @@ namespace SpaceClaim.Api.V22.Examples
                                 }
                                 // For a part that is not sheet metal itself, the thickness comes
                                 // from the folded part of its flat pattern.
-                                if (!(Part.Type == PartType.Sheetmetal))
+                                if (!(Part.Type == PartType.SheetMetal))
                                 {
                                     double ep1 = (double)p.Master.FlatPattern.FoldedPart.SheetMetal.Thickness * 1000;
                                     int ep4;
@@ -642,7 +642,7 @@ namespace SpaceClaim.Api.V22.Examples
                             }
                             if (Settings.Default.nameDXF_Combo2Text.Equals(Resources.FileNameThicknessText))
                             {
-                                if (Part.Type == PartType.Sheetmetal)
+                                if (Part.Type == PartType.SheetMetal)
                                 {
                                     double ep1 = (double)p.Master.SheetMetal.Thickness * 1000;
                                     int ep2;
@@ -653,7 +653,7 @@ namespace SpaceClaim.Api.V22.Examples
                                     else if (int.TryParse(ep1.ToString(), out ep2))
                                         baliseQty1 = "Ep" + ep1.ToString("0.#");
                                 }
-                                if (!(Part.Type == PartType.Sheetmetal))
+                                if (!(Part.Type == PartType.SheetMetal))
                                 {
                                     double ep1 = (double)p.Master.FlatPattern.FoldedPart.SheetMetal.Thickness * 1000;
                                     int ep4;
@@ -713,7 +713,7 @@ namespace SpaceClaim.Api.V22.Examples
                             }
                             if (Settings.Default.nameDXF_Combo3Text.Equals(Resources.FileNameThicknessText))
                             {
-                                if (Part.Type == PartType.Sheetmetal)
+                                if (Part.Type == PartType.SheetMetal)
                                 {
                                     double ep1 = (double)p.Master.SheetMetal.Thickness * 1000;
                                     int ep2;
@@ -724,7 +724,7 @@ namespace SpaceClaim.Api.V22.Examples
                                     else if (int.TryParse(ep1.ToString(), out ep2))
                                         baliseQty2 = "Ep" + ep1.ToString("0.#");
                                 }
-                                if (!(Part.Type == PartType.Sheetmetal))
+                                if (!(Part.Type == PartType.SheetMetal))
                                 {
                                     double ep1 = (double)p.Master.FlatPattern.FoldedPart.SheetMetal.Thickness * 1000;
                                     int ep4;
@@ -784,7 +784,7 @@ namespace SpaceClaim.Api.V22.Examples
                             }
                             if (Settings.Default.nameDXF_Combo4Text.Equals(Resources.FileNameThicknessText))
                             {
-                                if (Part.Type == PartType.Sheetmetal)
+                                if (Part.Type == PartType.SheetMetal)
                                 {
                                     double ep1 = (double)p.Master.SheetMetal.Thickness * 1000;
                                     int ep2;
@@ -795,7 +795,7 @@ namespace SpaceClaim.Api.V22.Examples
                                     else if (int.TryParse(ep1.ToString(), out ep2))
                                         baliseQty3 = "Ep" + ep1.ToString("0.#");
                                 }
-                                if (!(Part.Type == PartType.Sheetmetal))
+                                if (!(Part.Type == PartType.SheetMetal))
                                 {
                                     double ep1 = (double)p.Master.FlatPattern.FoldedPart.SheetMetal.Thickness * 1000;
                                     int ep4;
@@ -855,7 +855,7 @@ namespace SpaceClaim.Api.V22.Examples
                             }
                             if (Settings.Default.nameDXF_Combo5Text.Equals(Resources.FileNameThicknessText))
                             {
-                                if (Part.Type == PartType.Sheetmetal)
+                                if (Part.Type == PartType.SheetMetal)
                                 {
                                     double ep1 = (double)p.Master.SheetMetal.Thickness * 1000;
                                     int ep2;
@@ -866,7 +866,7 @@ namespace SpaceClaim.Api.V22.Examples
                                     else if (int.TryParse(ep1.ToString(), out ep2))
                                         baliseQty4 = "Ep" + ep1.ToString("0.#");
                                 }
-                                if (!(Part.Type == PartType.Sheetmetal))
+                                if (!(Part.Type == PartType.SheetMetal))
                                 {
                                     double ep1 = (double)p.Master.FlatPattern.FoldedPart.SheetMetal.Thickness * 1000;
                                     int ep4;
@@ -1139,7 +1139,7 @@ namespace SpaceClaim.Api.V22.Examples
                             }
                             if (Settings.Default.nameDXF_Combo1Text.Equals(Resources.FileNameThicknessText))
                             {
-                                if (Part.Type == PartType.Sheetmetal)
+                                if (Part.Type == PartType.SheetMetal)
                                 {
                                     // Reassigning ep here changes the thickness the note uses
                                     // below. Without a thickness slot, the note keeps the value
@@ -1153,7 +1153,7 @@ namespace SpaceClaim.Api.V22.Examples
                                     else if (int.TryParse(ep.ToString(), out ep2))
                                         baliseQty = "Ep" + ep.ToString("0.#");
                                 }
-                                if (!(Part.Type == PartType.Sheetmetal))
+                                if (!(Part.Type == PartType.SheetMetal))
                                 {
                                     ep = (double)p.Master.FlatPattern.FoldedPart.SheetMetal.Thickness * 1000;
                                     int ep4;
@@ -1213,7 +1213,7 @@ namespace SpaceClaim.Api.V22.Examples
                             }
                             if (Settings.Default.nameDXF_Combo2Text.Equals(Resources.FileNameThicknessText))
                             {
-                                if (Part.Type == PartType.Sheetmetal)
+                                if (Part.Type == PartType.SheetMetal)
                                 {
                                     ep = (double)p.Master.SheetMetal.Thickness * 1000;
                                     int ep2;
@@ -1224,7 +1224,7 @@ namespace SpaceClaim.Api.V22.Examples
                                     else if (int.TryParse(ep.ToString(), out ep2))
                                         baliseQty1 = "Ep" + ep.ToString("0.#");
                                 }
-                                if (!(Part.Type == PartType.Sheetmetal))
+                                if (!(Part.Type == PartType.SheetMetal))
                                 {
                                     ep = (double)p.Master.FlatPattern.FoldedPart.SheetMetal.Thickness * 1000;
                                     int ep4;
@@ -1283,7 +1283,7 @@ namespace SpaceClaim.Api.V22.Examples
                             }
                             if (Settings.Default.nameDXF_Combo3Text.Equals(Resources.FileNameThicknessText))
                             {
-                                if (Part.Type == PartType.Sheetmetal)
+                                if (Part.Type == PartType.SheetMetal)
                                 {
                                     ep = (double)p.Master.SheetMetal.Thickness * 1000;
                                     int ep2;
@@ -1294,7 +1294,7 @@ namespace SpaceClaim.Api.V22.Examples
                                     else if (int.TryParse(ep.ToString(), out ep2))
                                         baliseQty2 = "Ep" + ep.ToString("0.#");
                                 }
-                                if (!(Part.Type == PartType.Sheetmetal))
+                                if (!(Part.Type == PartType.SheetMetal))
                                 {
                                     ep = (double)p.Master.FlatPattern.FoldedPart.SheetMetal.Thickness * 1000;
                                     int ep4;
@@ -1353,7 +1353,7 @@ namespace SpaceClaim.Api.V22.Examples
                             }
                             if (Settings.Default.nameDXF_Combo4Text.Equals(Resources.FileNameThicknessText))
                             {
-                                if (Part.Type == PartType.Sheetmetal)
+                                if (Part.Type == PartType.SheetMetal)
                                 {
                                     ep = (double)p.Master.SheetMetal.Thickness * 1000;
                                     int ep2;
@@ -1364,7 +1364,7 @@ namespace SpaceClaim.Api.V22.Examples
                                     else if (int.TryParse(ep.ToString(), out ep2))
                                         baliseQty3 = "Ep" + ep.ToString("0.#");
                                 }
-                                if (!(Part.Type == PartType.Sheetmetal))
+                                if (!(Part.Type == PartType.SheetMetal))
                                 {
                                     ep = (double)p.Master.FlatPattern.FoldedPart.SheetMetal.Thickness * 1000;
                                     int ep4;
@@ -1423,7 +1423,7 @@ namespace SpaceClaim.Api.V22.Examples
                             }
                             if (Settings.Default.nameDXF_Combo5Text.Equals(Resources.FileNameThicknessText))
                             {
-                                if (Part.Type == PartType.Sheetmetal)
+                                if (Part.Type == PartType.SheetMetal)
                                 {
                                     ep = (double)p.Master.SheetMetal.Thickness * 1000;
                                     int ep2;
@@ -1434,7 +1434,7 @@ namespace SpaceClaim.Api.V22.Examples
                                     else if (int.TryParse(ep.ToString(), out ep2))
                                         baliseQty4 = "Ep" + ep.ToString("0.#");
                                 }
-                                if (!(Part.Type == PartType.Sheetmetal))
+                                if (!(Part.Type == PartType.SheetMetal))
                                 {
                                     ep = (double)p.Master.FlatPattern.FoldedPart.SheetMetal.Thickness * 1000;
                                     int ep4;

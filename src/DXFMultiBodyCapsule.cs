@@ -230,7 +230,7 @@ namespace SpaceClaim.Api.V22.Examples
 				// Get the part
 				Part part1 = comp1.Content.Master;
 				// Bodies whose component is not sheet metal are skipped and never exported.
-				if (comp1.Content.Type != PartType.Sheet)
+				if (comp1.Content.Type != PartType.SheetMetal)
 				{
 					continue;
 				}
@@ -293,7 +293,7 @@ namespace SpaceClaim.Api.V22.Examples
 					// Get the component and part verification
 					comp2 = otherDesignBody.GetAncestor<IComponent>();
 					// Only sheet-metal bodies are compared as clones.
-					if (comp2 == null || comp2.Content.Type != PartType.Sheet)
+					if (comp2 == null || comp2.Content.Type != PartType.SheetMetal)
 					{
 						continue;
 					}
@@ -435,7 +435,7 @@ namespace SpaceClaim.Api.V22.Examples
 				// otherwise from the folded part of the flat pattern.
 				if (Properties.Settings.Default.nameDXF_Combo1Text.Equals(Properties.Resources.FileNameThicknessText))
 				{
-					if (curentPart.Type == PartType.Sheet)
+					if (curentPart.Type == PartType.SheetMetal)
 					{
 						SMThickness = comp1.Content.Master.SheetMetal.Thickness * 1000;
 						// The parse test separates whole and fractional millimetre values. For
@@ -451,7 +451,7 @@ namespace SpaceClaim.Api.V22.Examples
 							name1 = Properties.Resources.ThicknessAbreviationText + SMThickness.ToString("0.#");
 						}
 					}
-					if (curentPart.Type != PartType.Sheet)
+					if (curentPart.Type != PartType.SheetMetal)
 					{
 						SMThickness = part1.FlatPattern.FoldedPart.SheetMetal.Thickness * 1000;
 						if (!int.TryParse(SMThickness.ToString(), out int numr8))
@@ -512,7 +512,7 @@ namespace SpaceClaim.Api.V22.Examples
 				}
 				if (Properties.Settings.Default.nameDXF_Combo2Text.Equals(Properties.Resources.FileNameThicknessText))
 				{
-					if (curentPart.Type == PartType.Sheet)
+					if (curentPart.Type == PartType.SheetMetal)
 					{
 						SMThickness = comp1.Content.Master.SheetMetal.Thickness * 1000;
 						if (!int.TryParse(SMThickness.ToString(), out int numr))
@@ -524,7 +524,7 @@ namespace SpaceClaim.Api.V22.Examples
 							name2 = Properties.Resources.ThicknessAbreviationText + SMThickness.ToString("0.#");
 						}
 					}
-					if (curentPart.Type != PartType.Sheet)
+					if (curentPart.Type != PartType.SheetMetal)
 					{
 						SMThickness = comp1.Content.Master.SheetMetal.Thickness * 1000;
 						if (!int.TryParse(SMThickness.ToString(), out int numr))
@@ -583,7 +583,7 @@ namespace SpaceClaim.Api.V22.Examples
 				}
 				if (Properties.Settings.Default.nameDXF_Combo3Text.Equals(Properties.Resources.FileNameThicknessText))
 				{
-					if (curentPart.Type == PartType.Sheet)
+					if (curentPart.Type == PartType.SheetMetal)
 					{
 						SMThickness = comp1.Content.Master.SheetMetal.Thickness * 1000;
 						if (!int.TryParse(SMThickness.ToString(), out int numr))
@@ -595,7 +595,7 @@ namespace SpaceClaim.Api.V22.Examples
 							name3 = Properties.Resources.ThicknessAbreviationText + SMThickness.ToString("0.#");
 						}
 					}
-					if (curentPart.Type != PartType.Sheet)
+					if (curentPart.Type != PartType.SheetMetal)
 					{
 						SMThickness = part1.FlatPattern.FoldedPart.SheetMetal.Thickness * 1000;
 						if (!int.TryParse(SMThickness.ToString(), out int numr))
@@ -654,7 +654,7 @@ namespace SpaceClaim.Api.V22.Examples
 				}
 				if (Properties.Settings.Default.nameDXF_Combo4Text.Equals(Properties.Resources.FileNameThicknessText))
 				{
-					if (curentPart.Type == PartType.Sheet)
+					if (curentPart.Type == PartType.SheetMetal)
 					{
 						SMThickness = comp1.Content.Master.SheetMetal.Thickness * 1000;
 						if (!int.TryParse(SMThickness.ToString(), out int numr))
@@ -666,7 +666,7 @@ namespace SpaceClaim.Api.V22.Examples
 							name4 = Properties.Resources.ThicknessAbreviationText + SMThickness.ToString("0.#");
 						}
 					}
-					if (curentPart.Type != PartType.Sheet)
+					if (curentPart.Type != PartType.SheetMetal)
 					{
 						SMThickness = part1.FlatPattern.FoldedPart.SheetMetal.Thickness * 1000;
 						if (!int.TryParse(SMThickness.ToString(), out int numr))
@@ -725,7 +725,7 @@ namespace SpaceClaim.Api.V22.Examples
 				}
 				if (Properties.Settings.Default.nameDXF_Combo5Text.Equals(Properties.Resources.FileNameThicknessText))
 				{
-					if (curentPart.Type == PartType.Sheet)
+					if (curentPart.Type == PartType.SheetMetal)
 					{
 						SMThickness = comp1.Content.Master.SheetMetal.Thickness * 1000;
 						if (!int.TryParse(SMThickness.ToString(), out int numr))
@@ -737,7 +737,7 @@ namespace SpaceClaim.Api.V22.Examples
 							name5 = Properties.Resources.ThicknessAbreviationText + SMThickness.ToString("0.#");
 						}
 					}
-					if (curentPart.Type != PartType.Sheet)
+					if (curentPart.Type != PartType.SheetMetal)
 					{
 						SMThickness = part1.FlatPattern.FoldedPart.SheetMetal.Thickness * 1000;
 						if (!int.TryParse(SMThickness.ToString(), out int numr))
@@ -877,7 +877,7 @@ namespace SpaceClaim.Api.V22.Examples
 				}
 
 				// exportDXF
-				Window.ActiveWindow.Export(WindowExportFormat.dxf, key);
+				Window.ActiveWindow.Export(WindowExportFormat.Dxf, key);
 
 				// Closing window unfold
 				Window.ActiveWindow.Close();

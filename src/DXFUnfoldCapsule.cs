@@ -475,7 +475,7 @@ namespace SpaceClaim.Api.V22.Examples
             // DEFINE THICKNESS
             double thickness = 0;
 
-            if (!(baseRootPart.Type == PartType.Sheet))
+            if (!(baseRootPart.Type == PartType.SheetMetal))
             {
                 // Sheet thickness is given in metres, so it is multiplied by 1000 to get
                 // millimetres.
@@ -533,7 +533,7 @@ namespace SpaceClaim.Api.V22.Examples
                 // For a sheet root part, the thickness comes from the root. Otherwise it comes
                 // from the folded part behind the active flat pattern. Both use the same mm
                 // formatting shown above.
-                if (baseRootPart.Type == PartType.Sheet)
+                if (baseRootPart.Type == PartType.SheetMetal)
                 {
                     thickness = baseRootPart.SheetMetal.Thickness * 1000.0;
                     int resultInt;
@@ -549,7 +549,7 @@ namespace SpaceClaim.Api.V22.Examples
 
                 }
 
-                if (!(baseRootPart.Type == PartType.Sheet))
+                if (!(baseRootPart.Type == PartType.SheetMetal))
                 {
                     thickness = basePart.Master.FlatPattern.FoldedPart.SheetMetal.Thickness * 1000.0;
                     int resultInt;
@@ -650,7 +650,7 @@ namespace SpaceClaim.Api.V22.Examples
 
             if (global::SpaceClaim.Api.V22.Examples.Properties.Settings.Default.nameDXF_Combo2Text.Equals(Resources.FileNameThicknessText))
             {
-                if (baseRootPart.Type == PartType.Sheet)
+                if (baseRootPart.Type == PartType.SheetMetal)
                 {
                     thickness = baseRootPart.SheetMetal.Thickness * 1000.0;
                     int resultInt;
@@ -666,7 +666,7 @@ namespace SpaceClaim.Api.V22.Examples
 
                 }
 
-                if (!(baseRootPart.Type == PartType.Sheet))
+                if (!(baseRootPart.Type == PartType.SheetMetal))
                 {
                     thickness = basePart.Master.FlatPattern.FoldedPart.SheetMetal.Thickness * 1000.0;
                     int resultInt;
@@ -759,7 +759,7 @@ namespace SpaceClaim.Api.V22.Examples
 
             if (global::SpaceClaim.Api.V22.Examples.Properties.Settings.Default.nameDXF_Combo3Text.Equals(Resources.FileNameThicknessText))
             {
-                if (baseRootPart.Type == PartType.Sheet)
+                if (baseRootPart.Type == PartType.SheetMetal)
                 {
                     thickness = baseRootPart.SheetMetal.Thickness * 1000.0;
                     int resultInt;
@@ -775,7 +775,7 @@ namespace SpaceClaim.Api.V22.Examples
 
                 }
 
-                if (!(baseRootPart.Type == PartType.Sheet))
+                if (!(baseRootPart.Type == PartType.SheetMetal))
                 {
                     thickness = basePart.Master.FlatPattern.FoldedPart.SheetMetal.Thickness * 1000.0;
                     int resultInt;
@@ -872,7 +872,7 @@ namespace SpaceClaim.Api.V22.Examples
 
             if (global::SpaceClaim.Api.V22.Examples.Properties.Settings.Default.nameDXF_Combo4Text.Equals(Resources.FileNameThicknessText))
             {
-                if (baseRootPart.Type == PartType.Sheet)
+                if (baseRootPart.Type == PartType.SheetMetal)
                 {
                     thickness = baseRootPart.SheetMetal.Thickness * 1000.0;
                     int resultInt;
@@ -888,7 +888,7 @@ namespace SpaceClaim.Api.V22.Examples
 
                 }
 
-                if (!(baseRootPart.Type == PartType.Sheet))
+                if (!(baseRootPart.Type == PartType.SheetMetal))
                 {
                     thickness = basePart.Master.FlatPattern.FoldedPart.SheetMetal.Thickness * 1000.0;
                     int resultInt;
@@ -984,7 +984,7 @@ namespace SpaceClaim.Api.V22.Examples
 
             if (global::SpaceClaim.Api.V22.Examples.Properties.Settings.Default.nameDXF_Combo5Text.Equals(Resources.FileNameThicknessText))
             {
-                if (baseRootPart.Type == PartType.Sheet)
+                if (baseRootPart.Type == PartType.SheetMetal)
                 {
                     thickness = baseRootPart.SheetMetal.Thickness * 1000.0;
                     int resultInt;
@@ -1000,7 +1000,7 @@ namespace SpaceClaim.Api.V22.Examples
 
                 }
 
-                if (!(baseRootPart.Type == PartType.Sheet))
+                if (!(baseRootPart.Type == PartType.SheetMetal))
                 {
                     thickness = basePart.Master.FlatPattern.FoldedPart.SheetMetal.Thickness * 1000.0;
                     int resultInt;
@@ -1204,7 +1204,7 @@ namespace SpaceClaim.Api.V22.Examples
                 // for a FlatPattern check.
                 if (activeWindow != null)
                     return activeWindow.ActiveContext.ActivePart.Type;
-                return PartType.Standard;
+                return PartType.Normal;
             }
         }
 

@@ -537,7 +537,7 @@ namespace SpaceClaim.Api.V22.Examples
             #region Retrieve thickness for a part
             // Thickness is read from the folded part only when the main part is not itself sheet
             // metal.
-            if (!main_part.Type.Equals(PartType.Sheetmetal))
+            if (!main_part.Type.Equals(PartType.SheetMetal))
             {
                 double thickness_dxf_prereq;
 
@@ -614,7 +614,7 @@ namespace SpaceClaim.Api.V22.Examples
             if ((Properties.Settings.Default.nameDXF_Combo1Text).Equals(Properties.Resources.FileNameThicknessText))
             {
 
-                if (main_part.Type == PartType.Sheetmetal)
+                if (main_part.Type == PartType.SheetMetal)
                 {
 
                     // Thickness in millimetres, prefixed "Ep". Example: 0.0015 m → "Ep1,5". A
@@ -636,7 +636,7 @@ namespace SpaceClaim.Api.V22.Examples
 
                 }
 
-                if (!main_part.Type.Equals(PartType.Sheetmetal))
+                if (!main_part.Type.Equals(PartType.SheetMetal))
                 {
                     var thickness = active_part.Master.FlatPattern.FoldedPart.SheetMetal.Thickness * 1000;
                     int valeur;
@@ -757,7 +757,7 @@ namespace SpaceClaim.Api.V22.Examples
             if ((Properties.Settings.Default.nameDXF_Combo2Text).Equals(Properties.Resources.FileNameThicknessText))
             {
 
-                if (main_part.Type == PartType.Sheetmetal)
+                if (main_part.Type == PartType.SheetMetal)
                 {
                     var thickness = main_part.SheetMetal.Thickness * 1000;
                     int valeur;
@@ -774,7 +774,7 @@ namespace SpaceClaim.Api.V22.Examples
 
                 }
 
-                if (!main_part.Type.Equals(PartType.Sheetmetal))
+                if (!main_part.Type.Equals(PartType.SheetMetal))
                 {
                     var thickness = active_part.Master.FlatPattern.FoldedPart.SheetMetal.Thickness * 1000;
                     int valeur;
@@ -882,7 +882,7 @@ namespace SpaceClaim.Api.V22.Examples
             if ((Properties.Settings.Default.nameDXF_Combo3Text).Equals(Properties.Resources.FileNameThicknessText))
             {
 
-                if (main_part.Type == PartType.Sheetmetal)
+                if (main_part.Type == PartType.SheetMetal)
                 {
                     var thickness = main_part.SheetMetal.Thickness * 1000;
                     int valeur;
@@ -900,7 +900,7 @@ namespace SpaceClaim.Api.V22.Examples
 
                 }
 
-                if (!main_part.Type.Equals(PartType.Sheetmetal))
+                if (!main_part.Type.Equals(PartType.SheetMetal))
                 {
                     var thickness = active_part.Master.FlatPattern.FoldedPart.SheetMetal.Thickness * 1000;
                     int valeur;
@@ -1011,7 +1011,7 @@ namespace SpaceClaim.Api.V22.Examples
             if ((Properties.Settings.Default.nameDXF_Combo4Text).Equals(Properties.Resources.FileNameThicknessText))
             {
 
-                if (main_part.Type == PartType.Sheetmetal)
+                if (main_part.Type == PartType.SheetMetal)
                 {
                     var thickness = main_part.SheetMetal.Thickness * 1000;
                     int valeur;
@@ -1027,7 +1027,7 @@ namespace SpaceClaim.Api.V22.Examples
                     }
                 }
 
-                if (!main_part.Type.Equals(PartType.Sheetmetal))
+                if (!main_part.Type.Equals(PartType.SheetMetal))
                 {
                     var thickness = active_part.Master.FlatPattern.FoldedPart.SheetMetal.Thickness * 1000;
                     int valeur;
@@ -1139,7 +1139,7 @@ namespace SpaceClaim.Api.V22.Examples
             if ((Properties.Settings.Default.nameDXF_Combo5Text).Equals(Properties.Resources.FileNameThicknessText))
             {
 
-                if (main_part.Type == PartType.Sheetmetal)
+                if (main_part.Type == PartType.SheetMetal)
                 {
                     var thickness = main_part.SheetMetal.Thickness * 1000;
                     int valeur;
@@ -1155,7 +1155,7 @@ namespace SpaceClaim.Api.V22.Examples
                     }
                 }
 
-                if (!main_part.Type.Equals(PartType.Sheetmetal))
+                if (!main_part.Type.Equals(PartType.SheetMetal))
                 {
                     var thickness = active_part.Master.FlatPattern.FoldedPart.SheetMetal.Thickness * 1000;
                     int valeur;

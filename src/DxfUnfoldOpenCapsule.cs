@@ -30,7 +30,7 @@ namespace SpaceClaim.Api.V22.Examples
 
         /// <summary>
         /// Enabled only with a valid licence or trial, and only while the active part is of type
-        /// Tolerance.
+        /// FlatPattern.
         /// </summary>
         protected override void OnUpdate(Command command)
         {
@@ -53,14 +53,14 @@ namespace SpaceClaim.Api.V22.Examples
                     // is required.
                     if (Properties.Settings.Default.CheckB_marquage.Equals(false))
                     {
-                        command.IsEnabled = window != null && partType == PartType.Tolerance; //--> Enable la commande DFXUnfoldOpen uniquement dans le dépliage (partie vert et rose).
+                        command.IsEnabled = window != null && partType == PartType.FlatPattern; //--> Enable la commande DFXUnfoldOpen uniquement dans le dépliage (partie vert et rose).
                     }
 
                     if (Properties.Settings.Default.CheckB_marquage.Equals(true))
                     {
                         // This reads the active window's selection once a window is known to
                         // exist.
-                        command.IsEnabled = window != null && window.ActiveContext.Selection.Count == 1 && partType == PartType.Tolerance;
+                        command.IsEnabled = window != null && window.ActiveContext.Selection.Count == 1 && partType == PartType.FlatPattern;
                     }
 
 
@@ -109,7 +109,7 @@ namespace SpaceClaim.Api.V22.Examples
 
         }
         /// <summary>
-        /// Returns the default PartType when no window is active, so the Tolerance checks above
+        /// Returns the default PartType when no window is active, so the FlatPattern checks above
         /// evaluate to false in that case.
         /// </summary>
         static private PartType partType

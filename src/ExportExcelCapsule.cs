@@ -126,7 +126,7 @@ namespace SpaceClaim.Api.V22.Examples
             foreach (IPart part in WalkParts(partMaster))
             {
                 Part m = part.Master;
-                if (m.Type == PartType.Sheet)
+                if (m.Type == PartType.SheetMetal)
                 {
                     int q;
                     if (!qty.TryGetValue(m, out q))

@@ -123,7 +123,7 @@ namespace SpaceClaim.Api.V22.Examples
             {
                 Part subPartMaster = subPart.Master;
 
-                if (subPartMaster.Type == PartType.Sheet)
+                if (subPartMaster.Type == PartType.SheetMetal)
                 {
                     int c;
                     if (!trackedPart.TryGetValue(subPartMaster, out c))

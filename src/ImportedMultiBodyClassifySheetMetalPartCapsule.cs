@@ -137,7 +137,7 @@ namespace SpaceClaim.Api.V22.Examples
                             continue;
                         }
                     }
-                    if (partMaster.Master.Type == PartType.Sheet)
+                    if (partMaster.Master.Type == PartType.SheetMetal)
                     {
                         ICollection<IDesignBody> mybodeys = partMaster.GetDescendants<IDesignBody>();
                         foreach (IDesignBody mybody in mybodeys)

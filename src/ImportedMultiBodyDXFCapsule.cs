@@ -249,7 +249,7 @@ namespace SpaceClaim.Api.V22.Examples
             {
                 foreach (var item in listPart)
                 {
-                    if (item.Type == PartType.Component)
+                    if (item.Type == PartType.Normal)
                     {
                         if (item != null)
                         {
@@ -269,7 +269,7 @@ namespace SpaceClaim.Api.V22.Examples
                 if (indexItemfirstBody.Count == 0) continue;
                 // Only sheet-metal parts are exported. Empty parts, parts without bodies and
                 // component parts are skipped before any window is created.
-                if (item.Type == PartType.Component) continue;
+                if (item.Type == PartType.Normal) continue;
                 if (item.Type == PartType.SheetMetal)
                 {
                     // The API works in metres; × 1000 gives millimetres, e.g. 0.0015 m → 1.5.

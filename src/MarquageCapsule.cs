@@ -60,7 +60,7 @@ namespace SpaceClaim.Api.V22.Examples
                     IPart activePart = Window.ActiveWindow == null ? null : Window.ActiveWindow.ActiveContext.ActivePart;
                     // Exactly one selected object is required because OnExecute reads
                     // SingleSelection and treats it as the top face.
-                    command.IsEnabled = (activePart != null && Window.ActiveWindow.ActiveContext.Selection.Count == 1 && activePart.Type == PartType.Body);
+                    command.IsEnabled = (activePart != null && Window.ActiveWindow.ActiveContext.Selection.Count == 1 && activePart.Type == PartType.Normal);
                 }
             }
 

@@ -51,7 +51,7 @@ namespace SpaceClaim.Api.V22.Examples
                 if (status == 0 | status1 == 0)
                 {
                     IPart part = Window.ActiveWindow == null ? null : Window.ActiveWindow.ActiveContext.ActivePart;
-                    command.IsEnabled = part != null && ((Window.ActiveWindow.ActiveContext.Selection.Count != 0) & part.Type == PartType.Component);
+                    command.IsEnabled = part != null && ((Window.ActiveWindow.ActiveContext.Selection.Count != 0) & part.Type == PartType.Normal);
                 }
             }
             catch (Cryptlex.LexActivatorException) { }

@@ -78,7 +78,7 @@ namespace SpaceClaim.Api.V22.Examples
                 var name = o.Content.Master.Name;
                 // Only sheet-metal masters are kept; other components are left out of the
                 // selection.
-                if (o.Content.Master.Type == PartType.Sheet)
+                if (o.Content.Master.Type == PartType.SheetMetal)
                 {
                     comps.Add(o);   
                 }

@@ -77,7 +77,7 @@ namespace SpaceClaim.Api.V22.Examples
             {
                 // Only components whose master part is of type Sheet are collected; every other
                 // part type is skipped.
-                if (comp.Content.Master.Type == PartType.Sheet)
+                if (comp.Content.Master.Type == PartType.SheetMetal)
                 {
                     docList.Add(comp);
 

@@ -78,7 +78,7 @@ namespace SpaceClaim.Api.V22.Examples
             var partCol = part.GetDescendants<IPart>();
             foreach (var o in partCol)
             {
-                if (o.Type == PartType.Flat)
+                if (o.Type == PartType.FlatPattern)
                 {
                     if (((IDeletable)o).IsDeleted)
                         continue;
@@ -92,7 +92,7 @@ namespace SpaceClaim.Api.V22.Examples
 
             foreach (var o in compCol)
             {
-                if (o.Content.Type == PartType.Sheet)
+                if (o.Content.Type == PartType.SheetMetal)
                 {
                     // Each master is handled once, since instances share the same master and its
                     // properties.

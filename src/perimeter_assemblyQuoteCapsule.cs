@@ -197,7 +197,7 @@ namespace SpaceClaim.Api.V22.Examples
 								Window subwindow1 = Window.ActiveWindow;
 								Window.ActiveWindow.ActiveContext.Selection = null;
 
-								if (descendantpart1.Type == PartType.Unfolded)
+								if (descendantpart1.Type == PartType.FlatPattern)
 								{
 
 									List<IDesignBody> allBodies = new List<IDesignBody>();
@@ -445,7 +445,7 @@ namespace SpaceClaim.Api.V22.Examples
 				if (window != null)
 					return window.ActiveContext.ActivePart.Type;
 				else
-					return PartType.Regular;
+					return PartType.Normal;
 			}
 		}
 	}

@@ -77,7 +77,7 @@ namespace SpaceClaim.Api.V22.Examples
                 Window window = Window.ActiveWindow;
                 if (window != null)
                     return window.ActiveContext.ActivePart.Type;
-                return PartType.Default;
+                return PartType.Normal;
             }
         }
 

@@ -261,7 +261,7 @@ namespace Tests
 
             Assert.Equal(PartType.SheetMetal, a.Template.Type);
             Assert.Equal(0.002, a.Template.SheetMetal.Thickness, 9);
-            Assert.Equal(PartType.Design, b.Template.Type);
+            Assert.Equal(PartType.Normal, b.Template.Type);
         }
 
         /// <summary>Two documents, each saved to a file then changed, each in its window; the

@@ -12,14 +12,12 @@ namespace SpaceClaim.Api.V22
 {
     public enum PartType
     {
-        // One value, several spellings: a plain design part. ToString() gives the name that a
-        // binary search over the declared values lands on (here the 7th): Normal, which the
-        // add-in compares with.
-        Design = 0, Solid = 0, Default = 0, Standard = 0, Regular = 0, Rigid = 0, Normal = 0, Body = 0, Component = 0,
-        // Folded sheet metal. SheetMetal is declared first: it is the name ToString() gives.
-        SheetMetal = 1, Sheetmetal = 1, Sheet = 1,
+        // A plain design part.
+        Normal = 0,
+        // Folded sheet metal.
+        SheetMetal = 1,
         // The flat pattern of a sheet-metal part.
-        FlatPattern = 2, Flat = 2, Unfolded = 2, Tolerance = 2,
+        FlatPattern = 2,
         Group = 3, Cast = 4, Open = 5, Presentation = 6, Empty = 7, LayerFace = 8, Tube = 9, PSBody = 10, NoBodies = 11, None = 12, Sketch = 13
     }
 

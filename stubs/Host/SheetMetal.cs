@@ -114,7 +114,7 @@ namespace SpaceClaim.Api.V22
             foreach (var b in bends)
                 b.Delete();
             part.SheetMetal = null;
-            part.Type = PartType.Design;
+            part.Type = PartType.Normal;
             part.Document.Touch();
         }
 

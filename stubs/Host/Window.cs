@@ -19,8 +19,7 @@ namespace SpaceClaim.Api.V22
 
     public enum WindowExportFormat
     {
-        // One value, several spellings.
-        Dxf = 0, DXF = 0, dxf = 0,
+        Dxf = 0,
         // The flat pattern's outline only.
         DxfFlat = 1,
         // No format chosen: what the add-in keeps when its export dialog is cancelled.
