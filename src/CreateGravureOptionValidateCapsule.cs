@@ -77,7 +77,7 @@ namespace SpaceClaim.Api.V22.Examples
         {
 
             Debug.Assert(parent != null, "parent != null");
-            if (!double.TryParse(HeightPoliceTextBox.Command.Text, out _))
+            if (!double.TryParse(HeightPoliceTextBox.Command.Text, out double height))
             {
                 MessageBox.Show("Veuillez saisir une hauteur valide");
                 return;
@@ -90,7 +90,7 @@ namespace SpaceClaim.Api.V22.Examples
 
                     string PartName = Window.ActiveWindow.ActiveContext.ActivePart.Master.Name;
 
-                    double NoteDiameter = double.Parse(HeightPoliceTextBox.Command.Text) * 0.001;
+                    double NoteDiameter = height * 0.001;
 
                     PointUV p0 = PointUV.Create(center.U, center.V);
 
@@ -121,7 +121,7 @@ namespace SpaceClaim.Api.V22.Examples
                 if (!FileNameCheckBox.Command.IsChecked)
                 {
                     string Text = GravureTextBox.Command.Text;
-                    double NoteHeight = double.Parse(HeightPoliceTextBox.Command.Text) * 0.001;
+                    double NoteHeight = height * 0.001;
                     string fontName = FontComboBox.Command.Text;
 
                     if (Text == "")
@@ -154,7 +154,7 @@ namespace SpaceClaim.Api.V22.Examples
 
                     string PartName = Window.ActiveWindow.ActiveContext.ActivePart.Master.Name;
 
-                    double NoteHeight = double.Parse(HeightPoliceTextBox.Command.Text) * 0.001;
+                    double NoteHeight = height * 0.001;
 
                     PointUV p0 = PointUV.Create(center.U, center.V);
 
@@ -181,7 +181,7 @@ namespace SpaceClaim.Api.V22.Examples
                 if (!FileNameCheckBox.Command.IsChecked)
                 {
                     string Text = GravureTextBox.Command.Text;
-                    double NoteHeight = double.Parse(HeightPoliceTextBox.Command.Text) * 0.001;
+                    double NoteHeight = height * 0.001;
                     string fontName = FontComboBox.Command.Text;
 
                     if (Text == "")
