@@ -122,11 +122,12 @@ namespace SpaceClaim.Api.V22.Examples
             else if (part != null)
             {
                 ICollection<DatumPlane> datumPlanes = part.DatumPlanes;
-                // Every datum plane of the main part is deleted, not only earlier annotation
-                // planes, before a new one is created for the note.
+                // Earlier annotation planes of the main part are deleted before a new one is
+                // created for the note; the user's own datum planes stay.
                 foreach (DatumPlane datumPlane in datumPlanes)
                 {
-                    datumPlane.Delete();
+                    if (datumPlane.Name == "Annotation Plane")
+                        datumPlane.Delete();
                 }
                 Plane noteNormal = null;
                 PointUV noteCenter = PointUV.Origin;

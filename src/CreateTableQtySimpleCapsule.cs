@@ -109,12 +109,13 @@ namespace SpaceClaim.Api.V22.Examples
             }
             else if (mainPart != null)
             {
-                // Every datum plane of the main part is deleted, not only earlier annotation
-                // planes, before a new one is created.
+                // Earlier annotation planes of the main part are deleted before a new one is
+                // created; the user's own datum planes stay.
                 var datum2 = mainPart.DatumPlanes;
                 foreach (var datum in datum2)
                 {
-                    datum.Delete();
+                    if (datum.Name == "Annotation Plane")
+                        datum.Delete();
                 }
                 Plane plane = null;
                 PointUV center = PointUV.Origin;

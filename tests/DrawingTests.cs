@@ -81,6 +81,20 @@ namespace Tests
         }
 
         [Fact]
+        public void CreateTableQtyOnTheModelReplacesItsAnnotationPlaneAndKeepsTheUserPlanes()
+        {
+            Document doc = NewDocument();
+            DatumPlane.Create(doc.MainPart, "old", Plane.PlaneXY);
+            Set(Plate(doc.MainPart, "plate", 0.2, 0.1, 0.002).Template, "Qty", 2, "perimeter", 600.0, "decoupe", 1, "sheet", "200x100");
+
+            Run("SheetWorks_v25r1.CreateTableQty");
+            Run("SheetWorks_v25r1.CreateTableQty");
+
+            Assert.Equal(new[] { "old", "Annotation Plane" }, doc.MainPart.DatumPlanes.Select(p => p.Name));
+            Assert.Equal(new[] { "1", "plate", "2", "2", "?", "600", "1", "200x100" }, Row(doc.MainPart.DatumPlanes.Last().Annotations.OfType<Table>().Single(), 1));
+        }
+
+        [Fact]
         public void CreateTableQtyAsksForTheSheetDataFirst()
         {
             Document doc = NewDocument();
@@ -105,9 +119,11 @@ namespace Tests
             Component b = Plate(doc.MainPart, "b", 0.3, 0.1, 0.003);
 
             Run("SheetWorks_v25r1.CreateTableQtySimple");
+            Run("SheetWorks_v25r1.CreateTableQtySimple");
 
-            DatumPlane plane = doc.MainPart.DatumPlanes.Single();
-            Assert.Equal("Annotation Plane", plane.Name);
+            // the user's plane stays, the first run's annotation plane is replaced
+            Assert.Equal(new[] { "old", "Annotation Plane" }, doc.MainPart.DatumPlanes.Select(p => p.Name));
+            DatumPlane plane = doc.MainPart.DatumPlanes.Last();
             Table table = plane.Annotations.OfType<Table>().Single();
             Assert.Equal(new[] { "Rep", "Name", "Qty", "Ep", "NB Plis" }, Row(table, 0));
             Assert.Equal(new[] { "1", "a", "2", "2", "0" }, Row(table, 1));
