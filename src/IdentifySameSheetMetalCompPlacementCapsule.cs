@@ -303,19 +303,22 @@ namespace SpaceClaim.Api.V22.Examples
 						
 						Body Body1 =body.Master.Shape.Copy();
 						Body1.Transform(comp.Master.Placement);
+						Body1.Transform(m1.Inverse);
+						Body1.Transform(m2);
 						
 						Body Body1Origin =Body1.Copy();
 						
 						Body Body2 =body2.Master.Shape.Copy();
-						Body2.Transform(comp.Master.Placement);
+						Body2.Transform(comp2.Master.Placement);
 						Body Body2Origin =Body2.Copy();
 						
 						List<Body> fuseBodies =new List<Body>();
 						fuseBodies.Add(Body2);
 						
 						
-						// The two copies are fused. A manifold single-piece result counts as
-						// alignment; a manifold multi-piece result triggers a warning.
+						// The reference copy, placed as the new copy would be, is fused with the
+						// matched body. A manifold single-piece result counts as alignment; a
+						// manifold multi-piece result triggers a warning.
 						Body1.Fuse(fuseBodies,true,null);
 						bool isClosed = Body1.IsManifold;
 						

@@ -89,10 +89,10 @@ namespace Tests
             Assert.Equal(new[] { "2", "2", "1" }, placed.Select(c => c.Template.CustomProperties["Qty"].Value.ToString()));
         }
 
-        /// <summary>A body of the same signature that the fuse check does not place (its part's
-        /// body lies elsewhere), and parts whose longest edge is a circle, keep their components.</summary>
+        /// <summary>The same plate lying elsewhere in its own part is placed as an instance of the
+        /// first; parts whose longest edge is a circle keep their components.</summary>
         [Fact]
-        public void IdentifySameSheetMetalCompPlacementKeepsWhatItCannotPlace()
+        public void IdentifySameSheetMetalCompPlacementPlacesAPlateLyingElsewhereAndKeepsTheDiscs()
         {
             Document doc = NewDocument();
             Body Disc() => Body.ExtrudeProfile(new Profile(Plane.PlaneXY, new ITrimmedCurve[] { CurveSegment.Create(Circle.Create(Frame.World, 0.05)) }), 0.005);
@@ -104,12 +104,15 @@ namespace Tests
                 AddPart(doc.MainPart, "d", Disc(), Matrix.CreateTranslation(Vector.Create(0, 0.5, 0))),
             };
             parts.ForEach(c => c.Template.ConvertToSheetMetal());
+            List<Point> spot = Corners(parts[1]);
 
-            Assert.Equal(new[] { "le composant contient plusieurs pièces" }, Answering(() => Run("SheetWorks_v25r1.IdentifySameSheetMetalCompPlacement")));
+            Assert.Empty(Answering(() => Run("SheetWorks_v25r1.IdentifySameSheetMetalCompPlacement")));
 
-            Assert.Equal(parts, doc.MainPart.Components);
+            Assert.Equal(new[] { parts[0], parts[2], parts[3] }, doc.MainPart.Components.Take(3));
+            Assert.Same(parts[0].Template, doc.MainPart.Components.Last().Template);
+            Assert.True(On(doc.MainPart.Components.Last(), spot));
             Assert.Equal(Vector.Create(0, 0.5, 0), parts[3].Placement.Translation);
-            Assert.All(parts, c => Assert.Equal("1", c.Template.CustomProperties["Qty"].Value.ToString()));
+            Assert.Equal(new[] { "2", "1", "1" }, parts.Where(c => c != parts[1]).Select(c => c.Template.CustomProperties["Qty"].Value.ToString()));
         }
 
         [Theory]
