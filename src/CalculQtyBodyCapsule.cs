@@ -136,8 +136,10 @@ namespace SpaceClaim.Api.V22.Examples
                 int i = 1;
 
                 // The signature and all the properties are stored on the component's master, so
-                // bodies that share a master share one set of tags.
+                // bodies that share a master share one set of tags. A body lying in the main part
+                // has no component to tag and is left out.
                 IComponent comp = ((IDocObject)design_body).GetAncestor<IComponent>();
+                if (comp == null) continue;
 
                 // #On vérifie si la pièce a un tag done si oui on passe sinon on check si il y a une autre piece comparable plus loin quand on a traité et donc créé le tag unique
                 if (comp.Content.Master.CustomProperties.ContainsKey("done"))
@@ -227,6 +229,7 @@ namespace SpaceClaim.Api.V22.Examples
 
                     List<string> myData2 = new List<string> { };
                     comp_test = ((IDocObject)except_design_body).GetAncestor<IComponent>();
+                    if (comp_test == null) continue;
 
 
 
@@ -248,7 +251,7 @@ namespace SpaceClaim.Api.V22.Examples
 
                     bodyShape = except_design_body.Master.Shape;
 
-                    size = (Math.Round(design_body.Shape.Volume,7)).ToString();
+                    size = (Math.Round(except_design_body.Shape.Volume,7)).ToString();
                     numVertices = bodyShape.Edges.Count.ToString();
 
                     myData2.Clear();

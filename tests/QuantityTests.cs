@@ -83,10 +83,18 @@ namespace Tests
         public void CalculQtyBodyCountsIdenticalBodiesAndKeepsNames()
         {
             List<Component> parts = Plates();
+            Part main = parts[0].Parent;
+            // two blocks whose faces lie as far from their centres, of different volumes, and a
+            // body lying in the main part
+            var blocks = new[] { AddPart(main, "block", Box(0.1, 0.05, 0.05)), AddPart(main, "wide block", Box(0.1, 0.1, 0.05)) };
+            foreach (Component c in blocks)
+                c.Template.Bodies.First().Layer = main.Document.GetLayer("sheet");
+            DesignBody.Create(main, "loose", Box(0.05, 0.05, 0.05));
 
             Run("SheetWorks_v25r1.CalculQtytBody");
 
             AssertQuantities(parts, "a", "b", "c", "other");
+            Assert.Equal(new[] { "1", "1" }, blocks.Select(c => Prop(c, "Qty")));
         }
 
         [Fact]
