@@ -80,7 +80,7 @@ namespace SpaceClaim.Api.V22.Examples
 
             // Bodies are collected before the components are deleted. Each one is copied into the
             // root part with its component placement applied, so the copy stays at its world
-            // position once the component is gone.
+            // position once the component is gone. A body already in the root part stays as it is.
             ICollection<IDesignBody> MasterBodies = mainPart.GetDescendants<IDesignBody>();
             ICollection<Component> components = mainPart.Components;
             List<DesignBody> bodies = new List<DesignBody>();
@@ -89,6 +89,7 @@ namespace SpaceClaim.Api.V22.Examples
             foreach (IDesignBody designBody in MasterBodies)
             {
                 IComponent ancComponent = designBody.GetAncestor<IComponent>();
+                if (ancComponent == null) continue;
                 string compName = ancComponent.Content.Master.Name;
                 // The copy takes the name of the component master it came from, and that name
                 // later names the new part.

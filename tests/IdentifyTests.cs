@@ -79,6 +79,22 @@ namespace Tests
         }
 
         [Fact]
+        public void IdentifyCPlacesABodyLyingInTheMainPartWithTheComponentsBodies()
+        {
+            List<Component> plates = Plates();
+            Part main = plates[0].Parent;
+            Body loose = Box(0.2, 0.1, 0.005);
+            loose.Transform(Matrix.CreateTranslation(Vector.Create(0, -0.5, 0)));
+            List<Point> spot = loose.Vertices.Select(v => v.Position).ToList();
+            DesignBody.Create(main, "loose", loose);
+
+            Answering(() => Run("EvleNia.IdentifyC"));
+
+            Assert.Equal(4, main.Components.Count);
+            Assert.Same(main.Components.First().Template, main.Components.Single(c => On(c, spot)).Template);
+        }
+
+        [Fact]
         public void IdentifySameSheetMetalCompPlacementReplacesTheCopyAndCountsQty()
         {
             List<Component> plates = Plates(true);
