@@ -368,8 +368,7 @@ namespace SpaceClaim.Api.V22.Examples
                             {
                                 // Conversion happens on the master of each body's owning part. A
                                 // part that cannot be converted shows the exception message and
-                                // continues, and the SheetMetal read below then runs on an
-                                // unconverted master.
+                                // is skipped below, as its master has no sheet-metal data.
                                 dbdDes.GetAncestor<IPart>().Master.ConvertToSheetMetal();
                                 zoup = dbdDes.GetAncestor<IPart>();
                             }
@@ -380,6 +379,7 @@ namespace SpaceClaim.Api.V22.Examples
                     }
 
 
+                    if (part.Master.SheetMetal == null) { continue; }
                     // SheetMetal.Thickness is in metres and is multiplied to get millimetres, for
                     // example 0.0015 becomes 1.5.
                     double thickness = (part.Master.SheetMetal.Thickness) * 1000;
