@@ -30,10 +30,10 @@ namespace SpaceClaim.Api.V22.Examples
                 int licenseresult = LexActivator.IsLicenseGenuine();
                 int trialresult = LexActivator.IsTrialGenuine();
 
-                // Enabled where CreateNotes is: a design part or a drawing sheet.
+                // Enabled where CreateNotes is: a flat pattern or a drawing sheet.
                 if ((licenseresult == 0) | (trialresult == 0))
                 {
-                    command.IsEnabled = (window != null) && (window.ActiveContext.ActivePart.Type == PartType.Normal || window.Scene is DrawingSheet);
+                    command.IsEnabled = (window != null) && (window.ActiveContext.ActivePart.Type == PartType.FlatPattern || window.Scene is DrawingSheet);
                 }
             }
             catch (LexActivatorException ex)

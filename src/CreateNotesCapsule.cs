@@ -51,12 +51,12 @@ namespace SpaceClaim.Api.V22.Examples
                 if ((licenseresult == 0) | (trialresult == 0))
                 {
 
-                    DocObject docObject = Window.ActiveWindow.Scene;
+                    DocObject docObject = (window != null) ? window.Scene : null;
                     DrawingSheet DS = docObject as DrawingSheet;
 
-                    // Enabled in a design part or when a drawing sheet is shown in the active
-                    // window.
-                    command.IsEnabled = (window != null) && (partType == PartType.Normal || DS != null);
+                    // Enabled in a flat pattern, whose note the command writes, or when a drawing
+                    // sheet is shown in the active window.
+                    command.IsEnabled = (window != null) && (partType == PartType.FlatPattern || DS != null);
                 }
             }
             catch (LexActivatorException ex)
