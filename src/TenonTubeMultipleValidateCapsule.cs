@@ -29,9 +29,9 @@ namespace SpaceClaim.Api.V22.Examples
 
         protected override void OnUpdate(Command command)
         {
-            // Enabled only when exactly two design faces are selected: the tube face and the plate
-            // face.
-            command.IsEnabled = Window.ActiveWindow.GetAllSelectedIDesignFaces().Count() == 2;
+            // Enabled only when a window is open with exactly two design faces selected: the tube
+            // face and the plate face.
+            command.IsEnabled = Window.ActiveWindow != null && Window.ActiveWindow.GetAllSelectedIDesignFaces().Count() == 2;
         }
 
         protected override void OnExecute(Command command, ExecutionContext context, System.Drawing.Rectangle buttonRect)
@@ -316,10 +316,10 @@ namespace SpaceClaim.Api.V22.Examples
                     }
 
 
-                    // Needs at least two coordinate systems across both components, or indexing
-                    // fails.
-                    Matrix mapping1 = Matrix.CreateMapping(framesList[0]);
-                    Matrix mapping2 = Matrix.CreateMapping(framesList[1]);
+                    // Each component is mapped by its own first coordinate system; one with none,
+                    // by its placement (the frame of a system at its part's origin).
+                    Matrix mapping1 = CoordinatesSystems1.Count > 0 ? Matrix.CreateMapping(framesList[0]) : component1.Master.Placement;
+                    Matrix mapping2 = CoordinatesSystems2.Count > 0 ? Matrix.CreateMapping(framesList[CoordinatesSystems1.Count]) : component2.Master.Placement;
 
                     // Get Matrix & inverted Matrix for Extrude:
                     Matrix _componentMatrix = ((IDocObject)component1).TransformToMaster;

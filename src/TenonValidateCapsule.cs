@@ -313,8 +313,10 @@ namespace SpaceClaim.Api.V22.Examples
                                                   coordinateFrames.Add(coordinateSystem.Frame);
                                               }
 
-                                              Matrix tenonMapping = Matrix.CreateMapping(coordinateFrames[0]);
-                                              Matrix mortaiseMapping = Matrix.CreateMapping(coordinateFrames[tenonCoordinateSystems.Count]);
+                                              // A component with no system is mapped by its
+                                              // placement (a system at its part's origin).
+                                              Matrix tenonMapping = tenonCoordinateSystems.Count > 0 ? Matrix.CreateMapping(coordinateFrames[0]) : tenonComponent.Master.Placement;
+                                              Matrix mortaiseMapping = mortaiseCoordinateSystems.Count > 0 ? Matrix.CreateMapping(coordinateFrames[tenonCoordinateSystems.Count]) : mortaiseComponent.Master.Placement;
 
                                               // The inverse of a frame mapping turns world
                                               // coordinates into that frame's coordinates.

@@ -20,8 +20,12 @@ namespace Tests
         /// <summary>The area of a ring sector whose arcs are drawn as n chords.</summary>
         static double SectorArea(double outer, double inner, double angle, int n) => n / 2.0 * (outer * outer - inner * inner) * Math.Sin(angle / n);
 
-        [Fact]
-        public void TenonTubeMultipleUnitesQtyTenonsIntoTheTubeAndCutsTheirMortisesFromThePlate()
+        /// <summary>With a coordinate system at each part's origin, or none (the placements map
+        /// the parts).</summary>
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void TenonTubeMultipleUnitesQtyTenonsIntoTheTubeAndCutsTheirMortisesFromThePlate(bool systems)
         {
             Document doc = NewDocument();
             // a tube (radius 20 mm, wall 2 mm) standing on a 10 mm plate, both placed away from the origin
@@ -29,8 +33,11 @@ namespace Tests
             Matrix at = Matrix.CreateTranslation(Vector.Create(0.2, 0.1, 0));
             Component tube = AddPart(doc.MainPart, "tube", Body.ExtrudeProfile(new Profile(Plane.PlaneXY, rings), 0.1), at);
             Component plate = AddPart(doc.MainPart, "plate", Box(0.1, 0.1, 0.01, Vector.Create(-0.05, -0.05, -0.01)), at);
-            CoordinateSystem.Create(tube.Template, "origin", Frame.World);
-            CoordinateSystem.Create(plate.Template, "origin", Frame.World);
+            if (systems)
+            {
+                CoordinateSystem.Create(tube.Template, "origin", Frame.World);
+                CoordinateSystem.Create(plate.Template, "origin", Frame.World);
+            }
             DesignBody tubeBody = tube.Template.Bodies.First(), plateBody = plate.Template.Bodies.First();
             double tubeVolume = tubeBody.Shape.Volume, plateVolume = plateBody.Shape.Volume;
 
@@ -53,6 +60,18 @@ namespace Tests
         }
 
         [Fact]
+        public void TenonTubeMultipleValidateIsDisabledWithNoWindowOpen()
+        {
+            NewDocument();
+            Window.ActiveWindow.Close();
+            Command validate = Command.GetCommand(Id + "TenonTubeMultipleValidate");
+
+            validate.Update();
+
+            Assert.False(validate.IsEnabled);
+        }
+
+        [Fact]
         public void TenonMultipleMatrixSetsItsToolWithTheCornerHoleOptionAndTheValidateButton()
         {
             NewDocument();
@@ -64,18 +83,23 @@ namespace Tests
             Assert.Equal(Id + "TenonMultipleMatrixValidate", ActiveTool.ToolGuideLayout.Buttons.Single().Name);
         }
 
-        [Fact]
-        public void TenonMultipleMatrixValidateMakesQtyTenonsAndMortisesWithCornerHoles()
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void TenonMultipleMatrixValidateMakesQtyTenonsAndMortisesWithCornerHoles(bool systems)
         {
             Document doc = NewDocument();
             // a 5 mm upright, 100 mm wide, standing on a 5 mm base plate
             Matrix at = Matrix.CreateTranslation(Vector.Create(0.3, -0.1, 0.02));
             Component upright = AddPart(doc.MainPart, "upright", Box(0.005, 0.1, 0.05), at);
             Component basePlate = AddPart(doc.MainPart, "base", Box(0.1, 0.2, 0.005, Vector.Create(-0.05, -0.05, -0.005)), at);
-            CoordinateSystem.Create(upright.Template, "origin", Frame.World);
-            // a second system on the tenon part: the mortise is placed by the base's own system
-            CoordinateSystem.Create(upright.Template, "side", Frame.Create(Point.Create(0.1, 0, 0), Direction.DirY, Direction.DirZ));
-            CoordinateSystem.Create(basePlate.Template, "origin", Frame.World);
+            if (systems)
+            {
+                CoordinateSystem.Create(upright.Template, "origin", Frame.World);
+                // a second system on the tenon part: the mortise is placed by the base's own system
+                CoordinateSystem.Create(upright.Template, "side", Frame.Create(Point.Create(0.1, 0, 0), Direction.DirY, Direction.DirZ));
+                CoordinateSystem.Create(basePlate.Template, "origin", Frame.World);
+            }
             DesignBody uprightBody = upright.Template.Bodies.First(), baseBody = basePlate.Template.Bodies.First();
             double uprightVolume = uprightBody.Shape.Volume, baseVolume = baseBody.Shape.Volume;
             Settings.Default.CBOptionPercageMortaise = true;
