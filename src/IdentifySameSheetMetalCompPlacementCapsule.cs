@@ -93,7 +93,8 @@ namespace SpaceClaim.Api.V22.Examples
 			foreach(IDesignBody body in donneBodies) //Viser le premier body en haut de l'arborescence
 			{
 				IComponent comp= body.GetAncestor<IComponent>();
-				if(comp.Content.Master.Type.ToString()!="SheetMetal")
+				// A body lying in the main part has no component to place or mark.
+				if(comp==null || comp.Content.Master.Type.ToString()!="SheetMetal")
 				{continue;}
 				
 				// The reference is marked "ok" before the inner loop runs. Because the inner loop
@@ -201,7 +202,7 @@ namespace SpaceClaim.Api.V22.Examples
 				{
 					IComponent comp2=body2.GetAncestor<IComponent>();
 					
-					if(comp2.Content.Master.Type.ToString()!="SheetMetal")
+					if(comp2==null || comp2.Content.Master.Type.ToString()!="SheetMetal")
 					{continue;}
 					
 					if(comp2.Content.Master.CustomProperties.ContainsKey("done"))

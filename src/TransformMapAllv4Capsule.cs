@@ -117,6 +117,9 @@ namespace SpaceClaim.Api.V22.Examples
             {
                
                 var fixed_part1 = fixed_dBody.GetAncestor<IComponent>();
+                // A body lying in the main part has no component to place or mark.
+                if (fixed_part1 == null)
+                    continue;
                 fixed_shape = fixed_dBody.Master.Shape;
                 var fixed_part_ori_matrix = fixed_part1.Master.Placement;
                 // A component whose master is already marked "ok" was matched or marked in this
@@ -151,6 +154,8 @@ namespace SpaceClaim.Api.V22.Examples
                     if (moving_dBody == fixed_dBody)
                     { continue;  }
                     moving_part = moving_dBody.GetAncestor<IComponent>();
+                    if (moving_part == null)
+                        continue;
                     moving_shape = moving_dBody.Master.Shape;
                     var moving_part_ori_matrix = moving_part.Master.Placement;
 

@@ -98,6 +98,7 @@ namespace Tests
         public void IdentifySameSheetMetalCompPlacementReplacesTheCopyAndCountsQty()
         {
             List<Component> plates = Plates(true);
+            DesignBody.Create(plates[0].Parent, "loose", Box(0.05, 0.05, 0.05));
 
             List<Component> placed = RunOnPlates("SheetWorks_v25r1.IdentifySameSheetMetalCompPlacement", plates);
 
@@ -137,11 +138,13 @@ namespace Tests
         public void TransformMapAllv4ReplacesTheCopyByAnInstanceOfTheFirst(string id)
         {
             List<Component> plates = Plates();
+            DesignBody loose = DesignBody.Create(plates[0].Parent, "loose", Box(0.05, 0.05, 0.05));
 
             List<Component> placed = RunOnPlates(id, plates);
 
             Assert.Same(plates[0], placed[0]);
             Assert.Same(plates[2], placed[2]);
+            Assert.False(loose.IsDeleted);
         }
 
         /// <summary>The first part placed by its component, the copy's bent plate turned and moved
