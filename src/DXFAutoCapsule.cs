@@ -296,12 +296,13 @@ namespace SpaceClaim.Api.V22.Examples
                 System.Windows.Forms.MessageBox.Show("nb unfold part :" + partDescendantsOpen.Count.ToString());
                 System.Windows.Forms.MessageBox.Show("nb unfold comp :" + compDescendantsOpen.Count.ToString());
 
-                // Repeated master names get a numeric suffix that is also written back to the
-                // master, so each DXF file name stays distinct. CPth is a single counter across
-                // all names, so the second duplicate of any name becomes "_2" even if it is the
-                // first repeat of that particular name.
+                // Repeated names of other masters get a numeric suffix that is also written back
+                // to the master, so each DXF file name stays distinct; a master seen again through
+                // another occurrence is already done and keeps its name. CPth is a single counter
+                // across all names, so the second duplicate of any name becomes "_2" even if it is
+                // the first repeat of that particular name.
                 ZedPartName = part.Master.Name;
-                if (clmPartName.Contains(part.Master.Name))
+                if (clmPartName.Contains(part.Master.Name) && !part.Master.CustomProperties.ContainsKey("done"))
                 {
                     CPth += 1.0;
                     ZedPartName = part.Master.Name + "_" + CPth.ToString();

@@ -162,6 +162,8 @@ namespace Tests
             Assert.Equal(new[] { "a_2.dxf", b15, "cube_20.dxf" }, DxfFiles());
             Assert.Equal(PartType.SheetMetal, a.Template.Type);
             Assert.Equal(PartType.SheetMetal, cube.Template.Type);
+            // the master placed twice keeps its name
+            Assert.Equal("a", a.Template.Name);
             Dxf dxf = ReadDxf(Path.Combine(Folder, b15));
             Near(0.2, dxf.Length);
             Near(0.1, dxf.Width);
