@@ -178,8 +178,8 @@ namespace SpaceClaim.Api.V22.Examples
             string gravureNote = "";
 
 
-            // Only French, US English and Italian Windows language names produce text; any other
-            // culture leaves the note empty.
+            // French and Italian Windows language names get their own text; any other culture
+            // gets the English note, as in the other commands.
             if (culture.ThreeLetterWindowsLanguageName == "FRA")
             {
                 string s1 = "Nom: " + Window.ActiveWindow.ActiveContext.ActivePart.Master.FlatPattern.FoldedPart.Name.ToString();
@@ -199,7 +199,7 @@ namespace SpaceClaim.Api.V22.Examples
                 gravureNote = s1 + "\r\n" + s2 + "\r\n" + s3 + "\r\n" + s4 + "\r\n" + s9 + "\r\n" + s5 + "\r\n" + s6 + "\r\n" + s7 + "\r\n" + s8;
             }
 
-            if (culture.ThreeLetterWindowsLanguageName == "ENU")
+            if (culture.ThreeLetterWindowsLanguageName != "FRA" && culture.ThreeLetterWindowsLanguageName != "ITA")
             {
                 string s1 = "Name: " + Window.ActiveWindow.ActiveContext.ActivePart.Master.FlatPattern.FoldedPart.Name.ToString();
                 string s2 = "Thickness: " + Math.Round(Window.ActiveWindow.ActiveContext.ActivePart.Master.FlatPattern.FoldedPart.SheetMetal.Thickness * 1000, 2).ToString();
@@ -289,7 +289,8 @@ namespace SpaceClaim.Api.V22.Examples
             {
                 qty = flatPart.CustomProperties["Qty"].Value.ToString();
             }
-            plis = flatPart.SheetMetal.Bends.Count.ToString();
+            // A part that is not sheet metal has no bends or thickness: those lines stay empty.
+            plis = flatPart.SheetMetal?.Bends.Count.ToString();
             if (flatPart.CustomProperties.ContainsKey("perimeter"))
             {
                 perimeter = flatPart.CustomProperties["perimeter"].Value.ToString();
@@ -313,7 +314,7 @@ namespace SpaceClaim.Api.V22.Examples
             if (culture.ThreeLetterWindowsLanguageName == "FRA")
             {
                 string s1 = "Nom: " + flatPart.Name.ToString();
-                string s2 = "Epaisseur: " + Math.Round(flatPart.SheetMetal.Thickness * 1000, 2).ToString();
+                string s2 = "Epaisseur: " + (flatPart.SheetMetal == null ? "" : Math.Round(flatPart.SheetMetal.Thickness * 1000, 2).ToString());
 
                 string s3 = "Matière: " + matiere;
                 string s4 = "Quantité: " + qty;
@@ -326,10 +327,10 @@ namespace SpaceClaim.Api.V22.Examples
                 gravureNote = s1 + "\r\n" + s2 + "\r\n" + s3 + "\r\n" + s4 + "\r\n" + s5 + "\r\n" + s6 + "\r\n" + s7 + "\r\n" + s8 + "\r\n" + s9;
             }
 
-            if (culture.ThreeLetterWindowsLanguageName == "ENU")
+            if (culture.ThreeLetterWindowsLanguageName != "FRA" && culture.ThreeLetterWindowsLanguageName != "ITA")
             {
                 string s1 = "Name: " + flatPart.Name.ToString();
-                string s2 = "Thickness: " + Math.Round(flatPart.SheetMetal.Thickness * 1000, 2).ToString();
+                string s2 = "Thickness: " + (flatPart.SheetMetal == null ? "" : Math.Round(flatPart.SheetMetal.Thickness * 1000, 2).ToString());
 
                 string s3 = "Material: " + matiere;
                 string s4 = "Quantity: " + qty;
@@ -341,7 +342,7 @@ namespace SpaceClaim.Api.V22.Examples
             if (culture.ThreeLetterWindowsLanguageName == "ITA")
             {
                 string s1 = "Nome: " + flatPart.Name.ToString();
-                string s2 = "Spessore: " + Math.Round(flatPart.SheetMetal.Thickness * 1000, 2).ToString();
+                string s2 = "Spessore: " + (flatPart.SheetMetal == null ? "" : Math.Round(flatPart.SheetMetal.Thickness * 1000, 2).ToString());
 
                 string s3 = "Materiale: " + matiere;
                 string s4 = "Quantità: " + qty;
@@ -466,7 +467,7 @@ namespace SpaceClaim.Api.V22.Examples
                         IDesignFace s0 = obj as IDesignFace;
 
                         Direction directionface = Direction.Zero;
-                        IDesignBody detectbody = s0.GetAncestor<IDesignBody>();
+                        IDesignBody detectbody = s0?.GetAncestor<IDesignBody>();
                         if (s0 != null)
                         {
 
@@ -496,9 +497,9 @@ namespace SpaceClaim.Api.V22.Examples
                                 }
                             }
                         }
-                        // A non-planar face stops the whole loop, so faces after it are not
-                        // engraved, but earlier ones already are.
-                        if (plane == null)
+                        // A non-planar face, or an object that is not a face, stops the whole
+                        // loop, so faces after it are not engraved, but earlier ones already are.
+                        if (s0 == null || plane == null)
                         {
                             MessageBox.Show("Sélectionner une face plane");
                             return;
@@ -570,7 +571,7 @@ namespace SpaceClaim.Api.V22.Examples
 
             Body bodyCopy = mydesbody.Master.Shape.Copy();
             String newComponentName = mydesbody.Name;
-            IComponent tokenComponent = ((IDocObject)mydesbody).GetAncestor<IComponent>();
+            Part tokenPart = mydesbody.Master.Parent;
             // The subtraction works on a copy of the body shape, so the original design body is
             // only replaced after the new bodies have been created.
             bodyCopy.Subtract(separatedBodies);
@@ -579,8 +580,8 @@ namespace SpaceClaim.Api.V22.Examples
             foreach (Body body in praticalBody)
             {
                 // Every piece left after subtraction becomes its own design body, all under the
-                // same name as the original body, in the component that owned it.
-                DesignBody created = DesignBody.Create(tokenComponent.Content.Master, newComponentName, body);
+                // same name as the original body, in the part that owned it.
+                DesignBody created = DesignBody.Create(tokenPart, newComponentName, body);
             }
 
             // The temporary annotation plane is deleted with its note, and the original body is

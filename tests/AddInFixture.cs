@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -144,6 +145,14 @@ namespace Tests
         protected static void Run(string commandId) => SpaceClaim.Api.V22.Command.Execute(commandId);
 
         protected static void Select(params IDocObject[] objects) => Window.ActiveWindow.ActiveContext.Selection = objects;
+
+        protected static T InCulture<T>(string name, Func<T> f)
+        {
+            CultureInfo old = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo(name);
+            try { return f(); }
+            finally { CultureInfo.CurrentCulture = old; }
+        }
 
         /// <summary>Runs an action and answers the modal dialogs it opens, in turn: a message box
         /// with the next DialogResult, a file dialog with the next file name (a string); when the

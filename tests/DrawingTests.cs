@@ -1,6 +1,5 @@
 using System;
 using System.Data.SQLite;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -50,14 +49,6 @@ namespace Tests
         }
 
         static string[] Row(Table table, int row) => Enumerable.Range(0, table.ColumnCount).Select(c => table.Cells[row, c]).ToArray();
-
-        static T InCulture<T>(string name, Func<T> f)
-        {
-            CultureInfo old = CultureInfo.CurrentCulture;
-            CultureInfo.CurrentCulture = new CultureInfo(name);
-            try { return f(); }
-            finally { CultureInfo.CurrentCulture = old; }
-        }
 
         [Fact]
         public void CreateTableQtyListsEachSheetPartOnTheDrawing()
@@ -235,20 +226,25 @@ namespace Tests
             Assert.Equal(PointUV.Origin, note.Location);
         }
 
-        [Fact]
-        public void CreateNotesWritesThePartDataOnADrawingSheet()
+        /// <summary>In English, or in a language with no note of its own; of a sheet-metal part,
+        /// or of one that is not, which has no thickness.</summary>
+        [Theory]
+        [InlineData("en-US", true)]
+        [InlineData("de-DE", false)]
+        public void CreateNotesWritesThePartDataOnADrawingSheet(string culture, bool sheetMetal)
         {
             Document doc = NewDocument();
             DesignBody.Create(doc.MainPart, "plate", Box(0.4, 0.2, 0.003));
-            doc.MainPart.ConvertToSheetMetal();
+            if (sheetMetal)
+                doc.MainPart.ConvertToSheetMetal();
             Set(doc.MainPart, "Qty", 4, "perimeter", 1200.0, "decoupe", 2, "sheet", "400x200");
             DrawingSheet sheet = DrawingSheet.Create(doc, 0.42, 0.297);
             Window.Create(sheet, true);
 
-            InCulture("en-US", () => { Run("SheetWorks_v25r1.CreateNotes"); return 0; });
+            InCulture(culture, () => { Run("SheetWorks_v25r1.CreateNotes"); return 0; });
 
             Note note = sheet.Notes.Single();
-            Assert.Equal("Name: " + doc.MainPart.Name + "\r\nThickness: 3\r\nMaterial: Matière non renseignée\r\nQuantity: 4\r\nPerimeter: 1200\r\nCut: 2\r\nFormat: 400x200", note.Text);
+            Assert.Equal("Name: " + doc.MainPart.Name + "\r\nThickness: " + (sheetMetal ? "3" : "") + "\r\nMaterial: Matière non renseignée\r\nQuantity: 4\r\nPerimeter: 1200\r\nCut: 2\r\nFormat: 400x200", note.Text);
             Assert.Equal(("Notes", PointUV.Create(0.05, 0.05)), (note.Layer.Name, note.Location));
         }
 
@@ -279,6 +275,20 @@ namespace Tests
             letters.SetCharacterSpacing(0.006);
             double area = letters.TextOutline.Aggregate(Vector.Zero, (s, c) => s + Vector.Cross(c.StartPoint.Vector, c.EndPoint.Vector)).Magnitude / 2;
             Assert.Equal(area * 0.004, volume - plate.Template.Bodies.Sum(b => b.Shape.Volume), 12);
+        }
+
+        [Fact]
+        public void CreateGravureEngravesABodyLyingInTheMainPartAndStopsAtAnObjectThatIsNotAFace()
+        {
+            Document doc = NewDocument();
+            DesignBody plate = DesignBody.Create(doc.MainPart, "plate", Box(0.1, 0.05, 0.004));
+            double volume = plate.Shape.Volume;
+            Select(plate.Faces.OrderByDescending(f => f.Area).First(), plate.Edges.First());
+
+            Assert.Equal(new[] { "Sélectionner une face plane" }, Answering(() => Run("SheetWorks_v25r1.CreateGravure")));
+
+            Assert.True(plate.IsDeleted);
+            Assert.True(doc.MainPart.Bodies.Sum(b => b.Shape.Volume) < volume);
         }
 
         [Fact]
