@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Drawing;
 using System.Linq;
 using System.Runtime.InteropServices;
@@ -45,10 +46,10 @@ namespace SpaceClaim.Api.V22.Examples
             // 0.002. The gap box feeds both the length and the width, so the notch section is
             // always square. A non-numeric entry makes double.Parse throw before anything in the
             // model changes.
-            double QuickLen = double.Parse(GrugeageEdgeGapTextBox.Command.Text) * 0.001;
-            double QuickRep = double.Parse(GrugeageEdgeGapTextBox.Command.Text) * 0.001;
-            double rayonSphere = double.Parse(GrugeageEdgeDiametreSphereTextBox.Command.Text) * 0.001;
-            double Plsfit = double.Parse(GrugeageEdgeTolTextBox.Command.Text) * 0.001;
+            double QuickLen = double.Parse(GrugeageEdgeGapTextBox.Command.Text.Replace(',', '.'), CultureInfo.InvariantCulture) * 0.001;
+            double QuickRep = double.Parse(GrugeageEdgeGapTextBox.Command.Text.Replace(',', '.'), CultureInfo.InvariantCulture) * 0.001;
+            double rayonSphere = double.Parse(GrugeageEdgeDiametreSphereTextBox.Command.Text.Replace(',', '.'), CultureInfo.InvariantCulture) * 0.001;
+            double Plsfit = double.Parse(GrugeageEdgeTolTextBox.Command.Text.Replace(',', '.'), CultureInfo.InvariantCulture) * 0.001;
 
             // Code to implement the capsule's main function
             

@@ -10,6 +10,7 @@ using SpaceClaim.Api.V22.Extensibility;
 using SpaceClaim.Api.V22.Geometry;
 using SpaceClaim.Api.V22.Modeler;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Diagnostics;
 using System.Windows;
@@ -60,11 +61,10 @@ namespace SpaceClaim.Api.V22.Examples
 
                     int TenonTubeMultipleQty = TenonTubeMultipleQtySpinBox.Value;
 
-                    // double.Parse uses the current culture, so the decimal separator must match
-                    // it or parsing throws.
-                    double GapHeight = double.Parse(GapHeightTextBox.Command.Text) / 1000 ;
+                    // A dot or a comma is read as the decimal separator, whatever the culture.
+                    double GapHeight = double.Parse(GapHeightTextBox.Command.Text.Replace(',', '.'), CultureInfo.InvariantCulture) / 1000 ;
 
-                    double TenonTubeMultipleGap = double.Parse(TenonTubeMultipleGapTextBox.Command.Text) / 1000;
+                    double TenonTubeMultipleGap = double.Parse(TenonTubeMultipleGapTextBox.Command.Text.Replace(',', '.'), CultureInfo.InvariantCulture) / 1000;
 
                     // Initial point Mouse selection :
                     Window _presenter = Window.ActiveWindow;
