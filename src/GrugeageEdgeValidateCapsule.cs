@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.Drawing;
 using System.Linq;
 using System.Runtime.InteropServices;
@@ -44,12 +43,11 @@ namespace SpaceClaim.Api.V22.Examples
             Point centPoint = Point.Origin;
             // Text box values are read in millimetres and scaled to metres, so an entry of 2 gives
             // 0.002. The gap box feeds both the length and the width, so the notch section is
-            // always square. A non-numeric entry makes double.Parse throw before anything in the
-            // model changes.
-            double QuickLen = double.Parse(GrugeageEdgeGapTextBox.Command.Text.Replace(',', '.'), CultureInfo.InvariantCulture) * 0.001;
-            double QuickRep = double.Parse(GrugeageEdgeGapTextBox.Command.Text.Replace(',', '.'), CultureInfo.InvariantCulture) * 0.001;
-            double rayonSphere = double.Parse(GrugeageEdgeDiametreSphereTextBox.Command.Text.Replace(',', '.'), CultureInfo.InvariantCulture) * 0.001;
-            double Plsfit = double.Parse(GrugeageEdgeTolTextBox.Command.Text.Replace(',', '.'), CultureInfo.InvariantCulture) * 0.001;
+            // always square. A non-numeric entry throws before anything in the model changes.
+            double QuickLen = GrugeageEdgeGapTextBox.Command.Number() * 0.001;
+            double QuickRep = GrugeageEdgeGapTextBox.Command.Number() * 0.001;
+            double rayonSphere = GrugeageEdgeDiametreSphereTextBox.Command.Number() * 0.001;
+            double Plsfit = GrugeageEdgeTolTextBox.Command.Number() * 0.001;
 
             // Code to implement the capsule's main function
             

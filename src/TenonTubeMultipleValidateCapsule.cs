@@ -10,7 +10,6 @@ using SpaceClaim.Api.V22.Extensibility;
 using SpaceClaim.Api.V22.Geometry;
 using SpaceClaim.Api.V22.Modeler;
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
 using System.Diagnostics;
 using System.Windows;
@@ -62,9 +61,9 @@ namespace SpaceClaim.Api.V22.Examples
                     int TenonTubeMultipleQty = TenonTubeMultipleQtySpinBox.Value;
 
                     // A dot or a comma is read as the decimal separator, whatever the culture.
-                    double GapHeight = double.Parse(GapHeightTextBox.Command.Text.Replace(',', '.'), CultureInfo.InvariantCulture) / 1000 ;
+                    double GapHeight = GapHeightTextBox.Command.Number() / 1000 ;
 
-                    double TenonTubeMultipleGap = double.Parse(TenonTubeMultipleGapTextBox.Command.Text.Replace(',', '.'), CultureInfo.InvariantCulture) / 1000;
+                    double TenonTubeMultipleGap = TenonTubeMultipleGapTextBox.Command.Number() / 1000;
 
                     // Initial point Mouse selection :
                     Window _presenter = Window.ActiveWindow;

@@ -1,7 +1,6 @@
 #region common
 
 using System.Collections.Generic;
-using System.Globalization;
 using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
@@ -79,14 +78,14 @@ namespace SpaceClaim.Api.V22.Examples
                                               double TenonLength = TenonMultipleLengthSpinBox.Value/1000;
 
                                               // Gap Customize TextBox 
-                                              double GapTenonLength = double.Parse(TenonMultipleGapLengthTextBox.Command.Text.Replace(',', '.'), CultureInfo.InvariantCulture)/1000;
+                                              double GapTenonLength = TenonMultipleGapLengthTextBox.Command.Number()/1000;
                                               // Text fields hold millimetres, and dividing by 1000
                                               // gives metres, e.g. "0.5" gives 0.0005.
-                                              // double.Parse throws on empty or non-numeric text;
-                                              // a dot or a comma is read as the decimal separator,
-                                              // whatever the culture.
-                                              double GapTenonWidth = double.Parse(TenonMultipleGapWidthTextBox.Command.Text.Replace(',', '.'), CultureInfo.InvariantCulture)/1000;
-                                              double GapTenonHeight = double.Parse(TenonMultipleGapHeigthTextBox.Command.Text.Replace(',', '.'), CultureInfo.InvariantCulture)/1000;
+                                              // Empty or non-numeric text throws; a dot or a
+                                              // comma is read as the decimal separator, whatever
+                                              // the culture.
+                                              double GapTenonWidth = TenonMultipleGapWidthTextBox.Command.Number()/1000;
+                                              double GapTenonHeight = TenonMultipleGapHeigthTextBox.Command.Number()/1000;
 
                                               
                                               #endregion
@@ -117,7 +116,7 @@ namespace SpaceClaim.Api.V22.Examples
                                                   return;
 
                                               // Épaisseur traversée par le tenon : l'option Hauteur (H = t)
-                                              double TenonWidth = double.Parse(TenonMultipleHeightTextBox.Command.Text.Replace(',', '.'), CultureInfo.InvariantCulture)/1000;
+                                              double TenonWidth = TenonMultipleHeightTextBox.Command.Number()/1000;
 
                                                    #region Calcul TenonLength 
 
@@ -262,7 +261,7 @@ namespace SpaceClaim.Api.V22.Examples
                                                   foreach (PointUV corner in new[] { PointUV.Create(1, 1), PointUV.Create(1, -1), PointUV.Create(-1, 1), PointUV.Create(-1, -1) })
                                                   {
                                                       Point holeCenter = tenonTenonPlane.Evaluate(PointUV.Create(corner.U * (mintmpLength / 2 + GapTenonWidth), first.V + corner.V * (TenonLength / 2 + GapTenonLength))).Point;
-                                                      Circle hole = Circle.Create(Frame.Create(holeCenter, tenonFrame.DirX, tenonFrame.DirY), double.Parse(TenonMultipleHoleDiameterCornerTextBox.Command.Text.Replace(',', '.'), CultureInfo.InvariantCulture) / 2000);
+                                                      Circle hole = Circle.Create(Frame.Create(holeCenter, tenonFrame.DirX, tenonFrame.DirY), TenonMultipleHoleDiameterCornerTextBox.Command.Number() / 2000);
                                                       mortaiseBody.Unite(new[] { Body.ExtrudeProfile(new Profile(tenonTenonPlane, new ITrimmedCurve[] { CurveSegment.Create(hole) }), mortaiseDepth) });
                                                   }
 
