@@ -291,6 +291,7 @@ namespace SpaceClaim.Api.V22.Examples
             }
             // A part that is not sheet metal has no bends or thickness: those lines stay empty.
             plis = flatPart.SheetMetal?.Bends.Count.ToString();
+            string thickness = flatPart.SheetMetal == null ? "" : Math.Round(flatPart.SheetMetal.Thickness * 1000, 2).ToString();
             if (flatPart.CustomProperties.ContainsKey("perimeter"))
             {
                 perimeter = flatPart.CustomProperties["perimeter"].Value.ToString();
@@ -314,7 +315,7 @@ namespace SpaceClaim.Api.V22.Examples
             if (culture.ThreeLetterWindowsLanguageName == "FRA")
             {
                 string s1 = "Nom: " + flatPart.Name.ToString();
-                string s2 = "Epaisseur: " + (flatPart.SheetMetal == null ? "" : Math.Round(flatPart.SheetMetal.Thickness * 1000, 2).ToString());
+                string s2 = "Epaisseur: " + thickness;
 
                 string s3 = "Matière: " + matiere;
                 string s4 = "Quantité: " + qty;
@@ -330,7 +331,7 @@ namespace SpaceClaim.Api.V22.Examples
             if (culture.ThreeLetterWindowsLanguageName != "FRA" && culture.ThreeLetterWindowsLanguageName != "ITA")
             {
                 string s1 = "Name: " + flatPart.Name.ToString();
-                string s2 = "Thickness: " + (flatPart.SheetMetal == null ? "" : Math.Round(flatPart.SheetMetal.Thickness * 1000, 2).ToString());
+                string s2 = "Thickness: " + thickness;
 
                 string s3 = "Material: " + matiere;
                 string s4 = "Quantity: " + qty;
@@ -342,7 +343,7 @@ namespace SpaceClaim.Api.V22.Examples
             if (culture.ThreeLetterWindowsLanguageName == "ITA")
             {
                 string s1 = "Nome: " + flatPart.Name.ToString();
-                string s2 = "Spessore: " + (flatPart.SheetMetal == null ? "" : Math.Round(flatPart.SheetMetal.Thickness * 1000, 2).ToString());
+                string s2 = "Spessore: " + thickness;
 
                 string s3 = "Materiale: " + matiere;
                 string s4 = "Quantità: " + qty;
