@@ -146,11 +146,11 @@ namespace Tests
 
         protected static void Select(params IDocObject[] objects) => Window.ActiveWindow.ActiveContext.Selection = objects;
 
-        protected static T InCulture<T>(string name, Func<T> f)
+        protected static void InCulture(string name, Action action)
         {
             CultureInfo old = CultureInfo.CurrentCulture;
             CultureInfo.CurrentCulture = new CultureInfo(name);
-            try { return f(); }
+            try { action(); }
             finally { CultureInfo.CurrentCulture = old; }
         }
 

@@ -219,7 +219,7 @@ namespace Tests
         {
             Part flat = FlatPatternShown();
 
-            InCulture("fr-FR", () => { Run("SheetWorks_v25r1.CreateNotes"); return 0; });
+            InCulture("fr-FR", () => Run("SheetWorks_v25r1.CreateNotes"));
 
             Note note = flat.DatumPlanes.Last().Notes.Single(n => n.Layer.Name == "Notes");
             Assert.Equal(FlatNote, note.Text);
@@ -241,7 +241,7 @@ namespace Tests
             DrawingSheet sheet = DrawingSheet.Create(doc, 0.42, 0.297);
             Window.Create(sheet, true);
 
-            InCulture(culture, () => { Run("SheetWorks_v25r1.CreateNotes"); return 0; });
+            InCulture(culture, () => Run("SheetWorks_v25r1.CreateNotes"));
 
             Note note = sheet.Notes.Single();
             Assert.Equal("Name: " + doc.MainPart.Name + "\r\nThickness: " + (sheetMetal ? "3" : "") + "\r\nMaterial: Matière non renseignée\r\nQuantity: 4\r\nPerimeter: 1200\r\nCut: 2\r\nFormat: 400x200", note.Text);
@@ -253,7 +253,7 @@ namespace Tests
         {
             Part flat = FlatPatternShown();
 
-            InCulture("fr-FR", () => { Run("SheetWorks_v25r1.CreateNotesBystronic"); return 0; });
+            InCulture("fr-FR", () => Run("SheetWorks_v25r1.CreateNotesBystronic"));
 
             Assert.Equal(FlatNote, flat.DatumPlanes.Last().Notes.Single(n => n.Layer.Name == "Notes").Text);
         }

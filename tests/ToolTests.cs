@@ -49,7 +49,7 @@ namespace Tests
             ActiveTool.Pick(side, Point.Create(0.18, 0.1, 0.005));
             ActiveTool.Pick(top);
             // the default gap "0.2" read on a system that writes decimals with a comma
-            InCulture("fr-FR", () => { Run(Id + "TenonTubeMultipleValidate"); return 0; });
+            InCulture("fr-FR", () => Run(Id + "TenonTubeMultipleValidate"));
 
             // tenons: 20 mm of arc on the 20 mm radius (1 rad), mortises 0.1 mm wider (the half gap), both 10 mm deep
             double tenon = SectorArea(0.02, 0.018, 1, 3) * 0.01, mortise = SectorArea(0.02, 0.018, 0.0201 / 0.02, 3) * 0.01;
@@ -111,7 +111,7 @@ namespace Tests
             IDesignFace top = basePlate.Content.Bodies.First().Faces.First(f => f.Shape.Geometry is Plane p && p.Frame.DirZ == Direction.DirZ);
             ActiveTool.Pick(bottom);
             ActiveTool.Pick(top);
-            InCulture("fr-FR", () => { ActiveTool.ToolGuideLayout.Buttons.Single().Execute(); return 0; });
+            InCulture("fr-FR", () => ActiveTool.ToolGuideLayout.Buttons.Single().Execute());
 
             // tenons 5 x 30 mm, mortises 0.2 mm wider each side, both 5 mm deep (the Height option);
             // a 2 mm hole (16 sides) at each mortise corner, three quarters of it outside the mortise
@@ -189,7 +189,7 @@ namespace Tests
             Assert.Equal(new[] { "Veuillez sélectinner des arêtes" }, Answering(() => Run(Id + "GrugeageEdgeValidate")));
             Assert.Null(ActiveTool.Pick(surface.Faces.Single()));
             ActiveTool.Pick(surface.Edges.First(e => e.Shape.Length > 0.09 && e.Shape.StartPoint.Y == 0));
-            InCulture("fr-FR", () => { Run(Id + "GrugeageEdgeValidate"); return 0; });
+            InCulture("fr-FR", () => Run(Id + "GrugeageEdgeValidate"));
 
             // the 1 mm relief is centred on the edge: the 0.5 mm strip it covers is imprinted, then
             // dropped as a face under 200 mm2
